@@ -1,0 +1,846 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class boss02 : MonoBehaviour {
+
+    AudioSource audio;
+    Animator animator;
+
+    public AudioClip bossIntro;
+    public AudioClip bossAttack01;
+    public AudioClip bossAttack02;
+    public AudioClip bossAttack03;
+    public AudioClip bossPause01;
+    public AudioClip bossPause02;
+    public AudioClip bossDamage;
+  
+    Color stageColor01;
+    Color stageColor02;
+    Color stageColor03;
+    Color stageColor04;
+
+    public GameObject player1;
+    GameObject movePoint;
+    GameObject camera;
+    public GameObject bossPoint01;
+    public GameObject handL;
+    public GameObject handR;
+    public GameObject shooter01;
+    public GameObject shooter02;
+
+    public GameObject healthBar;
+
+    public GameObject enemy;
+
+    public Rigidbody2D missile;
+
+    public int missileDuration01 = 150;
+    public float missileSpeed01 = 50;
+    public float missileMass01 = 0.5f;
+    public float missileDrag01 = 2;
+
+    public Rigidbody2D projectile1;
+    public Rigidbody2D projectile2;
+
+    public Rigidbody2D explosion;
+
+    public Rigidbody dropPoints;
+    public Rigidbody2D bomba;
+
+
+    public Text text;
+
+    public float counter = 0;
+    float handsCounter = 0;
+    float Attack01Counter = 0;
+    int color;
+
+    float lifeDuration;
+    public bool dead = false;
+
+    bool laugh = false;
+    float laughTime = 0;
+    float laughCounter;
+
+    public bool scream;
+
+    float distanceToBoss;
+
+    int playerPos;
+
+    bool hit = false;
+    float hitCounter = 0;
+    int comboHitCounter = 0;
+
+
+    bool guard = false;
+
+    bool tremble;
+    float trembleAmount;
+
+    bool zigzagMoveX;
+    float zigzagMoveSpeedX;
+    float zigzagMoveAmountX;
+
+    bool zigzagMoveY;
+    float zigzagMoveSpeedY;
+    float zigzagMoveAmountY;
+
+    bool kamikaze;
+    float kamikazeSpeed;
+
+    int shoterColor01;
+
+    bool intermitent01;
+    float intermitentSpeed01;
+
+    float shootingStart01;
+    float shootingEnd01 ;
+
+    int num01;
+
+    float size01;
+
+    float centreDistance01;
+    float sourceDistance01;
+
+    float separation01;
+
+    float bulletSpeed01;
+
+    int bulletRate01;
+
+    bool rotation01;
+    float speedRotation01;
+
+    bool zigzagShoot01;
+    float zigzagApply01;
+    float zigzagShootSpeed01;
+    float zigzagShootAmount01;
+
+    float rotationZ01;
+    
+
+    float bulletCounter01;
+
+
+    int shoterColor02;
+
+    bool intermitent02;
+    float intermitentSpeed02;
+
+    float shootingStart02;
+    float shootingEnd02;
+
+    int num02;
+
+    float size02;
+
+    float centreDistance02;
+    float sourceDistance02;
+
+    float separation02;
+
+    float bulletSpeed02;
+
+    int bulletRate02;
+
+
+    bool rotation02;
+    float speedRotation02;
+
+    bool zigzagShoot02;
+    float zigzagApply02;
+    float zigzagShootSpeed02;
+    float zigzagShootAmount02;
+
+    float rotationZ02;
+
+    float bulletCounter02;
+
+    public int bulletRate = 5;
+    public float bulletSpeed2 = 3.5f;
+
+
+
+    bool bossAngry;
+
+	float handRotationSpeed = 7;
+
+	public float handLVelY = 0;
+	public float handRVelY = 0;
+	float handRotationZ;
+
+    float velX;
+    float velY;
+
+    float life = 1;
+
+    float deadCounter = 0;
+
+	float offsetY = (float)-2.0;
+
+    float colorFade = 0;
+
+    bool stepBack;
+    float stepBackCounter;
+
+    Color chooseColor;
+
+    public Rigidbody finalExplosionParticle;
+
+    public Sprite bossC01;
+
+    public Sprite bossL01;
+
+    public Sprite bossR01;
+
+    public Sprite bossScream01;
+
+    void Awake() {
+
+    }
+
+	// Use this for initialization
+	void Start () {
+
+        lifeDuration = 4000;
+        player1 = GameObject.Find("Player1");
+		bossPoint01 = GameObject.FindGameObjectWithTag("boss");
+		shooter01 = GameObject.Find("bossShooter01");
+        shooter02 = GameObject.Find("bossShooter02");
+        movePoint = GameObject.Find("movePoint");
+        camera = GameObject.Find("Main Camera");
+        healthBar = GameObject.Find("Canvas/healthBar");
+        text = GameObject.Find("Canvas/gameOver").GetComponent<Text>();
+	
+		audio = GetComponent<AudioSource> ();
+		animator = GetComponent<Animator> ();
+
+        GetComponent<SpriteRenderer>().color = Color.black;
+
+    }
+
+    void OnTriggerEnter2D (Collider2D coll) {
+
+		if (counter > 200) {
+
+			if (coll.gameObject.tag == "myBullet01") {
+				life -= 1;
+				hit = true;
+			}
+
+		    if (coll.gameObject.tag == "rejectedBullet") {
+                hit = true;
+                life += -2;
+            }
+
+			if (coll.gameObject.tag == "bomb") {
+				life -= 20;
+                hit = true;
+				audio.Stop ();
+				audio.PlayOneShot (bossDamage, 0.3f);
+			}
+
+		}
+
+    }
+
+    void FixedUpdate () {
+
+        if (life <= 0) {
+            dead = true;
+        }
+
+        if (!scream)
+        {
+            if (player1.transform.position.x < transform.position.x - 0.4f)
+            {
+                playerPos = -1;
+                GetComponent<SpriteRenderer>().sprite = bossL01;
+            }
+            else if (player1.transform.position.x > transform.position.x + 0.4f)
+            {
+                playerPos = 1;
+                GetComponent<SpriteRenderer>().sprite = bossR01;
+            }
+            else {
+                playerPos = 0;
+                GetComponent<SpriteRenderer>().sprite = bossC01;
+            }
+
+        }
+        else {
+            playerPos = 2;
+            GetComponent<SpriteRenderer>().sprite = bossScream01;
+        }
+
+
+        if (counter > 200 && counter < 600)
+        {
+
+            color = 0;
+
+            laugh = false;
+            guard = true;
+
+            tremble = false;
+            trembleAmount = 0.05f;
+
+            zigzagMoveX = false;
+            zigzagMoveSpeedX = 5;
+            zigzagMoveAmountX = 16;
+
+            zigzagMoveY = false;
+            zigzagMoveSpeedY = 15;
+            zigzagMoveAmountY = 10;
+
+            kamikaze = false;
+            kamikazeSpeed = 0.03f;
+            shoterColor01 = 0;
+            num01 = 3;
+            size01 = 1;
+            centreDistance01 = 0;
+            sourceDistance01 = 0;
+            separation01 = 1;
+            bulletRate01 = 2;
+            bulletSpeed01 = 6;
+            rotation01 = true;
+            speedRotation01 = 20;
+            intermitent01 = true;
+            intermitentSpeed01 = 10;
+
+            zigzagShoot01 = true;
+            zigzagShootSpeed01 = 10;
+            zigzagShootAmount01 = 10;
+
+            shoterColor02 = 1;
+
+            num02 = 11;
+            size02 = 1;
+            centreDistance02 = 0.15f;
+            sourceDistance02 = 0.15f;
+            separation02 = 0.4f;
+            bulletSpeed02 = 5;
+            bulletRate02 = 6;
+
+            rotation02 = false;
+            speedRotation02 = 0;
+
+            intermitent02 = true;
+            intermitentSpeed02 = 40;
+
+            zigzagShoot02 = false;
+            zigzagShootSpeed02 = 3;
+            zigzagShootAmount02 = 0;
+
+        }
+        else if (counter > 600 && counter < 1000)
+        {
+            color = 1;
+
+            laugh = true;
+            scream = false;
+            guard = false;
+
+            tremble = false;
+            trembleAmount = 3f;
+
+            zigzagMoveX = false;
+            zigzagMoveSpeedX = 10;
+            zigzagMoveAmountX = 16;
+
+            zigzagMoveY = false;
+            zigzagMoveSpeedY = 15;
+            zigzagMoveAmountY = 10;
+
+            kamikaze = false;
+            kamikazeSpeed = 0.005f;
+            shoterColor01 = 1;
+            num01 = 3;
+            size01 = 2;
+            centreDistance01 = 0;
+
+            sourceDistance01 = 0;
+            separation01 = 0.1f;
+            bulletRate01 = 6;
+            bulletSpeed01 = 5;
+            rotation01 = false;
+            speedRotation01 = 10;
+
+            intermitent01 = true;
+            intermitentSpeed01 = 80;
+
+            zigzagShoot01 = false;
+            zigzagShootSpeed01 = 12;
+            zigzagShootAmount01 = 14;
+
+            shoterColor02 = 2;
+
+            num02 = 0;
+            size02 = 2;
+            centreDistance02 = 0;
+            sourceDistance02 = 0;
+            separation02 = 0.1f;
+            bulletSpeed02 = 5;
+            bulletRate02 = 6;
+
+            rotation02 = false;
+            speedRotation02 = 20;
+
+            intermitent02 = true;
+            intermitentSpeed02 = 80;
+
+            zigzagShoot02 = false;
+            zigzagShootSpeed02 = 10;
+            zigzagShootAmount02 = 4;
+
+        }
+        else if (counter > 1000 && counter < 1500)
+        {
+            color = 2;
+
+            laugh = false;
+            scream = true;
+            guard = false;
+
+            tremble = false;
+            trembleAmount = 0.03f;
+
+            zigzagMoveX = false;
+            zigzagMoveSpeedX = 5;
+            zigzagMoveAmountX = 20;
+
+            zigzagMoveY = false;
+            zigzagMoveSpeedY = 15;
+            zigzagMoveAmountY = 10;
+
+            kamikaze = false;
+            kamikazeSpeed = 0.01f;
+            shoterColor01 = 0;
+            num01 = 0;
+            size01 = 1.5f;
+            centreDistance01 = 0;
+            sourceDistance01 = 0;
+            separation01 = 1;
+            bulletRate01 = 10;
+            bulletSpeed01 = 5;
+
+            rotation01 = false;
+            speedRotation01 = 0;
+
+            intermitent01 = true;
+            intermitentSpeed01 = 40;
+
+            zigzagShoot01 = false;
+            zigzagShootSpeed01 = 10;
+            zigzagShootAmount01 = 14;
+
+            shoterColor02 = 2;
+
+            num02 = 12;
+            size02 = 2;
+            centreDistance02 = 0;
+            sourceDistance02 = 0;
+            separation02 = 0.5f;
+            bulletSpeed02 = 6;
+            bulletRate02 = 8;
+
+            rotation02 = false;
+            speedRotation02 = 20;
+
+            intermitent02 = true;
+            intermitentSpeed02 = 80;
+
+            zigzagShoot02 = true;
+            zigzagShootSpeed02 = 6;
+            zigzagShootAmount02 = 14;
+
+        }
+        else if (counter > 1500 && counter < 2300)
+        {
+            color = 0;
+
+            laugh = false;
+            guard = true;
+
+            tremble = false;
+            trembleAmount = 0.03f;
+
+            zigzagMoveX = false;
+            zigzagMoveSpeedX = 10;
+            zigzagMoveAmountX = 16;
+
+            zigzagMoveY = false;
+            zigzagMoveSpeedY = 15;
+            zigzagMoveAmountY = 10;
+
+            kamikaze = false;
+            kamikazeSpeed = 0.009f;
+            shoterColor01 = 0;
+            num01 = 3;
+            size01 = 1;
+            centreDistance01 = 0;
+            sourceDistance01 = 0;
+            separation01 = 1;
+            bulletRate01 = 12;
+            bulletSpeed01 = 6;
+            rotation01 = true;
+            speedRotation01 = 3.7f;
+            intermitent01 = false;
+            intermitentSpeed01 = 100;
+
+            zigzagShoot01 = false;
+            zigzagShootSpeed01 = 1;
+            zigzagShootAmount01 = 60;
+
+            shoterColor02 = 1;
+
+            num02 = 1;
+            size02 = 1;
+            centreDistance02 = 0;
+            sourceDistance02 = 0;
+            separation02 = 1;
+            bulletSpeed02 = 4;
+            bulletRate02 = 2;
+
+            rotation02 = true;
+            speedRotation02 = 15;
+
+            intermitent02 = false;
+            intermitentSpeed02 = 80;
+
+            zigzagShoot02 = true;
+            zigzagShootSpeed02 = 3;
+            zigzagShootAmount02 = 4;
+
+        }
+        else {
+
+            laugh = false;
+            scream = false;
+            guard = true;
+
+            tremble = false;
+            trembleAmount = 0.03f;
+
+            zigzagMoveX = false;
+            zigzagMoveSpeedX = 10;
+            zigzagMoveAmountX = 16;
+
+            zigzagMoveY = false;
+            zigzagMoveSpeedY = 15;
+            zigzagMoveAmountY = 10;
+
+            kamikaze = false;
+            kamikazeSpeed = 0.01f;
+            num01 = 0;
+            size01 = 1;
+            centreDistance01 = 0;
+            sourceDistance01 = 0;
+            separation01 = 1;
+            bulletRate01 = 6;
+            bulletSpeed01 = 0.5f;
+
+            rotation01 = false;
+            speedRotation01 = 0;
+
+            intermitent01 = true;
+            intermitentSpeed01 = 40;
+
+            zigzagShoot01 = false;
+            zigzagShootSpeed01 = 10;
+            zigzagShootAmount01 = 4;
+
+            num02 = 0;
+            size02 = 1;
+            centreDistance02 = 0;
+            sourceDistance02 = 0;
+            separation02 = 4;
+            bulletSpeed02 = 1.5f;
+            bulletRate02 = 3;
+
+            rotation02 = false;
+            speedRotation02 = 0;
+
+            intermitent02 = true;
+            intermitentSpeed02 = 80;
+
+            zigzagShoot02 = true;
+            zigzagShootSpeed02 = 3;
+            zigzagShootAmount02 = 4;
+
+        }
+
+        if (GameObject.Find("Main Camera").GetComponent<camera>().bossMode) {
+			bossPoint01.transform.position = new Vector3 (bossPoint01.transform.position.x, Mathf.Lerp(bossPoint01.transform.position.y, this.movePoint.transform.position.y + 2.3f, 0.05f), bossPoint01.transform.position.z);
+        }
+
+		if (!dead) {
+
+			if (bulletCounter01 >= bulletRate01) {
+				bulletCounter01 = 0;
+
+				for (int i = 0; i < num01; i++) {
+					
+					Rigidbody2D bulletClone;
+					bulletClone = Instantiate (projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3 ((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler (0, 0, 180));
+					bulletClone.velocity = Vector3.ClampMagnitude (shooter01.transform.TransformDirection (Vector3.down + new Vector3 ((-num01 / 2f + i) * separation01 + separation01 / 2, 0, 0)), 1) * bulletSpeed01;
+
+					bulletClone.transform.localScale = new Vector3 (1, 1, 1) * size01;				
+
+				}
+
+			
+			}
+
+			if (bulletCounter02 >= bulletRate02) {
+				bulletCounter02 = 0;
+
+				for (int i = 0; i < num02; i++) {
+
+					Rigidbody2D bulletClone02;
+					bulletClone02 = Instantiate (projectile2, shooter02.transform.position +  Vector3.down * centreDistance02 + new Vector3 ((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler (0, 0, 180));
+					bulletClone02.velocity = Vector3.ClampMagnitude (shooter02.transform.TransformDirection (Vector3.down + new Vector3 ((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) * bulletSpeed02;
+
+					bulletClone02.transform.localScale = new Vector3 (1, 1, 1) * size02;
+
+				}
+			}
+		}
+
+
+        this.GetComponent<SpriteRenderer>().color = Color.white;
+
+        if (intermitent01) {
+            
+            if (counter % intermitentSpeed01 > intermitentSpeed01 / 2)
+                bulletCounter01 += Time.deltaTime * 60;
+
+        } else
+            bulletCounter01 += Time.deltaTime * 60;
+
+        if (zigzagShoot01) {
+            zigzagApply01 = Mathf.Sin(Time.time * zigzagShootSpeed01) * zigzagShootAmount01;
+        } else {
+            zigzagApply01 = 0;
+        }
+
+        if (intermitent02) {
+
+            if (counter % intermitentSpeed02 > intermitentSpeed02 / 2)
+                bulletCounter02 += Time.deltaTime * 60;
+
+        } else
+            bulletCounter02 += Time.deltaTime * 60;
+
+        if (zigzagShoot02) {
+            zigzagApply02 = Mathf.Sin(Time.time * zigzagShootSpeed02) * zigzagShootAmount02;
+        } else {
+            zigzagApply02 = 0;
+        }
+
+
+        if (zigzagMoveX) {
+            transform.position = new Vector3(transform.position.x + Mathf.Sin(Time.time * zigzagMoveSpeedX) * (zigzagMoveAmountX / 100), transform.position.y, transform.position.z);
+        } else {
+            transform.position = new Vector3(Mathf.Lerp(transform.position.x, transform.position.x , 0.05f), transform.position.y, transform.position.z);
+        }
+
+        if (zigzagMoveY) {
+            transform.position = new Vector3(transform.position.x, transform.position.y + Mathf.Sin(Time.time * zigzagMoveSpeedY) * (zigzagMoveAmountY / 100), transform.position.z);
+        } else {
+            transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, transform.position.y , 0.05f), transform.position.z);
+        }
+
+
+        if (kamikaze) {
+            transform.position = new Vector3(Mathf.Lerp(transform.position.x, this.player1.transform.position.x, kamikazeSpeed),Mathf.Lerp(transform.position.y, this.player1.transform.position.y, kamikazeSpeed), transform.position.z);
+        }
+        else {
+			transform.position = new Vector3(Mathf.Lerp(transform.position.x, this.movePoint.transform.position.x, 0.05f), Mathf.Lerp(transform.position.y, bossPoint01.transform.position.y, 0.05f), transform.position.z);
+        }
+
+        if (tremble) {
+            transform.position = new Vector3(transform.position.x + Random.Range(-trembleAmount, trembleAmount), transform.position.y + Random.Range(-trembleAmount, trembleAmount), transform.position.z);
+        }
+
+        if (hit) {
+
+			comboHitCounter++;
+
+			if (comboHitCounter == 20) {
+				
+				player1.GetComponent<player1> ().comboBarCounter = 60;
+
+				comboHitCounter = 0;
+			}
+			
+			player1.GetComponent<player1> ().hitSoundTrig = true;
+
+			hitCounter += Time.deltaTime * 60;
+
+			if (hitCounter < 4) {
+				GetComponent<SpriteRenderer>().color = new Color(0.7f, 0.7f, 0.7f);
+            } else {
+				
+				Rigidbody dropPointsClone;
+					
+				dropPointsClone = Instantiate (dropPoints, transform.position+Vector3.right*Random.Range(-1f,1f)+Vector3.down*1, transform.rotation);
+				dropPointsClone.transform.localScale = new Vector3(1,1,1)*0.5f;
+
+                GetComponent<SpriteRenderer>().color = Color.white;
+                hitCounter = 0;
+                hit = false;
+
+            }
+        }
+        else {
+            GetComponent<SpriteRenderer>().color = Color.white;
+        }
+
+        if (laugh) {
+
+            if (counter % 19 < 10) 
+                scream = true;
+            else
+                scream = false;
+
+        }
+
+        if (rotation01) {
+            rotationZ01 += speedRotation01;
+        } else {
+            rotationZ01 = 0;
+        }
+
+        if (rotation02) {
+            rotationZ02 += speedRotation02;
+        } else {
+            rotationZ02 = 0;
+        }
+
+		Vector2 direction = player1.transform.position - transform.position;
+
+		float multiplier;
+		if (player1.transform.position.y < transform.position.y) {
+			multiplier = -1;
+		} else {
+			multiplier = 1;
+		}
+		shooter01.transform.localEulerAngles = new Vector3(shooter01.transform.rotation.x, shooter01.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, direction)*multiplier + rotationZ01 + zigzagApply01);
+        shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, direction) * multiplier + rotationZ02 + zigzagApply02);
+
+		if (!dead) {
+			distanceToBoss = bossPoint01.transform.position.y - movePoint.transform.position.y;
+            if (distanceToBoss < 2) {
+				counter += Time.deltaTime * 60;
+
+                if (counter > 120 && counter < 200)
+                {
+                    life = Mathf.Lerp(life, lifeDuration, 0.15f);
+                    this.GetComponent<SpriteRenderer>().color = Color.Lerp(Color.black, Color.white, life / lifeDuration);
+                }
+
+                if (counter > 120)
+                {
+					healthBar.GetComponent<RectTransform>().localScale = new Vector3(life/lifeDuration, 1, 2);
+                }
+            }
+
+
+
+			if (counter > 0 && counter < 80) {
+
+                text.text = "warning!";
+                
+
+            }
+
+			if (counter > 50 &&counter < 52) {
+
+				audio.loop = false;
+				audio.Stop ();
+				audio.PlayOneShot (bossIntro, 1f);
+			}
+
+			if (counter > 81 && counter < 84) {
+
+                text.text = string.Empty;
+
+            }
+
+			if (counter > 2500) {
+				counter = 201;
+            }
+
+		}
+
+		if (dead) {
+
+			this.player1.GetComponent<player1>().deadBoss = true;
+			counter = 0;
+            counter += Time.deltaTime * 60;
+
+            zigzagMoveX = false;
+            zigzagMoveY = false;
+            kamikaze = false;
+            guard = false;
+            scream = true;
+
+            deadCounter++;
+
+            if (deadCounter % 8 > 1)
+            {
+                GetComponent<SpriteRenderer>().color = Color.white;
+            }
+            else {
+                GetComponent<SpriteRenderer>().color = Color.black;
+
+            }
+
+			if (deadCounter < 100) {
+				laugh = true;
+
+				healthBar.GetComponent<RectTransform> ().localScale = new Vector2 (life / 300, 0);
+
+				GameObject.FindGameObjectWithTag ("boss").GetComponent<BoxCollider2D> ().enabled = false;
+
+				transform.position = new Vector3 (Mathf.Lerp (transform.position.x, this.player1.transform.position.x, 0.02f) + Random.Range (-0.1f, 0.1f), Mathf.Lerp (transform.position.y, bossPoint01.transform.position.y, 0.02f) + Random.Range (-0.1f, 0.1f), bossPoint01.transform.position.z*Random.Range (-0.1f, 0.1f));
+
+			}
+
+
+
+			if (deadCounter > 49 && deadCounter < 100) {
+
+                if (deadCounter == 50)
+                {
+                    for (int i = 0; i < 400; i++)
+                    {
+                        Rigidbody finalExplosionParticleClone;
+                        finalExplosionParticleClone = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
+                        finalExplosionParticleClone.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
+                    }
+                }
+
+
+                //shake screen
+
+                this.camera.GetComponent<camera> ().bossShake = true;
+
+				GetComponent<Renderer> ().enabled = false;
+
+				if (deadCounter % 5 < 1) {
+
+					Rigidbody2D bombaClone;
+					bombaClone = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
+
+				}
+                
+
+			}
+
+		}
+    }
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class bulletEnemy01 : MonoBehaviour {
+
+    private float lifeDuration;
+    private GameObject camera;
+    private GameObject boss01;
+    private GameObject player1;
+    private Vector2 actualPos;
+    private Vector2 previousPos;
+    private float Xoffset = 5;
+    private float Yoffset = 4;
+    public bool shieldReject;
+    private int counterReject;
+    public bool deadBoss;
+    public Rigidbody2D explosion;
+    private float camSpeed;
+    private int counter;
+    private bool bomba;
+    private int bombaCounter;
+    private int sortOrder;
+
+
+
+    // Use this for initialization
+    void Start()
+    {
+        camera = GameObject.Find("Main Camera");
+        boss01 = GameObject.Find("boss01");
+        player1 = GameObject.Find("Player1");
+
+    }
+
+    void OnTriggerEnter2D(Collider2D coll)
+    {  
+        if (coll.gameObject.tag == "bomb")
+        {
+            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(gameObject);
+        }
+        if (coll.gameObject.tag == "player1")
+        {
+            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(gameObject);
+        }
+        if (coll.gameObject.tag == "obstacle")
+        {
+
+            Destroy(gameObject);
+
+        }
+        if (coll.gameObject.tag == "biga")
+        {
+
+            Destroy(gameObject);
+
+        }
+        if (coll.gameObject.tag == "wall")
+        {
+          
+            Destroy(gameObject);
+        }
+        if (shieldReject)
+        {
+            if (coll.gameObject.tag == "enemy" || coll.gameObject.tag == "boss" || coll.gameObject.tag == "wall" )
+            {
+
+                Destroy(gameObject);
+
+            }
+            
+        }
+   
+
+    }
+
+    void Update()
+    {
+        sortOrder++;
+        GetComponent<SpriteRenderer>().sortingOrder = -100000 + (sortOrder % 500);
+    }
+ 
+    void FixedUpdate()
+    {
+        deadBoss = player1.GetComponent<player1>().deadBoss;
+        camSpeed = camera.GetComponent<camera>().camSpeedSteady;
+
+        transform.localPosition = new Vector3(transform.position.x, transform.position.y + camSpeed, transform.position.z);
+        float distanceCam = Vector3.Distance(transform.position, camera.transform.position);
+        if (distanceCam > 14)
+        {
+            Destroy(gameObject);
+        }
+
+        if (deadBoss)
+        {
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+/*
+ * Spawns 400 copies of the particle prefab at its own position and rotation, all during Start in
+ * one frame.
+ */
+using UnityEngine;
+
+public class finalExplosionEmitter : MonoBehaviour {
+	public Rigidbody2D particle;
+	private int counter;
+	
+	// Use this for initialization
+	void Start () {
+		for (int i = 0; i < 400; i++) {
+			Rigidbody2D clone;
+			clone = Instantiate (particle, transform.position, transform.rotation) as Rigidbody2D;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+using UnityEngine;
+
+using UnityEngine;
+using UnityEngine.UI;
+
+using UnityEngine.UI;
+
+public class fondo02 : MonoBehaviour {
+	
+	public GameObject piece;
+	public GameObject movePoint;
+	GameObject[] peces;
+	public GameObject boss;
+		
+	float posX=0.5f;
+	float posY=1f;
+	int numX=12;
+	float randomX;
+	float randomZ;
+	float randomColor;
+	int numY;
+	int counter=0;
+	int lowCounter=0;
+	int basePoint=0;
+	float camSpeed;
+	bool bossMode;
+	
+	void Start () {
+		
+		movePoint = GameObject.Find ("movePoint");
+		boss = GameObject.FindGameObjectWithTag ("boss");
+		
+		
+	}
+	
+	void FixedUpdate () {
+		
+		counter++;
+
+		bossMode = GameObject.Find("Main Camera").GetComponent<camera>().bossMode;
+
+		if(counter % 80 < 1){
+			randomX=Random.Range(-10,10);
+			randomZ=Random.Range(0,5);
+		}
+		if(counter % 20 < 1){
+			randomColor=Random.Range(-100f,100f)/1000f;
+			for(int x=0; x<numX; x++){
+				
+				var lowest=movePoint.transform.position.y+5;
+				
+				for(;lowest < movePoint.transform.position.y+6; lowest++){
+					
+					var clone= (GameObject) Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
+					clone.GetComponent<SpriteRenderer>().color = new Color((clone.GetComponent<SpriteRenderer>().color.r + randomColor), (clone.GetComponent<SpriteRenderer>().color.g + randomColor), (clone.GetComponent<SpriteRenderer>().color.b + randomColor), clone.GetComponent<SpriteRenderer>().color.a);
+					
+					
+				}
+				
+			}
+		}
+
+		
+		
+	}
+	
+}//FIN CLASS

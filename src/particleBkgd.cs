@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class particleBkgd : MonoBehaviour {
+	
+	public Rigidbody2D particle;
+	int counter;
+	
+	void Start () {
+		
+		for(int lp=0; lp<400; lp++){
+				
+					Rigidbody2D element = Instantiate(particle, transform.position, transform.rotation);
+					
+				}
+	
+	}
+	
+	void Update () {
+		
+	}
+}
