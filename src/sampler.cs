@@ -21,10 +21,10 @@ public class sampler : MonoBehaviour
     [SerializeField]
     private AudioClip _audioClip;
     [SerializeField]
-    private SamplerVoice_Lesson1 _samplerVoicePrefab;
+    private voice _samplerVoicePrefab;
 
     // sampler voices
-    private SamplerVoice_Lesson1[] _samplerVoices;
+    private voice[] _samplerVoices;
     private int _nextVoiceIndex1;
     private int _nextVoiceIndex2;
     private int _nextVoiceIndex3;
@@ -288,10 +288,10 @@ public class sampler : MonoBehaviour
     private void Awake()
     {
         // sampler voices
-        _samplerVoices = new SamplerVoice_Lesson1[_numVoices];
+        _samplerVoices = new voice[_numVoices];
         for (int i = 0; i < _numVoices; ++i)
         {
-            SamplerVoice_Lesson1 voice = Instantiate(_samplerVoicePrefab);
+            voice voice = Instantiate(_samplerVoicePrefab);
             voice.transform.parent = transform;
             voice.transform.localPosition = Vector3.zero;
             _samplerVoices[i] = voice;

@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The scripts share statics and the stand-in's time and input are global: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts afresh: no objects, time 0, no input, no pending load, empty settings.
+public abstract class Stage : IDisposable
+{
+	string loaded;
+
+	protected Stage()
+	{
+		Host.Reset();
+		Host.scenes = Scenes.names;
+		PlayerPrefs.DeleteAll();
+		SceneManager.sceneLoaded += Loaded;
+	}
+
+	void Loaded(Scene scene, LoadSceneMode mode) { loaded = scene.name; }
+
+	// The scene that loaded since the last call, or null.
+	protected string Loads()
+	{
+		string name = loaded;
+		loaded = null;
+		return name;
+	}
+
+	public void Dispose() { SceneManager.sceneLoaded -= Loaded; }
+}
