@@ -134,7 +134,7 @@ namespace UnityEngine
 
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+		internal static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
 		// Unity order: z first, then x, then y (q = qy * qx * qz).
 		public static Quaternion Euler(float x, float y, float z)
@@ -150,7 +150,7 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-		public Vector3 eulerAngles
+		internal Vector3 eulerAngles
 		{
 			get
 			{
@@ -229,9 +229,9 @@ namespace UnityEngine
 
 	public struct Mathf
 	{
-		public const float PI = (float)Math.PI;
+		internal const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float Deg2Rad = PI * 2f / 360f;
+		internal const float Deg2Rad = PI * 2f / 360f;
 		public const float Rad2Deg = 57.29578f;
 
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -247,14 +247,14 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Clamp01(float value)
+		internal static float Clamp01(float value)
 		{
 			if (value < 0f) return 0f;
 			if (value > 1f) return 1f;
 			return value;
 		}
 
-		public static float Repeat(float t, float length)
+		internal static float Repeat(float t, float length)
 		{
 			return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
 		}
@@ -320,7 +320,7 @@ namespace UnityEngine
 	{
 		private static System.Random rng = new System.Random();
 
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		internal static void InitState(int seed) { rng = new System.Random(seed); }
 
 		public static float Range(float minInclusive, float maxInclusive)
 		{

@@ -55,7 +55,7 @@ namespace UnityEngine.EventSystems
 	{
 		static EventSystem system;
 		public static EventSystem current { get { return system; } set { system = value; } }
-		public GameObject currentSelectedGameObject { get; private set; }
+		internal GameObject currentSelectedGameObject { get; private set; }
 		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 		void Awake() { if (current == null) current = this; }
 	}
