@@ -240,7 +240,7 @@ public     class  intermig : MonoBehaviour
                 sentence++;
             }
 
-            if (counter % 225 < 225)
+            if (counter % 225 < 225 - 75)
             {
                 talk = true;
             } else {
