@@ -115,6 +115,9 @@ namespace UnityEngine
 			if (c is RectTransform rect)
 			{
 				rect.CopyFrom(transform);
+				rect.SetParentLocal(transform.parent);
+				transform.SetParentLocal(null);
+				foreach (Transform child in transform.children.ToArray()) child.SetParentLocal(rect);
 				components[components.IndexOf(transform)] = rect;
 				rect.owner = this;
 				transform = rect;
