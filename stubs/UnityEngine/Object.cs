@@ -115,6 +115,9 @@ namespace UnityEngine
 			if (c is RectTransform rect)
 			{
 				rect.CopyFrom(transform);
+				rect.SetParentLocal(transform.parent);
+				foreach (Transform child in transform.children.ToArray()) child.SetParentLocal(rect);
+				transform.SetParentLocal(null);
 				components[components.IndexOf(transform)] = rect;
 				rect.owner = this;
 				transform = rect;
