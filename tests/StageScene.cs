@@ -84,7 +84,7 @@ public static class StageScene
 		GameObject enemyBullet = Prefab("bulletEnemy01", "enemyBullet01", 0.3f);
 		enemyBullet.AddComponent<bulletEnemy01>().explosion = spark.GetComponent<Rigidbody2D>();
 		p.enemyBullet = enemyBullet.GetComponent<Rigidbody2D>();
-		GameObject shard = new GameObject("finalExplosionParticle").MakePrefab();
+		GameObject shard = new GameObject("finalExplosionParticle") { tag = "shard" }.MakePrefab();
 		shard.AddComponent<SpriteRenderer>();
 		shard.AddComponent<AudioSource>();
 		p.shard = shard.AddComponent<Rigidbody>();
