@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -25,6 +26,26 @@ public class StageTests : Stage
 		go.AddComponent<BoxCollider2D>();
 		go.AddComponent<AudioSource>();
 		return go;
+	}
+
+	// An enemy bullet fired from y above the ship, straight down at it.
+	static void Fire(StageScene.Parts s, float y)
+	{
+		Rigidbody2D bullet = Object.Instantiate(s.enemyBullet, s.player.transform.position + new Vector3(0, y), Quaternion.identity);
+		bullet.velocity = new Vector2(0, -3);
+	}
+
+	static float Mixer(StageScene.Parts s, string name)
+	{
+		s.mixer.GetFloat(name, out float value);
+		return value;
+	}
+
+	static void Press(string button)
+	{
+		Host.Hold(button);
+		Host.Frame();
+		Host.Release(button);
 	}
 
 	// How many copies were made in each of the next frames.
@@ -190,5 +211,229 @@ public class StageTests : Stage
 		for (int i = 0; i < 150 && start_controller.hearts == 4; i++) Host.Frame();
 		Assert.Equal(3, start_controller.hearts);
 		Assert.True(s.Sound("playerDead").isPlaying);
+	}
+
+	[Fact]
+	public void Job19_APointPaysAHeartAddsAndShardsRaiseTheWeaponLevel()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		start_controller.hearts = 5;
+		start_controller.boostBarCounter = 995;
+		Host.Frame(210);
+		GameObject point = Near(s, "point", "Untagged", 1, 1.5f);
+		point.AddComponent<Rigidbody2D>();
+		point.AddComponent<points>();
+		for (int i = 0; i < 60 && point; i++) Host.Frame();
+		Assert.Equal(100, start_controller.score);
+		Assert.False(s.hearts[0].activeSelf);
+		Near(s, "heart", "Untagged", 0, 0.5f).AddComponent<heartItem>();
+		Host.Frame(2);
+		Assert.Equal(6, start_controller.hearts);
+		Assert.True(s.hearts[0].activeSelf);
+		Assert.Null(GameObject.Find("heart"));
+		Object.Instantiate(s.shard, s.player.transform.position, Quaternion.identity);
+		Host.Frame(8);
+		Assert.Equal(2, start_controller.powerUp);
+		Assert.Equal(2, start_controller.rank);
+		Assert.Equal("level 2", s.player.weaponLevel.text);
+		Assert.True(s.Sound("powerUp01").isPlaying);
+		Assert.InRange(start_controller.boostBarCounter, 0, 10);
+	}
+
+	[Fact]
+	public void HeartsStopAtSixAndTheWeaponLevelAtThree()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		start_controller.hearts = 6;
+		start_controller.powerUp = 3;
+		start_controller.boostBarCounter = 995;
+		Host.Frame(60);
+		Near(s, "heart", "Untagged", 0, 0.5f).AddComponent<heartItem>();
+		Object.Instantiate(s.shard, s.player.transform.position, Quaternion.identity);
+		Host.Frame(8);
+		Assert.Null(GameObject.Find("heart"));
+		Assert.Equal(6, start_controller.hearts);
+		Assert.Equal(3, start_controller.powerUp);
+		Assert.Equal("level 3", s.player.weaponLevel.text);
+	}
+
+	[Fact]
+	public void Job20_AHitCostsAHeartThenBlinksSafeAndAtZeroHeartsShotContinues()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		start_controller.hearts = 2;
+		start_controller.rank = 3;
+		start_controller.powerUp = 2;
+		var sprite = s.player.GetComponent<SpriteRenderer>();
+		Host.Frame(210);
+		Fire(s, 1.5f);
+		int frames = 0;
+		for (; frames < 60 && start_controller.hearts == 2; frames++) Host.Frame();
+		Assert.Equal(1, start_controller.hearts);
+		Assert.Equal(2, start_controller.rank);
+		Assert.Equal(1, start_controller.powerUp);
+		Assert.True(s.Sound("playerDead").isPlaying);
+		Fire(s, 1.5f);
+		var colours = new System.Collections.Generic.HashSet<Color>();
+		for (int i = 0; i < 150; i++, frames++)
+		{
+			Host.Frame();
+			colours.Add(sprite.color);
+		}
+		Assert.Equal(new[] { Color.white, new Color(0.5f, 0.5f, 0.5f) }.ToHashSet(), colours);
+		Assert.Equal(1, start_controller.hearts);
+		Host.Frame(15);
+		Assert.Equal(Color.white, sprite.color);
+		Fire(s, 1.5f);
+		for (int i = 0; i < 60 && !s.player.dead; i++) Host.Frame();
+		Assert.Equal(0, start_controller.hearts);
+		Host.Frame(60);
+		Assert.Equal(1, Time.timeScale);
+		Assert.NotEqual("CONTINUE?\n10", s.gameOver.text);
+		Host.Frame();
+		Assert.Equal("CONTINUE?\n10", s.gameOver.text);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(GameObject.Find("continueBgd").GetComponent<Image>().enabled);
+		Host.Frame(29);
+		Assert.Equal("CONTINUE?\n9", s.gameOver.text);
+		Host.Frame(40);
+		Host.Hold("shot");
+		Host.Frame();
+		Assert.False(s.player.dead);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(4, start_controller.hearts);
+		Assert.Equal(4, start_controller.bombs);
+		Assert.Equal(7, start_controller.continues);
+		Assert.Equal("", s.gameOver.text);
+		Assert.False(GameObject.Find("continueBgd").GetComponent<Image>().enabled);
+	}
+
+	[Fact]
+	public void WithNoContinuesItIsGameOverAndTheLogo600FramesLaterAndStartDoesNotPause()
+	{
+		StageScene.Parts s = StageScene.Build(3, 1);
+		start_controller.continues = 0;
+		start_controller.hearts = 1;
+		Host.Frame(230);
+		Fire(s, 1.5f);
+		while (!s.player.dead) Host.Frame();
+		Host.Frame();
+		Assert.Equal("GAME OVER", s.gameOver.text);
+		Press("Start");
+		Assert.False(s.pause.menu);
+		Assert.Equal(1, Time.timeScale);
+		Host.Hold("shot");
+		Host.Frame(598);
+		Assert.Null(Loads());
+		Assert.True(s.player.dead);
+		Assert.Equal(3, start_controller.stage);
+		Assert.InRange(GameObject.Find("fadeinout").GetComponent<Image>().canvasRenderer.GetAlpha(), 0.9f, 1);
+		Host.Frame();
+		Assert.Equal("logo", Loads());
+		Assert.Equal(0, start_controller.stage);
+	}
+
+	[Fact]
+	public void Job21_StartPausesShowsTheSettingsKeepsSliderValuesAndResumes()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		start_controller.fxLevel = -10;
+		start_controller.musicLevel = -5;
+		Host.Frame(60);
+		GameObject resume = GameObject.Find("Canvas/menuPause/resumeButton");
+		Assert.False(resume.activeSelf);
+		Assert.Equal(-10, Mixer(s, "fxLevel"));
+		Press("Start");
+		Assert.True(s.pause.menu);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(-80, Mixer(s, "fxLevel"));
+		Assert.Equal(-80, Mixer(s, "musicLevel"));
+		Assert.Equal(-10, s.pause.fxSlider.value);
+		Assert.Equal(-5, s.pause.musicSlider.value);
+		Assert.Equal(0.5f, s.pause.panelSlider.value);
+		Assert.True(resume.activeSelf);
+		Assert.True(GameObject.Find("Canvas/menuPause/fxSlider").activeSelf);
+		Assert.True(s.pause.fxText.enabled);
+		Assert.Equal(1, GameObject.Find("fadeinout").GetComponent<Image>().canvasRenderer.GetAlpha());
+		Vector3 ship = s.player.transform.position, scroll = s.movePoint.transform.position;
+		s.pause.fxSlider.value = -20;
+		s.pause.panelSlider.value = 0.8f;
+		Host.Frame(30);
+		Assert.Equal(ship, s.player.transform.position);
+		Assert.Equal(scroll, s.movePoint.transform.position);
+		Assert.Equal(-20, start_controller.fxLevel);
+		Assert.Equal(-20, PlayerPrefs.GetFloat("fxLevel"));
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("panelAlpha"));
+		Assert.Equal(0.8f, GameObject.Find("Canvas/Canvas/PanelR").GetComponent<Image>().color.a);
+		Press("Start");
+		Assert.False(s.pause.menu);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(-20, Mixer(s, "fxLevel"));
+		Assert.Equal(-5, Mixer(s, "musicLevel"));
+		Assert.False(resume.activeSelf);
+		Assert.Equal(0, GameObject.Find("fadeinout").GetComponent<Image>().canvasRenderer.GetAlpha());
+		Host.Frame();
+		Assert.True(s.movePoint.transform.position.y > scroll.y);
+	}
+
+	[Fact]
+	public void PauseButtonsResumeOrQuitToTheLogo()
+	{
+		StageScene.Parts s = StageScene.Build(2, 1);
+		Host.Frame(60);
+		Press("Start");
+		ExecuteEvents.Execute(s.pause.resumeButton.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
+		Assert.False(s.pause.menu);
+		Assert.Equal(1, Time.timeScale);
+		Press("Start");
+		ExecuteEvents.Execute(s.pause.quitButton.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
+		Host.Frame();
+		Assert.Equal("logo", Loads());
+		Assert.Equal(0, start_controller.stage);
+		Assert.Equal(0, Time.timeScale);
+	}
+
+	[Fact]
+	public void Job24_WhenNoBossIsLeftClearShowsAndShotLoadsTheNextStage()
+	{
+		StageScene.Parts s = StageScene.Build(0, 2);
+		s.fondo.boss1 = s.fondo.noBoss;
+		Host.Frame(100);
+		Assert.False(s.player.deadBoss);
+		Host.Frame(30);
+		Assert.True(s.player.deadBoss);
+		Assert.Equal(0, Count("enemy"));
+		for (int i = 0; i < 450 && s.gameOver.text != "CLEAR!"; i++) Host.Frame();
+		Assert.Equal("CLEAR!", s.gameOver.text);
+		Assert.True(s.Sound("stageClear").isPlaying);
+		Host.Frame(10);
+		Press("shot");
+		Assert.Equal("", s.gameOver.text);
+		Host.Frame(218);
+		Assert.Null(Loads());
+		Assert.Equal(0, start_controller.stage);
+		Host.Frame();
+		Assert.Equal("stage", Loads());
+		Assert.Equal(1, start_controller.stage);
+	}
+
+	[Fact]
+	public void ClearingStage3LoadsTheBriefingAndPassingStage6TheEscape()
+	{
+		StageScene.Parts s = StageScene.Build(2, 1);
+		s.player.deadBoss = true;
+		Host.Frame(432);
+		Press("shot");
+		Host.Frame(219);
+		Assert.Equal("intermig", Loads());
+		Assert.Equal(3, start_controller.stage);
+
+		// Stage 6 cleared: stage 7 asks for "stage", and player1's Update turns it into "escape1" in the same frame.
+		s = StageScene.Build(6, 1);
+		s.player.deadBoss = true;
+		Host.Frame(432);
+		Press("shot");
+		Assert.Equal("escape1", Loads());
+		Assert.Equal(7, start_controller.stage);
 	}
 }
