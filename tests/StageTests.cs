@@ -28,6 +28,19 @@ public class StageTests : Stage
 		return go;
 	}
 
+	// An enemy01 that does not shoot, with the scene's bullets, explosion and shards.
+	static enemy01 Enemy01(StageScene.Parts s, float x, float y, int life)
+	{
+		enemy01 enemy = Near(s, "enemy01", "enemy", x, y).AddComponent<enemy01>();
+		enemy.life = life;
+		enemy.shooter01 = Scenes.Make("shooter01", enemy.gameObject);
+		enemy.shooter02 = Scenes.Make("shooter02", enemy.gameObject);
+		enemy.projectile1 = enemy.projectile2 = s.enemyBullet;
+		enemy.explosion = s.explosion;
+		enemy.finalExplosionParticle = s.shard;
+		return enemy;
+	}
+
 	// An enemy bullet fired from y above the ship, straight down at it.
 	static void Fire(StageScene.Parts s, float y)
 	{
@@ -79,6 +92,49 @@ public class StageTests : Stage
 		Assert.False(s.camera.bossMode);
 		Assert.Equal(s.player.transform.position.y - 0.4f, s.shadow.transform.position.y, 3);
 		Assert.InRange(Vector3.Distance(s.sateliteR.transform.position, s.player.transform.position), 0.01f, 0.3f);
+	}
+
+	[Fact]
+	public void BossModePutsTheBossAt10SendsNoEnemiesAndBreaksThoseLeft()
+	{
+		StageScene.Parts s = StageScene.Build(0, 2);
+		Host.Frame(60);
+		Assert.Equal(new Vector3(0, 10, 0), GameObject.FindGameObjectWithTag("boss").transform.position);
+		Assert.Equal("boss 1", s.gameOver.text);
+		enemy01 enemy = Enemy01(s, 0, 2, 100);
+		Host.Frame(55);
+		Assert.False(s.camera.bossMode);
+		Assert.True(enemy);
+		Host.Frame(10);
+		Assert.True(s.camera.bossMode);
+		Assert.True(enemy == null);
+		Assert.Equal(5, Count("shard"));
+		Assert.Null(GameObject.Find("explosion(Clone)"));
+		Assert.Equal(0, s.player.score);
+		Assert.Equal(0, Count("enemy"));
+	}
+
+	[Fact]
+	public void ABombBreaksEnemiesWallsAndEnemyBullets()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		Host.Frame(201);
+		enemy01 enemy = Enemy01(s, 2.5f, 1.5f, 40);
+		GameObject rock = Near(s, "wall", "wall", -2.5f, 1.5f);
+		rock.AddComponent<Rigidbody2D>();
+		wall block = rock.AddComponent<wall>();
+		block.explosion = s.explosion;
+		block.finalExplosionParticle = s.shard;
+		Fire(s, 2);
+		Host.Hold("shield");
+		Host.Frame(3);
+		Assert.Equal(3, start_controller.bombs);
+		Assert.True(enemy == null);
+		Assert.True(block == null);
+		Assert.Equal(0, Count("enemyBullet01"));
+		Assert.Equal(5 + 5 + 20, Count("shard"));
+		Assert.Equal(1000, s.player.score);
+		Assert.Equal(4, start_controller.hearts);
 	}
 
 	[Fact]
@@ -167,13 +223,7 @@ public class StageTests : Stage
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		Host.Frame(210);
-		enemy01 enemy = Near(s, "enemy01", "enemy", 0, 1.2f).AddComponent<enemy01>();
-		enemy.life = 5;
-		enemy.shooter01 = Scenes.Make("shooter01", enemy.gameObject);
-		enemy.shooter02 = Scenes.Make("shooter02", enemy.gameObject);
-		enemy.projectile1 = enemy.projectile2 = s.enemyBullet;
-		enemy.explosion = s.explosion;
-		enemy.finalExplosionParticle = s.shard;
+		enemy01 enemy = Enemy01(s, 0, 1.2f, 5);
 		Host.Hold("shot");
 		Host.Frame();
 		Host.Release("shot");
@@ -435,5 +485,123 @@ public class StageTests : Stage
 		Press("shot");
 		Assert.Equal("escape1", Loads());
 		Assert.Equal(7, start_controller.stage);
+	}
+
+	[Fact]
+	public void BoxEnemy03AndMissilesFireAndSteerAndABulletBreaksABox()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		s.enemyBullet.gameObject.AddComponent<Spawned>();
+		Spawned.count = 0;
+		Host.Frame(170);
+		Vector3 scroll = s.movePoint.transform.position;
+		box crate = Near(s, "box", "enemy", 0, 0).AddComponent<box>();
+		crate.transform.position = scroll + new Vector3(-1.5f, 2);
+		crate.Yspeed = 0.01f;
+		crate.projectile = s.enemyBullet;
+		crate.explosion = s.explosion;
+		enemy03 turret = Near(s, "enemy03", "enemy", 0, 0).AddComponent<enemy03>();
+		turret.transform.position = scroll + new Vector3(1.5f, 2.5f);
+		turret.shooter = Scenes.Make("shooter", turret.gameObject);
+		turret.projectile = s.enemyBullet;
+		GameObject rocket = Near(s, "enemyMissile", "Untagged", 2, 2);
+		rocket.AddComponent<Rigidbody2D>();
+		rocket.AddComponent<enemyMissile>().explosion = s.explosion;
+		Assert.Equal("000000000000004000000000000004000040", Made(36));
+		Assert.Equal(scroll.y + 2 - 36 * 0.01f, crate.transform.position.y, 3);
+		Vector2 velocity = rocket.GetComponent<Rigidbody2D>().velocity;
+		Assert.InRange(Vector2.Angle(velocity, s.player.transform.position - rocket.transform.position), 0, 45);
+		Assert.InRange(Vector2.Angle(velocity, rocket.transform.up), 0, 1);
+		Host.Frame(64);
+		Assert.True(rocket);
+		Host.Frame();
+		Assert.False(rocket);
+		Assert.NotNull(GameObject.Find("explosion(Clone)"));
+		box target = Near(s, "box", "enemy", 0, 1.2f).AddComponent<box>();
+		target.explosion = s.explosion;
+		Host.Hold("shot");
+		Host.Frame(2);
+		Assert.True(target == null);
+		Assert.Equal(150, s.player.score);
+		Assert.True(crate && turret);
+	}
+
+	[Fact]
+	public void DropsComeToTheShipAndGoOnTouchAndDroppedPointsPayEach()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		Host.Frame(210);
+		GameObject point = StageScene.Prefab("point", "point", 0.3f);
+		point.AddComponent<points>();
+		GameObject drop = Near(s, "dropPoints", "Untagged", 2, 0);
+		drop.AddComponent<Rigidbody2D>();
+		dropPoints spawner = drop.AddComponent<dropPoints>();
+		spawner.movePoint = s.movePoint;
+		spawner.point = point.GetComponent<Rigidbody2D>();
+		GameObject power = Near(s, "dropPowerUp", "Untagged", -1.5f, 0.5f);
+		power.AddComponent<Rigidbody2D>();
+		power.AddComponent<dropPowerUp>().movePoint = s.movePoint;
+		GameObject up = Near(s, "powerUp", "Untagged", 0, -2);
+		up.AddComponent<Rigidbody2D>();
+		up.AddComponent<powerUp>();
+		GameObject bomb = Near(s, "dropBomb", "Untagged", 0, 0.8f);
+		bomb.AddComponent<dropBomb>().movePoint = s.movePoint;
+		hamsterHearts rise = Near(s, "hamsterHearts", "Untagged", 3, 3).AddComponent<hamsterHearts>();
+		float y = rise.transform.position.y;
+		Host.Frame(31);
+		Assert.False(rise);
+		Assert.Equal(y + 496 * 0.0001f, GameObject.Find("hamsterHearts").transform.position.y, 4);
+		Host.Frame(90);
+		Assert.Equal(0, Count("point"));
+		Assert.Equal(1900, start_controller.score);
+		Assert.False(power || up || bomb);
+		Assert.Equal(4, start_controller.hearts);
+	}
+
+	[Fact]
+	public void DragPlayerCarriesTheShipInItsWindowAndControlFiresEveryFourthFrame()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		s.bullet.gameObject.AddComponent<Spawned>();
+		Spawned.count = 0;
+		GameObject drag = Scenes.Make("dragPoint");
+		drag.AddComponent<Rigidbody2D>();
+		dragPlayer carrier = drag.AddComponent<dragPlayer>();
+		carrier.player1 = s.player.gameObject;
+		carrier.camera = s.camera.gameObject;
+		control gun = Scenes.Add<control>("control");
+		gun.projectile = s.bullet;
+		gun.bounds = true;
+		gun.minCameraPos = new Vector3(-1, -1, 0);
+		gun.maxCameraPos = new Vector3(1, 1, 0);
+		gun.transform.position = new Vector3(3, -3, 0);
+		Host.SetAxis("HorizontalKeys", 1);
+		Host.Hold("Fire1");
+		Assert.Equal("00010001", Made(8));
+		Assert.Equal(new Vector2(0, 4), GameObject.Find("bullet(Clone)").GetComponent<Rigidbody2D>().velocity);
+		Assert.Equal(new Vector3(1, s.movePoint.transform.position.y - 1, 0), gun.transform.position);
+		Host.Release("Fire1");
+		Host.Frame(112);
+		Assert.Equal(2.5f + drag.GetComponent<Rigidbody2D>().velocity.x / 60, drag.transform.position.x, 4);
+		Assert.Equal(s.movePoint.transform.position.y + 1 / 15f, drag.transform.position.y, 3);
+		Assert.Equal(drag.transform.position.x, s.player.transform.position.x, 1);
+		Assert.Equal(drag.transform.position.y, s.player.transform.position.y, 1);
+		s.player.deadBoss = true;
+		Host.Frame(60);
+		Assert.True(Vector3.Distance(drag.transform.position, s.player.transform.position) > 1);
+	}
+
+	[Fact]
+	public void CameraFollowAndCameraStartMoveTheirCameras()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		cameraFollow follow = Scenes.Add<cameraFollow>("follow");
+		follow.target = s.player.gameObject;
+		cameraStart sway = Scenes.Add<cameraStart>("sway");
+		Host.Frame(33);
+		Assert.Equal(s.player.transform.position + new Vector3(0, 18, -4), follow.transform.position);
+		Assert.Equal(new Vector3(-0.132f, -0.132f, 0), sway.transform.position);
+		Host.Frame(33);
+		Assert.InRange(Vector3.Distance(Vector3.zero, sway.transform.position), 0, 1e-4f);
 	}
 }
