@@ -115,6 +115,50 @@ public class StageTests : Stage
 	}
 
 	[Fact]
+	public void Enemy01FiresAimedBurstsWithinItsShootingWindow()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		s.enemyBullet.gameObject.AddComponent<Spawned>();
+		Spawned.count = 0;
+		Host.Frame(60);
+		enemy01 enemy = Enemy01(s, 2, -2, 10);
+		enemy.shootingEnd = 35;
+		enemy.bulletRate01 = 10;
+		enemy.num01 = 3;
+		enemy.sourceDistance01 = 0.3f;
+		enemy.size01 = 1;
+		enemy.bulletRate02 = 1000;
+		Assert.Equal("0000000003", Made(10));
+		Rigidbody2D bullet = GameObject.FindGameObjectWithTag("enemyBullet01").GetComponent<Rigidbody2D>();
+		Assert.Equal(3, Vector2.Distance(bullet.velocity, Vector2.zero), 3);
+		Assert.InRange(Vector2.Angle(bullet.velocity, s.player.transform.position - enemy.transform.position), 0, 3);
+		Assert.Equal("0000000003000000000300000000000", Made(31));
+	}
+
+	[Fact]
+	public void TateModeTurnsTheCameraAndTheHud()
+	{
+		StageScene.Parts s = StageScene.Build(0, 1);
+		start_controller.tateMode = 1;
+		Host.Frame();
+		Transform hud = GameObject.Find("Canvas/Canvas").transform;
+		Assert.Equal(90, s.camera.transform.localEulerAngles.z, 3);
+		Assert.Equal(270, hud.localEulerAngles.z, 3);
+		Assert.Equal(1.79f, hud.localScale.x, 3);
+		Assert.Equal(36, Camera.main.fieldOfView);
+		Assert.Equal(0, GameObject.Find("Canvas").GetComponent<CanvasScaler>().matchWidthOrHeight);
+		start_controller.tateMode = 2;
+		Host.Frame();
+		Assert.Equal(270, s.camera.transform.localEulerAngles.z, 3);
+		Assert.Equal(90, hud.localEulerAngles.z, 3);
+		start_controller.tateMode = 0;
+		Host.Frame();
+		Assert.Equal(1, hud.localScale.x, 3);
+		Assert.Equal(60, Camera.main.fieldOfView);
+		Assert.Equal(1, GameObject.Find("Canvas").GetComponent<CanvasScaler>().matchWidthOrHeight);
+	}
+
+	[Fact]
 	public void ABombBreaksEnemiesWallsAndEnemyBullets()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
