@@ -28,7 +28,7 @@ public class StageTests : Stage
 		return go;
 	}
 
-	// An enemy01 that does not shoot, with the scene's bullets, explosion and shards.
+	// An enemy01 (it shoots only once its shootingEnd is set), with the scene's bullets, explosion and shards.
 	static enemy01 Enemy01(StageScene.Parts s, float x, float y, int life)
 	{
 		enemy01 enemy = Near(s, "enemy01", "enemy", x, y).AddComponent<enemy01>();
