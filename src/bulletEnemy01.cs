@@ -38,7 +38,7 @@ public class bulletEnemy01 : MonoBehaviour {
             Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
-        if (coll.gameObject.tag == "player1")
+        if (coll.gameObject.tag == "Player1")
         {
             Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);

@@ -305,6 +305,8 @@ public class StageTests : Stage
 		for (int i = 0; i < 150 && start_controller.hearts == 4; i++) Host.Frame();
 		Assert.Equal(3, start_controller.hearts);
 		Assert.True(s.Sound("playerDead").isPlaying);
+		// The bullet bursts on the ship (tagged "Player1").
+		Assert.False(bullet);
 	}
 
 	[Fact]
