@@ -106,7 +106,7 @@ public class BossTests : Stage
 			Until(() => Get<float>(boss, "counter") > 120);
 			Assert.InRange(Bar(s), 0.1f, 0.3f);
 			Until(() => Get<float>(boss, "counter") > 200);
-			Assert.Equal(1, Bar(s), 3);
+			Assert.Equal(1, Bar(s), 1e-3);
 			Until(() => s.player.transform.position.y < go.transform.position.y - 2);
 			Host.Hold("shot");
 			Host.Frame(60);
@@ -146,7 +146,7 @@ public class BossTests : Stage
 		Assert.False(Get<bool>(boss, "dead"));
 		Until(() => Get<float>(boss, "counter") > 201);
 		float full = Bar(s);
-		Assert.Equal(1, full, 3);
+		Assert.Equal(1, full, 1e-3);
 		Drop(s.bullet, go);
 		Host.Frame(2);
 		Assert.Equal(full - 1 / 4000.0, Bar(s), 1e-6);
@@ -168,9 +168,9 @@ public class BossTests : Stage
 		Assert.True(Count("enemyBullet01") > 0);
 		Until(() => Get<float>(boss, "counter") > 2199.5f);
 		Host.Frame();
-		Assert.Equal(201, Get<float>(boss, "counter"), 2);
+		Assert.Equal(201, Get<float>(boss, "counter"), 1e-3);
 		Host.Frame(10);
-		Assert.Equal(211, Get<float>(boss, "counter"), 2);
+		Assert.Equal(211, Get<float>(boss, "counter"), 1e-3);
 	}
 
 	[Fact]
