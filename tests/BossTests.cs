@@ -35,11 +35,10 @@ public class BossTests : Stage
 
 	// The stage (stage n - 1) with boss0n in fondo01's slot, as the boss prefab is looked up: tagged
 	// "boss" with its box trigger, sprite, voice and animator, the shooters bossShooter01/02 (boss06 also
-	// handL and handR), enemy bullets, drops, score shards (tagged "shard") and blasts.
+	// handL and handR), enemy bullets, drops, score shards and blasts.
 	internal static StageScene.Parts Fight(int n, int dificulty = 2)
 	{
 		StageScene.Parts s = StageScene.Build(n - 1, dificulty);
-		s.shard.gameObject.tag = "shard";
 		var go = new GameObject("boss0" + n) { tag = "boss" };
 		go.AddComponent<SpriteRenderer>();
 		go.AddComponent<BoxCollider2D>();
