@@ -330,8 +330,9 @@ namespace UnityEngine
 
 		public static int Range(int minInclusive, int maxExclusive)
 		{
-			if (maxExclusive <= minInclusive) return minInclusive;
-			return rng.Next(minInclusive, maxExclusive);
+			// A maximum below the minimum counts down: from the minimum, never reaching the maximum.
+			if (maxExclusive < minInclusive) return minInclusive - rng.Next(0, minInclusive - maxExclusive);
+			return maxExclusive == minInclusive ? minInclusive : rng.Next(minInclusive, maxExclusive);
 		}
 	}
 }
