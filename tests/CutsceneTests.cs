@@ -25,11 +25,6 @@ static class Stagehand
 		return button;
 	}
 
-	public static void Click(Button button)
-	{
-		ExecuteEvents.Execute(button.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
-	}
-
 	// A dialogue scene (tutorial, intermig, escape1, ending2): the script on an object with an
 	// AudioSource, with the fields it has wired: texts, portraits, sprites, clips, ship and button.
 	public static T Talk<T>(string next = "next") where T : MonoBehaviour, new()

@@ -12,8 +12,6 @@ public class MusicTests : Stage
 	menuPause menu;
 	camera cam;
 
-	static void Click(Selectable s) { ExecuteEvents.Execute(s.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler); }
-
 	// The "music" scene as music_player looks it up.
 	static music_player Player()
 	{

@@ -11,8 +11,6 @@ public class SamplerTests : Stage
 {
 	const double Rate = 48000;
 
-	static void Click(Selectable s) { ExecuteEvents.Execute(s.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler); }
-
 	// A voice as the prefab holds it: its source, filter, 25 placeholder clips "clip0".."clip24" and mixer groups.
 	static voice Voice()
 	{

@@ -1,6 +1,8 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The scripts share statics and the stand-in's time and input are global: one test at a time.
@@ -27,6 +29,12 @@ public abstract class Stage : IDisposable
 		string name = loaded;
 		loaded = null;
 		return name;
+	}
+
+	// A click as the UI gives it: a submit event on the selectable's object.
+	protected static void Click(Selectable selectable)
+	{
+		ExecuteEvents.Execute(selectable.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
 	}
 
 	public void Dispose() { SceneManager.sceneLoaded -= Loaded; }

@@ -478,11 +478,11 @@ public class StageTests : Stage
 		StageScene.Parts s = StageScene.Build(2, 1);
 		Host.Frame(60);
 		Press("Start");
-		ExecuteEvents.Execute(s.pause.resumeButton.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
+		Click(s.pause.resumeButton);
 		Assert.False(s.pause.menu);
 		Assert.Equal(1, Time.timeScale);
 		Press("Start");
-		ExecuteEvents.Execute(s.pause.quitButton.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
+		Click(s.pause.quitButton);
 		Host.Frame();
 		Assert.Equal("logo", Loads());
 		Assert.Equal(0, start_controller.stage);
