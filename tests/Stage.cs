@@ -8,7 +8,7 @@ using Xunit;
 // The scripts share statics and the stand-in's time and input are global: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts afresh: no objects, time 0, no input, no pending load, empty settings.
+// Each test starts afresh: no objects, time 0, no input, no pending load, empty settings, the same random numbers.
 public abstract class Stage : IDisposable
 {
 	string loaded;
@@ -18,6 +18,7 @@ public abstract class Stage : IDisposable
 		Host.Reset();
 		Host.scenes = Scenes.names;
 		PlayerPrefs.DeleteAll();
+		UnityEngine.Random.InitState(1);
 		SceneManager.sceneLoaded += Loaded;
 	}
 
