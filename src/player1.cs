@@ -690,13 +690,12 @@ public class player1 : MonoBehaviour {
 						comboBarCounter = 0;
 						Rigidbody2D clone;
 						clone = Instantiate (bomb, transform.position, transform.rotation) as Rigidbody2D;
-
+						canBomb = false;
+						canBombCounter = 0;
 					}
 					else{
 					shieldFail.Play ();
 					}
-					canBomb = false;
-					canBombCounter = 0;
 				} else {
 					shieldFail.Play ();
 				}

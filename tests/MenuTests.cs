@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -87,9 +89,14 @@ public class MenuTests : Stage
 		Host.Frame(120);
 		Assert.Equal("start", Loads());
 
+		// Quitting writes settings set without Save, as Unity does.
+		string saved = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		File.Delete(saved);
+		PlayerPrefs.SetInt("timesPlayed", 6);
 		Click(ModeSelect().quitButton);
 		Host.Frame();
 		Assert.True(Host.quit);
+		Assert.Contains("timesPlayed\ti\t6", File.ReadAllLines(saved));
 	}
 
 	[Fact]

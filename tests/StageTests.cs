@@ -248,18 +248,27 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void ShieldWithNoBombsPlaysTheFailSoundAndSpendsNothing()
+	public void ShieldWithNoBombsPlaysTheFailSoundSpendsNothingAndLeavesTheShipOpen()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.bombs = 0;
 		Host.Frame(210);
-		Host.Hold("shield");
-		Host.Frame();
+		Press("shield");
 		Assert.True(s.Sound("shieldFail").isPlaying);
 		Assert.Equal(0, start_controller.bombs);
 		Assert.Equal(0, Count("bomb"));
 		Assert.False(s.player.shield);
-		Assert.False(s.player.canBomb);
+		Host.Frame(60);
+		Assert.True(s.player.GetComponent<CircleCollider2D>().enabled);
+		Fire(s, 1);
+		for (int i = 0; i < 60 && start_controller.hearts == 4; i++) Host.Frame();
+		Assert.Equal(3, start_controller.hearts);
+		// The hit blinks the ship safe for 160 frames, then shield is allowed again.
+		Host.Frame(160);
+		start_controller.bombs = 1;
+		Press("shield");
+		Assert.Equal(0, start_controller.bombs);
+		Assert.True(s.player.shield);
 	}
 
 	[Fact]
