@@ -86,10 +86,7 @@ public class CutsceneTests : Stage
 		Click(t.next);
 		Host.Frame();
 		Assert.False(t.next.interactable);
-		Host.Frame(249);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("intro2", Loads());
+		LoadsAfter(249, "intro2");
 	}
 
 	[Fact]
@@ -106,10 +103,7 @@ public class CutsceneTests : Stage
 		Says(t, "That's all, good luck!", "");
 		Host.Frame(225);
 		Says(t, "", "thank you sir");
-		Host.Frame(374);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("intro2", Loads());
+		LoadsAfter(374, "intro2");
 	}
 
 	static intro2 Launch()
@@ -136,18 +130,12 @@ public class CutsceneTests : Stage
 		Launch();
 		Host.Frame(100);
 		Host.Hold("shot");
-		Host.Frame(60);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("stage", Loads());
+		LoadsAfter(60, "stage");
 
 		launch = Launch();
 		Host.Frame();
 		Click(launch.next);
-		Host.Frame(60);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("stage", Loads());
+		LoadsAfter(60, "stage");
 	}
 
 	[Fact]
@@ -165,10 +153,7 @@ public class CutsceneTests : Stage
 		Says(m, "", "Aha...");
 		Host.Frame(1650);
 		Says(m, "", "roger that sir!");
-		Host.Frame(524);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("stage", Loads());
+		LoadsAfter(524, "stage");
 	}
 
 	[Fact]
@@ -184,10 +169,7 @@ public class CutsceneTests : Stage
 		Click(m.next);
 		Assert.Equal("busy!", m.character2.text);
 		Assert.Equal(m.skip, m.GetComponent<AudioSource>().clip);
-		Host.Frame(299);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("stage", Loads());
+		LoadsAfter(299, "stage");
 	}
 
 	static escape1 Escape()
@@ -228,10 +210,7 @@ public class CutsceneTests : Stage
 		Host.Frame(176);
 		Assert.True(GameObject.Find("ship/turbo").GetComponent<ParticleSystem>().enableEmission);
 		Assert.False(GameObject.Find("ship/aigua").GetComponent<ParticleSystem>().enableEmission);
-		Host.Frame(198);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("escape2", Loads());
+		LoadsAfter(198, "escape2");
 
 		escape2 e2 = Escape2();
 		SpriteRenderer ship = e2.ship.GetComponent<SpriteRenderer>();
@@ -241,10 +220,7 @@ public class CutsceneTests : Stage
 		Assert.Equal(e2.Sprite4, ship.sprite);
 		Host.Frame(5);
 		Assert.Equal(e2.Sprite1, ship.sprite);
-		Host.Frame(579);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("ending1", Loads());
+		LoadsAfter(579, "ending1");
 	}
 
 	[Fact]
@@ -328,10 +304,7 @@ public class CutsceneTests : Stage
 		Transform ship = GameObject.Find("shipEnding(Clone)").transform;
 		Assert.InRange(ship.localScale.x, 0.1f, 0.12f);
 		Assert.NotNull(ship.GetComponent<SpriteRenderer>().sprite);
-		Host.Frame(999);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("ending2", Loads());
+		LoadsAfter(999, "ending2");
 
 		ending2 e = Talk<ending2>();
 		Host.Frame(100);
@@ -340,10 +313,7 @@ public class CutsceneTests : Stage
 		Says(e, "", "yes");
 		Host.Frame(1075);
 		Says(e, "good work buddy,\ntime to go home!", "");
-		Host.Frame(499);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("credits", Loads());
+		LoadsAfter(499, "credits");
 	}
 
 	[Fact]
@@ -372,9 +342,6 @@ public class CutsceneTests : Stage
 		Host.Frame();
 		Click(e.next);
 		Assert.Equal("leave\nme alone!", e.character2.text);
-		Host.Frame(299);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("credits", Loads());
+		LoadsAfter(299, "credits");
 	}
 }

@@ -78,10 +78,7 @@ public class MenuTests : Stage
 	{
 		start_controller.unlock1 = 2;
 		Click(ModeSelect().soundtrackButton);
-		Host.Frame(119);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("music", Loads());
+		LoadsAfter(119, "music");
 
 		intro_controller menu = ModeSelect();
 		Click(menu.backButton);
@@ -166,10 +163,7 @@ public class MenuTests : Stage
 		Assert.Equal(new[] { 3, 3, 3 }, new[] { start_controller.continues, start_controller.hearts, start_controller.bombs });
 
 		Scenes.Add<intro>("intro");
-		Host.Frame(300);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("main", Loads());
+		LoadsAfter(300, "main");
 	}
 
 	static unlockables Unlockables()
@@ -195,10 +189,7 @@ public class MenuTests : Stage
 		Assert.True(u.GetComponent<AudioSource>().isPlaying);
 		Host.Frame();
 		Assert.True(u.unlocks.enabled);
-		Host.Frame(239);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("logo", Loads());
+		LoadsAfter(239, "logo");
 		Assert.Equal(0, start_controller.stage);
 	}
 
@@ -234,10 +225,7 @@ public class MenuTests : Stage
 		f = Credits(0);
 		Host.Frame();
 		Click(f.nextButton);
-		Host.Frame(499);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("logo", Loads());
+		LoadsAfter(499, "logo");
 	}
 
 	static GameObject Backdrop<T>() where T : MonoBehaviour, new()

@@ -20,10 +20,7 @@ public class StartTests : Stage
 		Assert.False(splash.GetComponent<AudioSource>().isPlaying);
 		Host.Frame();
 		Assert.True(splash.GetComponent<AudioSource>().isPlaying);
-		Host.Frame(299);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("start", Loads());
+		LoadsAfter(299, "start");
 	}
 
 	[Fact]
@@ -37,10 +34,7 @@ public class StartTests : Stage
 		Assert.Equal(0.5f, start_controller.panelAlpha);
 		Assert.Equal("> PRESS Z key <", title.pressStart.text);
 		Host.Hold("shot");
-		Host.Frame(180);
-		Assert.Null(Loads());
-		Host.Frame();
-		Assert.Equal("intro", Loads());
+		LoadsAfter(180, "intro");
 		Assert.Equal(0, start_controller.score);
 	}
 

@@ -32,6 +32,15 @@ public abstract class Stage : IDisposable
 		return name;
 	}
 
+	// Nothing loads in the given frames, then the scene loads on the next one.
+	protected void LoadsAfter(int frames, string scene)
+	{
+		Host.Frame(frames);
+		Assert.Null(Loads());
+		Host.Frame();
+		Assert.Equal(scene, Loads());
+	}
+
 	// A click as the UI gives it: a submit event on the selectable's object.
 	protected static void Click(Selectable selectable)
 	{
