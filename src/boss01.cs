@@ -830,7 +830,7 @@ public class boss01: MonoBehaviour
 
         if (hit)
         {
-            comboHitCounter ++;
+            if (hitCounter == 0) comboHitCounter ++;
 
             if (comboHitCounter == 20)
             {

@@ -667,7 +667,7 @@ public class boss02 : MonoBehaviour {
 
         if (hit) {
 
-			comboHitCounter++;
+			if (hitCounter == 0) comboHitCounter++;
 
 			if (comboHitCounter == 20) {
 				

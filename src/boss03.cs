@@ -613,7 +613,7 @@ public class boss03 : MonoBehaviour {
 
         if (hit == true)
         {
-            comboHitCounter++;
+            if (hitCounter == 0) comboHitCounter++;
             if (comboHitCounter == 20)
             {
                 player1.GetComponent<player1>().comboBarCounter = 60;

@@ -713,7 +713,7 @@ public class boss04 : MonoBehaviour
 
         if (hit)
         {
-            comboHitCounter++;
+            if (hitCounter == 0) comboHitCounter++;
 
             if (comboHitCounter == 20)
             {

@@ -676,7 +676,7 @@ public class boss05 : MonoBehaviour {
 
 		if (hit) {
 
-			comboHitCounter++;
+			if (hitCounter == 0) comboHitCounter++;
 			if(comboHitCounter==20){
 				player1.GetComponent<player1>().comboBarCounter=60;
 				comboHitCounter=0;

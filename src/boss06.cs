@@ -653,8 +653,8 @@ public class boss06 : MonoBehaviour
             handL.transform.position = new Vector3(Mathf.Lerp(handL.transform.position.x, transform.position.x - 1.4f, 0.05f), Mathf.Lerp(handL.transform.position.y, transform.position.y - 1.6f, 0.05f), handL.transform.position.z);
             handR.transform.position = new Vector3(Mathf.Lerp(handR.transform.position.x, transform.position.x + 1.4f, 0.05f), Mathf.Lerp(handR.transform.position.y, transform.position.y - 1.6f, 0.05f), handR.transform.position.z);
 
-            handL.transform.localEulerAngles = new Vector3(handL.transform.rotation.x, handL.transform.rotation.y, Mathf.LerpAngle(handL.transform.rotation.z, 0, 0.05f));
-            handR.transform.localEulerAngles = new Vector3(handR.transform.rotation.x, handR.transform.rotation.y, Mathf.LerpAngle(handR.transform.rotation.z, 0, 0.05f));
+            handL.transform.localEulerAngles = new Vector3(handL.transform.localEulerAngles.x, handL.transform.localEulerAngles.y, Mathf.LerpAngle(handL.transform.localEulerAngles.z, 0, 0.05f));
+            handR.transform.localEulerAngles = new Vector3(handR.transform.localEulerAngles.x, handR.transform.localEulerAngles.y, Mathf.LerpAngle(handR.transform.localEulerAngles.z, 0, 0.05f));
         }
 
         //tremble
@@ -667,7 +667,7 @@ public class boss06 : MonoBehaviour
         if (hit)
         {
 
-            comboHitCounter++;
+            if (hitCounter == 0) comboHitCounter++;
             if (comboHitCounter == 20)
             {
                 player1.GetComponent<player1>().comboBarCounter = 60;
@@ -844,8 +844,8 @@ public class boss06 : MonoBehaviour
                 handL.transform.position = new Vector3(Mathf.Lerp(handL.transform.position.x, transform.position.x - 1.3f, 0.05f), Mathf.Lerp(handL.transform.position.y, bossPoint01.transform.position.y - 1.6f, 0.05f), handL.transform.position.z);
                 handR.transform.position = new Vector3(Mathf.Lerp(handR.transform.position.x, transform.position.x + 1.3f, 0.05f), Mathf.Lerp(handR.transform.position.y, bossPoint01.transform.position.y - 1.6f, 0.05f), handR.transform.position.z);
 
-                handL.transform.localEulerAngles = new Vector3(handL.transform.rotation.x, handL.transform.rotation.y, Mathf.LerpAngle(handL.transform.rotation.z, 0, 0.05f));
-                handR.transform.localEulerAngles = new Vector3(handR.transform.rotation.x, handR.transform.rotation.y, Mathf.LerpAngle(handR.transform.rotation.z, 0, 0.05f));
+                handL.transform.localEulerAngles = new Vector3(handL.transform.localEulerAngles.x, handL.transform.localEulerAngles.y, Mathf.LerpAngle(handL.transform.localEulerAngles.z, 0, 0.05f));
+                handR.transform.localEulerAngles = new Vector3(handR.transform.localEulerAngles.x, handR.transform.localEulerAngles.y, Mathf.LerpAngle(handR.transform.localEulerAngles.z, 0, 0.05f));
 
                 transform.position = new Vector3(Mathf.Lerp(transform.position.x, player1.transform.position.x, 0.02f) + Random.Range(-0.1f, 0.1f), Mathf.Lerp(transform.position.y, bossPoint01.transform.position.y, 0.02f) + Random.Range(-0.1f, 0.1f), bossPoint01.transform.position.z * Random.Range(-0.1f, 0.1f));
             }

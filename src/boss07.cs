@@ -565,7 +565,7 @@ public class boss07 : MonoBehaviour {
 		}
 
 		if(hit){
-			comboHitCounter++;
+			if (hitCounter == 0) comboHitCounter++;
 			if(comboHitCounter==20){
 				player1.GetComponent<player1>().comboBarCounter = 60;
 				comboHitCounter = 0;

@@ -46,7 +46,7 @@ public class box : MonoBehaviour {
 
             }
             else
-                transform.position = new Vector3(transform.position.x, transform.position.y - Yspeed, transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y + Yspeed, transform.position.z);
 
 
 

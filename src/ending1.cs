@@ -149,7 +149,7 @@ public class ending1 : MonoBehaviour {
 // For an integer, counter % 15 < 1 means a multiple of 15, so frames 15, 30 … 990 spawn 66 bombs
 // at random offsets up to ±0.5, each flipped by a scale of −1 on every axis.
 if (counter >0 && counter < 1000 && counter % 15 < 1) {
-			Rigidbody2D bombC = Instantiate(bomb, transform.position + new Vector3(Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f),transform.position.z), transform.rotation) as Rigidbody2D;
+			Rigidbody2D bombC = Instantiate(bomb, transform.position + new Vector3(Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f),0), transform.rotation) as Rigidbody2D;
 			bombC.transform.localScale = new Vector3(1,1,1)*-1;
 		}
 

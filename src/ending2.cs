@@ -109,7 +109,9 @@ public class ending2 : MonoBehaviour {
 		audio = GetComponent<AudioSource>();
 	}
 	
+	bool shotDown;
 	void Update () {
+	if (Input.GetButtonDown("shot")) shotDown = true;
 
 
 	// Any mouse click puts UI selection back on Next.
@@ -308,10 +310,11 @@ void FixedUpdate () {
 		if (counter < 300 && counter >120) {
 			// Skipping with "shot" works only while 120 < counter < 300. In text mode that is
 			// steps 201–299, before the first sentence; in the exit phase it is steps 121–299.
-			if( Input.GetButtonDown("shot")){
+			if( shotDown){
 				Application.LoadLevel("credits");
 			}
 		}
+		shotDown = false;
 		
 		
 		//Buton area

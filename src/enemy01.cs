@@ -239,7 +239,7 @@ public class enemy01 : MonoBehaviour {
 				targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num01; i++) {
 				if (missile) {
-					clone = (Rigidbody2D) Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
+					clone = (Rigidbody2D) Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
 					clone.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01/2 + i)*separation01, 0, 0)), 1) * bulletSpeed01;		    
 	       clone.transform.localScale = new Vector3(1,1,1) * size01;
 				}

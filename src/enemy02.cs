@@ -32,6 +32,7 @@ public class enemy02 : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coll) {
 		if (coll.gameObject.tag == "myBullet01")
 		{
+			hit = true;
 			life--;
 		}
 		if (coll.gameObject.tag == "bomb")

@@ -47,9 +47,9 @@ public class finalExplosionParticle : MonoBehaviour {
 		// Vector2.Distance ignores z, so depth gained from the push does not stop collection.
 		distancePlayer1 = Vector2.Distance(player1.transform.position, transform.position); 
 		
-		// Score gains 10 and the sound trigger is raised on every step spent in range, until
-		// removal on the sixth step after dead is set.
-		if (distancePlayer1 < 0.5f) {
+		// Score gains 10 and the sound trigger is raised once, on the first step in range; removal
+		// follows on the sixth step after dead is set.
+		if (distancePlayer1 < 0.5f && !dead) {
 			dead = true;
 			start_controller.score += 10;
 			player1.GetComponent<player1> ().pointSoundTrig = true;

@@ -49,7 +49,7 @@ public class finalExplosionParticle2 : MonoBehaviour {
 			GetComponent<Rigidbody>().AddForce ((player1.transform.position - transform.position) * 400 * Time.smoothDeltaTime);
 		}
 		
-		if (distancePlayer1 < 1.5f) {
+		if (distancePlayer1 < 1.5f && !dead) {
 			dead = true;
 			start_controller.score += 10;
 			player1.GetComponent<player1> ().pointSoundTrig = true;
@@ -57,8 +57,7 @@ public class finalExplosionParticle2 : MonoBehaviour {
 		
 		if (dead) {
 			deadCounter ++;
-			// Scoring repeats on each step in range until removal on the fifth step after dead is
-			// set.
+			// Removal comes on the fifth step after dead is set.
 			if (deadCounter > 4) {
 				GetComponent<SpriteRenderer>().enabled = false;
 				Destroy (gameObject);

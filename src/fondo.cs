@@ -99,7 +99,7 @@ public class fondo : MonoBehaviour {
 			actualColor01=color05;
 		} else if (colorCounter==6) {
 			actualColor01=color06;
-		} else if (colorCounter==7) {
+		} else if (colorCounter==4) {
 			actualColor01=color07;
 		
 		}
@@ -116,7 +116,7 @@ public class fondo : MonoBehaviour {
 			actualColor02=color05;
 		} else if (colorCounter2==6) {
 			actualColor02=color06;
-		} else if (colorCounter2==7) {
+		} else if (colorCounter2==4) {
 			actualColor02=color07;
 			
 		}
@@ -133,7 +133,7 @@ public class fondo : MonoBehaviour {
 			actualColor03=color05;
 		} else if (colorCounter3==6) {
 			actualColor03=color06;
-		} else if (colorCounter3==7) {
+		} else if (colorCounter3==4) {
 			actualColor03=color07;
 			
 		}

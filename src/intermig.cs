@@ -173,8 +173,10 @@ public     class  intermig : MonoBehaviour
     }
 
     // Update is called once per frame
+    bool shotDown;
     void Update()
     {
+        if (Input.GetButtonDown("shot")) shotDown = true;
         // Any mouse button press re-selects the skip button, which keeps it the selected UI
         // element even after clicks elsewhere.
         if (Input.GetMouseButtonDown(0) ||
@@ -487,10 +489,11 @@ public     class  intermig : MonoBehaviour
         // For counter between 100 and 300, the shot button jumps straight to the stage scene.
         // Because counter resets at the outro, this window occurs in both the dialogue and the
         // outro.
-        if (counter < 300 && counter > 100 && Input.GetButtonDown("shot"))
+        if (counter < 300 && counter > 100 && shotDown)
         {
             Application.LoadLevel("stage");
         }
+        shotDown = false;
 
         // At tick 300 the skip button appears. In the dialogue that is 100 ticks after start; in
         // the outro it is the same tick as the scene load.

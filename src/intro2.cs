@@ -95,12 +95,19 @@ public     class  intro2 : MonoBehaviour
 
     }
 
+    bool shotDown;
+    void Update()
+    {
+        if (Input.GetButtonDown("shot")) shotDown = true;
+    }
+
     void FixedUpdate()
     {
-        if (Input.GetButtonDown("shot"))
+        if (shotDown)
         {
             skip = true;
         }
+        shotDown = false;
 
 		counter++;
 

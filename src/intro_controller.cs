@@ -165,7 +165,7 @@ public class intro_controller : MonoBehaviour {
 	}
 	void ButtonClicked (int buttonNo) {
 		if (buttonNo == 0) {
-			start_controller.tateMode ++;
+			start_controller.tateMode = (start_controller.tateMode + 1) % 3;
 			PlayerPrefs.SetInt ("tateMode", start_controller.tateMode);
 			PlayerPrefs.Save ();
 

@@ -84,12 +84,12 @@ public class menuPause : MonoBehaviour {
 
 		if (menu) {
 
-			GameObject.Find ("Canvas/menuPause/resumeButton").SetActive (true);
-			GameObject.Find ("Canvas/menuPause/quitButton").SetActive (true);
-			GameObject.Find ("Canvas/menuPause/paused").SetActive (true);
-			GameObject.Find ("Canvas/menuPause/fxSlider").SetActive (true);
-			GameObject.Find ("Canvas/menuPause/musicSlider").SetActive (true);
-			GameObject.Find ("Canvas/menuPause/panelSlider").SetActive (true);
+			resumeButton.gameObject.SetActive (true);
+			quitButton.gameObject.SetActive (true);
+			Paused.gameObject.SetActive (true);
+			fxSlider.gameObject.SetActive (true);
+			musicSlider.gameObject.SetActive (true);
+			panelSlider.gameObject.SetActive (true);
 
 			gameOver.GetComponent<Text> ().enabled = false;
 
@@ -109,12 +109,12 @@ public class menuPause : MonoBehaviour {
 			PlayerPrefs.SetFloat ("panelAlpha", start_controller.panelAlpha);
 			PlayerPrefs.SetFloat ("moveRatio", start_controller.moveRatio);
 		} else {
-			GameObject.Find ("Canvas/menuPause/resumeButton").SetActive (false);
-			GameObject.Find ("Canvas/menuPause/quitButton").SetActive (false);
-			GameObject.Find ("Canvas/menuPause/paused").SetActive (false);
-			GameObject.Find ("Canvas/menuPause/fxSlider").SetActive (false);
-			GameObject.Find ("Canvas/menuPause/musicSlider").SetActive (false);
-			GameObject.Find ("Canvas/menuPause/panelSlider").SetActive (false);
+			resumeButton.gameObject.SetActive (false);
+			quitButton.gameObject.SetActive (false);
+			Paused.gameObject.SetActive (false);
+			fxSlider.gameObject.SetActive (false);
+			musicSlider.gameObject.SetActive (false);
+			panelSlider.gameObject.SetActive (false);
 			gameOver.GetComponent<Text> ().enabled = true;
 
 			fxText.GetComponent<Text> ().enabled = false;

@@ -48,6 +48,7 @@ public class missile : MonoBehaviour {
 		camera = GameObject.Find ("Main Camera");
 		movePoint = GameObject.Find ("movePoint");
 		if (closest == null) {
+			distance = Mathf.Infinity;
 			gos = GameObject.FindGameObjectsWithTag ("piece");
 		} else {
 			gos = GameObject.FindGameObjectsWithTag ("piece");

@@ -10,7 +10,7 @@ public class peca : MonoBehaviour {
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 	
-	Color stageColor01;
+	Color stageColor01 = Color.white;
 	
 	public bool deadBoss;
 	
@@ -39,7 +39,7 @@ public class peca : MonoBehaviour {
 		
 		if(coll.gameObject.tag == "bomb" ){
 				bomba = true;
-				GetComponent<Rigidbody2D>().AddForce(new Vector3(transform.position.x+Random.Range(-50f,50f),transform.position.y+Random.Range(-50f,50f),transform.position.z+Random.Range(-250f,250f)));
+				GetComponent<Rigidbody>().AddForce(new Vector3(transform.position.x+Random.Range(-50f,50f),transform.position.y+Random.Range(-50f,50f),transform.position.z+Random.Range(-250f,250f)));
 		}
 	}
 	
@@ -53,7 +53,7 @@ public class peca : MonoBehaviour {
 		
 		GetComponent<SpriteRenderer>().sortingOrder = Mathf.RoundToInt(transform.position.z*100);
 		
-		transform.eulerAngles = new Vector3(transform.rotation.x, transform.rotation.y, Random.Range (0, 360));
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Random.Range (0, 360));
 		
 		randomSprite = Random.Range (0, 6);
 		

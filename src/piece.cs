@@ -102,6 +102,6 @@ public class piece : MonoBehaviour {
   
 		transform.position = new Vector3(Mathf.Lerp(transform.position.x, RangeX, lerpSpeed),0.04f + Mathf.Lerp(transform.position.y, movePoint.transform.position.y + RangeY, lerpSpeed),Mathf.Lerp(transform.position.z, RangeZ, lerpSpeed));
 		
-		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.Lerp(transform.eulerAngles.z, RangeRot, lerpSpeed));
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, RangeRot, lerpSpeed));
 	}
 }

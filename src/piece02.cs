@@ -45,7 +45,7 @@ public class piece02 : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "bomb") {
 			bomba = true;
-			this.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (transform.position.x + Random.Range(-50f,50f), 
+			this.GetComponent<Rigidbody> ().AddForce (new Vector3 (transform.position.x + Random.Range(-50f,50f), 
 			                                                         transform.position.y + Random.Range(-50f,50f), 
 			                                                         transform.position.z + Random.Range(-250f,250f))
 			                                            );
@@ -65,7 +65,7 @@ public class piece02 : MonoBehaviour
 
 		this.GetComponent<SpriteRenderer> ().sortingOrder = -100000 + (Mathf.RoundToInt(movePoint.transform.position.y+transform.position.y*10f)*-1) % 500;
 
-		transform.eulerAngles = new Vector3(transform.rotation.x, transform.rotation.y, Random.Range(0,360));
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Random.Range(0,360));
 
 		randomSprite = Random.Range(0,6);
 
@@ -111,7 +111,7 @@ public class piece02 : MonoBehaviour
 		transform.eulerAngles = new Vector3 (
 			transform.eulerAngles.x,
 			transform.eulerAngles.y,
-			Mathf.Lerp(transform.eulerAngles.z,RangeRot, lerpSpeed)
+			Mathf.LerpAngle(transform.eulerAngles.z,RangeRot, lerpSpeed)
 		);
 	}
 

@@ -36,7 +36,7 @@ public class piece05 : MonoBehaviour {
 	void OnTriggerEnter(Collider coll) {
 		if(coll.gameObject.tag == "bomb"){
 			this.bomba = true;
-			GetComponent<Rigidbody2D>().AddForce (new Vector3(this.transform.position.x + Random.Range (-50f,50f),this.transform.position.y + Random.Range (-50f,50f),this.transform.position.z + Random.Range (-250f,250f)));
+			GetComponent<Rigidbody>().AddForce (new Vector3(this.transform.position.x + Random.Range (-50f,50f),this.transform.position.y + Random.Range (-50f,50f),this.transform.position.z + Random.Range (-250f,250f)));
 		}
 	}
 	void Start () {
@@ -54,7 +54,7 @@ public class piece05 : MonoBehaviour {
 		// Rendering
 		
 		GetComponent<SpriteRenderer>().sortingOrder = -100000 + Mathf.RoundToInt( movePoint.transform.position.y + (transform.position.y* 10)) * -1 % 500;
-		transform.eulerAngles = new Vector3 (transform.rotation.x, transform.rotation.y, Random.Range (0, 360));
+		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, Random.Range (0, 360));
 		randomSprite = Random.Range (0, 6);
 		transform.localScale = new Vector3 (1, 1, 1) * Random.Range (0.3f, 2f);
 		if(randomSprite == 0){
@@ -89,7 +89,7 @@ public class piece05 : MonoBehaviour {
 			float CameraSpeed = GameObject.Find ("Main Camera").GetComponent <camera> ().camSpeed;
 
 		}
-		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, Mathf.Lerp(transform.eulerAngles.z, RangeRot, lerpSpeed)); 
+		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, RangeRot, lerpSpeed)); 
 
 	}
 	void Update () {

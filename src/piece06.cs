@@ -29,7 +29,7 @@ public class piece06 : MonoBehaviour {
 	void OnTriggerEnter(Collider coll) {
 		if(coll.gameObject.tag == "bomb"){
 			this.bomba = true;
-			GetComponent<Rigidbody2D>().AddForce (new Vector3(this.transform.position.x + Random.Range (-50f,50f),this.transform.position.y + Random.Range (-50f,50f),this.transform.position.z + Random.Range (-200f,200f)));
+			GetComponent<Rigidbody>().AddForce (new Vector3(this.transform.position.x + Random.Range (-50f,50f),this.transform.position.y + Random.Range (-50f,50f),this.transform.position.z + Random.Range (-200f,200f)));
 		}
 	}
 	void Start () {
@@ -48,7 +48,7 @@ public class piece06 : MonoBehaviour {
 		// Rendering
 		
 		GetComponent<SpriteRenderer>().sortingOrder = -100000 + Mathf.RoundToInt( movePoint.transform.position.y + (transform.position.y* 10)) * -1 % 500;
-		transform.eulerAngles = new Vector3 (transform.rotation.x, transform.rotation.y, Random.Range (0, 360));
+		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, Random.Range (0, 360));
 		randomSprite = Random.Range (0, 6);
 		transform.localScale = new Vector3 (1, 1, 1) * Random.Range (0.3f, 1.5f);
 		if(randomSprite == 0){

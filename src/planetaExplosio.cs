@@ -12,6 +12,7 @@ public class planetaExplosio : MonoBehaviour {
         audio = GetComponent<AudioSource>();
         audio.Stop();
         audio.Play();
+        size = duration;
     }
  
     void Update(){

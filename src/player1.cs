@@ -546,7 +546,7 @@ public class player1 : MonoBehaviour {
 				stageClear.Play ();
 			}
 
-			if (deadBossCounter > 430 && Input.GetButtonDown ("shot")) {
+			if (deadBossCounter > 430 && shotDown) {
 
 				if (start_controller.stage < 5) {
 					openScreen1 = false;
@@ -575,7 +575,7 @@ public class player1 : MonoBehaviour {
 						else
 							Application.LoadLevel ("stage");
 					}
-				} else {
+				} else if (endAnimationCounter == 1) {
 					
 					start_controller.stage ++;
 					Application.LoadLevel ("stage");
@@ -613,9 +613,12 @@ public class player1 : MonoBehaviour {
 				shieldCharging.loop = false;
 			}
 		}
+		shotDown = false;
 	}
 
+	bool shotDown;
 	void Update() {
+		if (Input.GetButtonDown ("shot")) shotDown = true;
 
 		if (start_controller.rank < 1) {
 			start_controller.rank = 1;

@@ -138,7 +138,7 @@ private void Shuffle(int[] array)
     int n = array.Length;
     for (int i = (n-1); i > 0; i--)
     {
-        int j = _random.Next(0, i);
+        int j = _random.Next(0, i + 1);
         int tmp = array[j];
         array[j] = array[i];
         array[i] = tmp;
@@ -202,6 +202,11 @@ void Start ()
 
 float intermitentSpeed = 60f;
 int totalTracks = 86;
+bool shotDown;
+void Update () 
+{
+	if (Input.GetButtonDown("shot")) shotDown = true;
+}
 void FixedUpdate () 
 {
 		if(counter%10==0){ 
@@ -233,11 +238,12 @@ void FixedUpdate ()
 		pressStart.text = "" ;
 	}
 
-	if ( Input.GetButtonDown("shot"))
+	if ( shotDown)
 	{
 		startCounterSwitch = true;
 		fadeInOut.CrossFadeAlpha(1f, 2f, false);	 	
 	}
+	shotDown = false;
 
 	if (startCounterSwitch == true){
 		counter += 4;

@@ -94,8 +94,10 @@ public class tutorial : MonoBehaviour {
 	 	audio = GetComponent<AudioSource>();
 	}
 
+	bool shotDown;
 	void Update () 
 	{
+		if (Input.GetButtonDown("shot")) shotDown = true;
 	
 
 		if (Input.GetMouseButtonDown (0)||Input.GetMouseButtonDown (1)||Input.GetMouseButtonDown (2))
@@ -271,9 +273,10 @@ public class tutorial : MonoBehaviour {
 				}			
 		}
 
-		if ( counter <300 && counter>100 && Input.GetButtonDown("shot") ){					
+		if ( counter <300 && counter>100 && shotDown ){					
 				Application.LoadLevel("intro2");				
 		}
+		shotDown = false;
 
 		if ( counter == 300 ){
 							next.interactable = true;

@@ -91,6 +91,21 @@ public class BackdropTests : Stage
 		float back = s.movePoint.transform.position.y - 8;
 		Assert.All(laid.SelectMany(Pieces), p => Assert.True(p.transform.position.y >= back));
 		Assert.All(Pieces("piece01"), p => Assert.True(p.transform.position.y >= back - 4));
+
+		// A loose peca is drawn white, and a bomb's 3D trigger pushes each piece (with its trigger) it takes in.
+		GameObject loose = Object.Instantiate(Piece<peca>("peca"), s.movePoint.transform.position, Quaternion.identity);
+		Host.Frame();
+		Assert.Equal(Color.white, loose.GetComponent<Renderer>().material.color);
+		GameObject blast = Scenes.Make("bombBlast");
+		blast.tag = "bomb";
+		blast.AddComponent<Collider>();
+		blast.transform.position = s.movePoint.transform.position;
+		blast.transform.localScale = new Vector3(40, 40, 40);
+		GameObject[] hit = laid.Append("piece01").Select(tag => Pieces(tag).Last()).Append(loose).ToArray();
+		foreach (GameObject piece in hit) piece.AddComponent<Collider>();
+		var still = hit.ToDictionary(p => p, Velocity);
+		Host.Frame();
+		Assert.All(hit, p => Assert.NotEqual(still[p], Velocity(p)));
 	}
 
 	[Fact]
@@ -121,6 +136,9 @@ public class BackdropTests : Stage
 		AudioSource boom = blast.AddComponent<AudioSource>();
 		boom.clip = new AudioClip("explosion", 5);
 		blast.AddComponent<planetaExplosio2>();
+		GameObject implosion = Scenes.Make("planetaExplosio");
+		implosion.AddComponent<AudioSource>();
+		implosion.AddComponent<planetaExplosio>();
 		ship_intro ship = Scenes.Add<ship_intro>("ship_intro");
 		ship.gameObject.AddComponent<SpriteRenderer>();
 		ship.ship1 = new Sprite("ship1");
@@ -137,6 +155,7 @@ public class BackdropTests : Stage
 		Assert.Equal(400, GameObject.FindGameObjectsWithTag("shard").Length);
 		Assert.True(boom.isPlaying);
 		Assert.Equal(1, blast.transform.localScale.x, 1e-3);
+		Assert.Equal(69.95, implosion.transform.localScale.x, 1e-3);
 		Assert.Equal("ship1", ship.GetComponent<SpriteRenderer>().sprite.name);
 		Host.Frame();
 		Assert.Equal("ship2", ship.GetComponent<SpriteRenderer>().sprite.name);
@@ -146,6 +165,7 @@ public class BackdropTests : Stage
 		Host.Frame(58);
 		Assert.InRange(wheel.transform.eulerAngles.z, 9, 11);
 		Assert.Equal(61, blast.transform.localScale.x, 1e-3);
+		Assert.Equal(66.95, implosion.transform.localScale.x, 1e-3);
 		Host.Frame(60);
 		Assert.InRange(wheel.transform.eulerAngles.z, 19, 21);
 		Host.Frame(28);

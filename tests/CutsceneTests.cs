@@ -95,7 +95,7 @@ public class CutsceneTests : Stage
 		Talk<tutorial>();
 		Host.Frame(50);
 		Host.Hold("shot");
-		Host.Frame();
+		Host.Frame(2);
 		Assert.Equal("intro2", Loads());
 
 		tutorial t = Talk<tutorial>();
@@ -130,7 +130,7 @@ public class CutsceneTests : Stage
 		Launch();
 		Host.Frame(100);
 		Host.Hold("shot");
-		LoadsAfter(60, "stage");
+		LoadsAfter(61, "stage");
 
 		launch = Launch();
 		Host.Frame();

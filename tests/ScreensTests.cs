@@ -34,7 +34,7 @@ public class StartTests : Stage
 		Assert.Equal(0.5f, start_controller.panelAlpha);
 		Assert.Equal("> PRESS Z key <", title.pressStart.text);
 		Host.Hold("shot");
-		LoadsAfter(180, "intro");
+		LoadsAfter(181, "intro");
 		Assert.Equal(0, start_controller.score);
 	}
 

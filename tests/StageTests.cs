@@ -323,7 +323,7 @@ public class StageTests : Stage
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.hearts = 5;
-		start_controller.boostBarCounter = 995;
+		start_controller.boostBarCounter = 996;
 		Host.Frame(210);
 		GameObject point = Near(s, "point", "Untagged", 1, 1.5f);
 		point.AddComponent<Rigidbody2D>();
@@ -351,7 +351,7 @@ public class StageTests : Stage
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.hearts = 6;
 		start_controller.powerUp = 3;
-		start_controller.boostBarCounter = 995;
+		start_controller.boostBarCounter = 996;
 		Host.Frame(60);
 		Near(s, "heart", "Untagged", 0, 0.5f).AddComponent<heartItem>();
 		Object.Instantiate(s.shard, s.player.transform.position, Quaternion.identity);
@@ -513,6 +513,7 @@ public class StageTests : Stage
 		Assert.True(s.Sound("stageClear").isPlaying);
 		Host.Frame(10);
 		Press("shot");
+		Host.Frame();
 		Assert.Equal("", s.gameOver.text);
 		Host.Frame(218);
 		Assert.Null(Loads());
@@ -529,7 +530,7 @@ public class StageTests : Stage
 		s.player.deadBoss = true;
 		Host.Frame(432);
 		Press("shot");
-		Host.Frame(219);
+		Host.Frame(220);
 		Assert.Equal("intermig", Loads());
 		Assert.Equal(3, start_controller.stage);
 
@@ -538,6 +539,7 @@ public class StageTests : Stage
 		s.player.deadBoss = true;
 		Host.Frame(432);
 		Press("shot");
+		Host.Frame();
 		Assert.Equal("escape1", Loads());
 		Assert.Equal(7, start_controller.stage);
 	}
@@ -563,7 +565,7 @@ public class StageTests : Stage
 		rocket.AddComponent<Rigidbody2D>();
 		rocket.AddComponent<enemyMissile>().explosion = s.explosion;
 		Assert.Equal("000000000000004000000000000004000040", Made(36));
-		Assert.Equal(scroll.y + 2 - 36 * 0.01f, crate.transform.position.y, 3);
+		Assert.Equal(scroll.y + 2 + 36 * 0.01f, crate.transform.position.y, 3);
 		Vector2 velocity = rocket.GetComponent<Rigidbody2D>().velocity;
 		Assert.InRange(Vector2.Angle(velocity, s.player.transform.position - rocket.transform.position), 0, 45);
 		Assert.InRange(Vector2.Angle(velocity, rocket.transform.up), 0, 1);
@@ -579,6 +581,20 @@ public class StageTests : Stage
 		Assert.True(target == null);
 		Assert.Equal(150, s.player.score);
 		Assert.True(crate && turret);
+
+		// The ship's missile homes on the nearest piece, and on the next one once that is gone.
+		Vector3 at = s.movePoint.transform.position;
+		GameObject homing = new GameObject("missile");
+		homing.transform.position = at + Vector3.down;
+		homing.AddComponent<Rigidbody2D>();
+		homing.AddComponent<missile>();
+		GameObject first = new GameObject("near") { tag = "piece" };
+		first.transform.position = at + new Vector3(-1, 0.5f);
+		new GameObject("far") { tag = "piece" }.transform.position = at + new Vector3(2, 1);
+		Host.Frame();
+		Object.Destroy(first);
+		Host.Frame(10);
+		Assert.True(homing.GetComponent<Rigidbody2D>().velocity.x > 0);
 	}
 
 	[Fact]
