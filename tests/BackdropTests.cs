@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 25: the stage backdrop (fondo02–06 and their pieces) and its effects.
+// The stage backdrop (fondo02–06 and their pieces) and its effects.
 public class BackdropTests : Stage
 {
 	// A prefab copied by the emitters: a body tagged so its copies can be counted.
@@ -29,7 +29,7 @@ public class BackdropTests : Stage
 	static Vector3 Velocity(GameObject piece) { return piece.GetComponent<Rigidbody>().velocity; }
 
 	[Fact]
-	public void Job25_FondosLayPiecesThatScrollArePushedByTheBombAndTheBossAndGoBehind()
+	public void FondosLayPiecesThatScrollArePushedByTheBombAndTheBossAndGoBehind()
 	{
 		// Stage 2 on normal, 24 short of its boss slot, which holds the noBoss marker (y 400).
 		StageScene.Parts s = StageScene.Build(1, 1);

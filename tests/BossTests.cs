@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 23: the boss fights (boss01–07, boss06's hands, noBoss) on the stage scene StageScene builds.
+// The boss fights (boss01–07, boss06's hands, noBoss) on the stage scene StageScene builds.
 public class BossTests : Stage
 {
 	internal static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
@@ -83,7 +83,7 @@ public class BossTests : Stage
 	}
 
 	[Fact]
-	public void Job23_EachBossWarnsFillsItsBarTakesHitsFiresAndExplodes()
+	public void EachBossWarnsFillsItsBarTakesHitsFiresAndExplodes()
 	{
 		for (int n = 1; n <= 7; n++)
 		{

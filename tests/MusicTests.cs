@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 12 (soundtrack player, scene "music") and job 22 (stage music, musicController in "stage").
+// The soundtrack player (scene "music") and the stage music (musicController in "stage").
 public class MusicTests : Stage
 {
 	player1 ship;

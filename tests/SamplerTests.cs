@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 13: the techno automata screen (sampler with its 16 voice copies, voice, envelope).
+// The techno automata screen (sampler with its 16 voice copies, voice, envelope).
 public class SamplerTests : Stage
 {
 	const double Rate = 48000;

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// The stage (jobs 15-21 and 24) on the scene StageScene builds, driven by input and frames.
+// The stage on the scene StageScene builds, driven by input and frames.
 public class StageTests : Stage
 {
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
@@ -75,7 +75,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job15_ScrollClimbsAndFondoPlacesTheBossAndSendsEnemies()
+	public void ScrollClimbsAndFondoPlacesTheBossAndSendsEnemies()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		Host.Frame(107);
@@ -182,7 +182,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job16_KeysMoveAndLeanTheShipAndHeldShotFiresVolleysAndSlowsIt()
+	public void KeysMoveAndLeanTheShipAndHeldShotFiresVolleysAndSlowsIt()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		s.bullet.gameObject.AddComponent<Spawned>();
@@ -213,7 +213,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job17_ShieldSpendsABombDropsItShieldsTheShipAndHidesAnIcon()
+	public void ShieldSpendsABombDropsItShieldsTheShipAndHidesAnIcon()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		AudioSource fail = s.Sound("shieldFail");
@@ -272,7 +272,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job18_AnEnemyShotToZeroExplodesIntoShardsThatFlyToTheShipAndScore()
+	public void AnEnemyShotToZeroExplodesIntoShardsThatFlyToTheShipAndScore()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		Host.Frame(210);
@@ -319,7 +319,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job19_APointPaysAHeartAddsAndShardsRaiseTheWeaponLevel()
+	public void APointPaysAHeartAddsAndShardsRaiseTheWeaponLevel()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.hearts = 5;
@@ -363,7 +363,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job20_AHitCostsAHeartThenBlinksSafeAndAtZeroHeartsShotContinues()
+	public void AHitCostsAHeartThenBlinksSafeAndAtZeroHeartsShotContinues()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.hearts = 2;
@@ -439,7 +439,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job21_StartPausesShowsTheSettingsKeepsSliderValuesAndResumes()
+	public void StartPausesShowsTheSettingsKeepsSliderValuesAndResumes()
 	{
 		StageScene.Parts s = StageScene.Build(0, 1);
 		start_controller.fxLevel = -10;
@@ -499,7 +499,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void Job24_WhenNoBossIsLeftClearShowsAndShotLoadsTheNextStage()
+	public void WhenNoBossIsLeftClearShowsAndShotLoadsTheNextStage()
 	{
 		StageScene.Parts s = StageScene.Build(0, 2);
 		s.fondo.boss1 = s.fondo.noBoss;
