@@ -911,13 +911,13 @@ public class boss01: MonoBehaviour
             rotationZ02 = 0;
         }
 
-        Vector2 ab = this.player1.transform.position - transform.position;
-        float ag;
+        Vector2 direction = this.player1.transform.position - transform.position;
+        float sign;
 
-        ag = this.player1.transform.position.y < transform.position.y ? -1 : 1;
+        sign = this.player1.transform.position.y < transform.position.y ? -1 : 1;
 
-        shooter01.transform.localEulerAngles = new Vector3 (shooter01.transform.rotation.x, shooter01.transform.rotation.y,90 + Vector2.Angle (Vector2.right , ab) * ag + rotationZ01 + zigzagApply01) ;
-        shooter02.transform.localEulerAngles = new Vector3 (shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, ab) * ag + rotationZ02 + zigzagApply02);
+        shooter01.transform.localEulerAngles = new Vector3 (shooter01.transform.rotation.x, shooter01.transform.rotation.y,90 + Vector2.Angle (Vector2.right , direction) * sign + rotationZ01 + zigzagApply01) ;
+        shooter02.transform.localEulerAngles = new Vector3 (shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, direction) * sign + rotationZ02 + zigzagApply02);
 
 
 
