@@ -680,9 +680,9 @@ public class boss01: MonoBehaviour
 
 
                     Rigidbody2D bulletInstance01;
-                    bulletInstance01 = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3 ((-num01 /2f + i) *sourceDistance01,0 ,0), transform.rotation * Quaternion.Euler(0,0,180)) as Rigidbody2D;
+                    bulletInstance01 = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3 ((-num01 /2f + i) *sourceDistance01,0 ,0), transform.rotation * Quaternion.Euler(0,0,180));
 
-                    bulletInstance01.velocity = (Vector2)(Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2,0,0)), 1) * bulletSpeed01);
+                    bulletInstance01.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2,0,0)), 1) * bulletSpeed01;
 
                     bulletInstance01.transform.localScale = new Vector3(1, 1, 1) * size01;
                 }
@@ -705,9 +705,9 @@ public class boss01: MonoBehaviour
                 
                 
                     Rigidbody2D bulletInstance02;
-                    bulletInstance02 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3 ((-num02 /2f + i) * sourceDistance02 ,0 , 0), transform.rotation * Quaternion.Euler(0 , 0 , 180)) as Rigidbody2D;
+                    bulletInstance02 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3 ((-num02 /2f + i) * sourceDistance02 ,0 , 0), transform.rotation * Quaternion.Euler(0 , 0 , 180));
 
-                   bulletInstance02.velocity = (Vector2)(Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) *  bulletSpeed02);
+                   bulletInstance02.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) *  bulletSpeed02;
 
 
                     bulletInstance02.transform.localScale = new Vector3(1, 1, 1) * size02;
@@ -851,7 +851,7 @@ public class boss01: MonoBehaviour
             {
 
 
-                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1.0f, 1.0f) + Vector3.down * 1.0f, transform.rotation) as Rigidbody;
+                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1.0f, 1.0f) + Vector3.down * 1.0f, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                 this.GetComponent<SpriteRenderer>().color = Color.white;
@@ -1039,7 +1039,7 @@ public class boss01: MonoBehaviour
                     for (int i = 0; i < 400; i++)
                     {
 
-                        Rigidbody finalExplosionParticleInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+                        Rigidbody finalExplosionParticleInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
                         finalExplosionParticleInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                     }

@@ -518,7 +518,7 @@ public class boss03 : MonoBehaviour {
 
 
                     Rigidbody2D bullet;
-                    bullet = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180)) as Rigidbody2D;
+                    bullet = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bullet.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2, 0, 0)), 1) * bulletSpeed01;
                     bullet.transform.localScale = new Vector3(1, 1, 1) * size01;
                 }
@@ -535,7 +535,7 @@ public class boss03 : MonoBehaviour {
                     
 
                     Rigidbody2D bullet;
-                    bullet = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180)) as Rigidbody2D;
+                    bullet = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bullet.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) * bulletSpeed02;
                     bullet.transform.localScale = new Vector3(1, 1, 1) * size02;
                 }
@@ -628,7 +628,7 @@ public class boss03 : MonoBehaviour {
             }
             else
             {
-                Rigidbody newParticleDrop = Instantiate(dropPoints, transform.position + (Vector3)Vector3.right * Random.Range(-1f, 1f) + (Vector3)Vector3.down * 1f, transform.rotation) as Rigidbody;
+                Rigidbody newParticleDrop = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1f, transform.rotation);
                 newParticleDrop.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
                 GetComponent<SpriteRenderer>().color = Color.white;
                 hitCounter = 0;
@@ -779,7 +779,7 @@ public class boss03 : MonoBehaviour {
                 {
                     for (int i = 0; i < 400; i++)
                     {
-                        Rigidbody newParticle = Instantiate(finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+                        Rigidbody newParticle = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
                         newParticle.transform.localScale = new Vector3(1, 1, 1)*.5f;
                     }
                 }
