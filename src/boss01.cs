@@ -672,7 +672,6 @@ public class boss01: MonoBehaviour
 
                 bulletCounter01 = 0;
 
-                Vector3 px = this.player1.transform.position - transform.position;
 
                 for (int i = 0; i < num01; i++)
                 {
@@ -697,7 +696,6 @@ public class boss01: MonoBehaviour
 
                 bulletCounter02 = 0;
 
-                Vector3 px = this.player1.transform.position - transform.position;
 
                 for (int i = 0; i < num02; i++)
                 {
@@ -1055,7 +1053,7 @@ public class boss01: MonoBehaviour
                 {
 
                     
-                    Rigidbody2D bombInstance = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation) as Rigidbody2D;
+                    Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
 
                 }
             }

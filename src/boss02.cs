@@ -833,8 +833,7 @@ public class boss02 : MonoBehaviour {
 
 				if (deadCounter % 5 < 1) {
 
-					Rigidbody2D bombaClone;
-					bombaClone = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
+					Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
 
 				}
                 

@@ -512,7 +512,6 @@ public class boss03 : MonoBehaviour {
             {
 
                 bulletCounter01 = 0;
-                Vector3 direction01 = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
                 for (float i = 0; i < num01; i++)
                 {
 
@@ -529,7 +528,6 @@ public class boss03 : MonoBehaviour {
             if (bulletCounter02 >= bulletRate02)
             {
                 bulletCounter02 = 0;
-                Vector3 direction02 = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
                 for (float i = 0; i < num02; i++)
                 {
                     
@@ -790,8 +788,7 @@ public class boss03 : MonoBehaviour {
 
                 if (deadCounter % 5 < 1)
                 {
-                    Rigidbody2D bomb;
-                    bomb = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation) as Rigidbody2D;
+                    Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
                 }
             }
         }
