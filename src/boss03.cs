@@ -678,7 +678,7 @@ public class boss03 : MonoBehaviour {
         float sign;
         if (player1.transform.position.y < transform.position.y)
         {
-            sign = 1 * -1;
+            sign = -1;
         }
         else
         {
