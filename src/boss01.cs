@@ -672,7 +672,6 @@ public class boss01: MonoBehaviour
 
                 bulletCounter01 = 0;
 
-                Vector3 px = this.player1.transform.position - transform.position;
 
                 for (int i = 0; i < num01; i++)
                 {
@@ -680,9 +679,9 @@ public class boss01: MonoBehaviour
 
 
                     Rigidbody2D bulletInstance01;
-                    bulletInstance01 = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3 ((-num01 /2f + i) *sourceDistance01,0 ,0), transform.rotation * Quaternion.Euler(0,0,180)) as Rigidbody2D;
+                    bulletInstance01 = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3 ((-num01 /2f + i) *sourceDistance01,0 ,0), transform.rotation * Quaternion.Euler(0,0,180));
 
-                    bulletInstance01.velocity = (Vector2)(Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2,0,0)), 1) * bulletSpeed01);
+                    bulletInstance01.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2,0,0)), 1) * bulletSpeed01;
 
                     bulletInstance01.transform.localScale = new Vector3(1, 1, 1) * size01;
                 }
@@ -697,7 +696,6 @@ public class boss01: MonoBehaviour
 
                 bulletCounter02 = 0;
 
-                Vector3 px = this.player1.transform.position - transform.position;
 
                 for (int i = 0; i < num02; i++)
                 {
@@ -705,9 +703,9 @@ public class boss01: MonoBehaviour
                 
                 
                     Rigidbody2D bulletInstance02;
-                    bulletInstance02 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3 ((-num02 /2f + i) * sourceDistance02 ,0 , 0), transform.rotation * Quaternion.Euler(0 , 0 , 180)) as Rigidbody2D;
+                    bulletInstance02 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3 ((-num02 /2f + i) * sourceDistance02 ,0 , 0), transform.rotation * Quaternion.Euler(0 , 0 , 180));
 
-                   bulletInstance02.velocity = (Vector2)(Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) *  bulletSpeed02);
+                   bulletInstance02.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1) *  bulletSpeed02;
 
 
                     bulletInstance02.transform.localScale = new Vector3(1, 1, 1) * size02;
@@ -851,7 +849,7 @@ public class boss01: MonoBehaviour
             {
 
 
-                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1.0f, 1.0f) + Vector3.down * 1.0f, transform.rotation) as Rigidbody;
+                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1.0f, 1.0f) + Vector3.down * 1.0f, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                 this.GetComponent<SpriteRenderer>().color = Color.white;
@@ -911,13 +909,13 @@ public class boss01: MonoBehaviour
             rotationZ02 = 0;
         }
 
-        Vector2 ab = this.player1.transform.position - transform.position;
-        float ag;
+        Vector2 direction = this.player1.transform.position - transform.position;
+        float sign;
 
-        ag = this.player1.transform.position.y < transform.position.y ? -1 : 1;
+        sign = this.player1.transform.position.y < transform.position.y ? -1 : 1;
 
-        shooter01.transform.localEulerAngles = new Vector3 (shooter01.transform.rotation.x, shooter01.transform.rotation.y,90 + Vector2.Angle (Vector2.right , ab) * ag + rotationZ01 + zigzagApply01) ;
-        shooter02.transform.localEulerAngles = new Vector3 (shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, ab) * ag + rotationZ02 + zigzagApply02);
+        shooter01.transform.localEulerAngles = new Vector3 (shooter01.transform.rotation.x, shooter01.transform.rotation.y,90 + Vector2.Angle (Vector2.right , direction) * sign + rotationZ01 + zigzagApply01) ;
+        shooter02.transform.localEulerAngles = new Vector3 (shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, direction) * sign + rotationZ02 + zigzagApply02);
 
 
 
@@ -1039,7 +1037,7 @@ public class boss01: MonoBehaviour
                     for (int i = 0; i < 400; i++)
                     {
 
-                        Rigidbody finalExplosionParticleInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+                        Rigidbody finalExplosionParticleInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
                         finalExplosionParticleInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                     }
@@ -1055,7 +1053,7 @@ public class boss01: MonoBehaviour
                 {
 
                     
-                    Rigidbody2D bombInstance = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation) as Rigidbody2D;
+                    Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
 
                 }
             }
