@@ -602,7 +602,7 @@ public class boss04 : MonoBehaviour
                     + Vector3.down * centreDistance01 //the distance between the bullet and boss
                     + new Vector3((-(num01) / 2f + p) * sourceDistance01 + sourceDistance01 / 2f, 0, 0), //the separation between different sources
                     transform.rotation * Quaternion.Euler(0, 0, 180) //the angle to shoot
-                    ) as Rigidbody2D;
+                    );
                     projectile1Instance1.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection
                         (Vector3.down + new Vector3((-(num01) / 2f + p) * separation01 + separation01 / 2f, 0, 0)), 1) * bulletSpeed01;
                     projectile1Instance1.transform.localScale = new Vector3(1f, 1f, 1f) * size01;
@@ -622,7 +622,7 @@ public class boss04 : MonoBehaviour
                 + Vector3.down * centreDistance02 //the distance between the bullet and boss
                 + new Vector3((-(num02) / 2f + p) * sourceDistance02 + sourceDistance02 / 2f, 0, 0), //the separation between different sources
                 transform.rotation * Quaternion.Euler(0, 0, 180) //the angle to shoot
-                ) as Rigidbody2D;
+                );
                 projectile1Instance2.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection
                     (Vector3.down + new Vector3((-(num02) / 2f + p) * separation02 + separation02 / 2f, 0, 0)), 1) * bulletSpeed02;
                 projectile1Instance2.transform.localScale = new Vector3(1f, 1f, 1f) * size02;
@@ -729,7 +729,7 @@ public class boss04 : MonoBehaviour
             }
             else
             {
-                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1f, transform.rotation) as Rigidbody;
+                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1f, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
                 GetComponent<SpriteRenderer>().color = Color.white;
                 hitCounter = 0;
@@ -868,7 +868,7 @@ public class boss04 : MonoBehaviour
                 {
                     for (int i = 0; i < 400; i++)
                     {
-                        Rigidbody finalExplosionParticleInstance = Instantiate(this.finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+                        Rigidbody finalExplosionParticleInstance = Instantiate(this.finalExplosionParticle, transform.position, transform.rotation);
                         finalExplosionParticleInstance.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
                     }
                 }
@@ -878,7 +878,7 @@ public class boss04 : MonoBehaviour
 
                 if (this.deadCounter % 5 < 1)
                 {
-                    Rigidbody2D bombInstance1 = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation) as Rigidbody2D;
+                    Rigidbody2D bombInstance1 = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation);
                 }
             }
         }

@@ -562,7 +562,7 @@ public class boss05 : MonoBehaviour {
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile1, shooter01.transform.position + Vector3.down * (centreDistance01) +
 						new Vector3 ((-num01 / 2f + (i+0f)) * sourceDistance01 + sourceDistance01/2f , 0, 0), 
-						transform.rotation * Quaternion.Euler (0, 0, 180)) as Rigidbody2D;
+						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter01.transform.TransformDirection (Vector3.down + new Vector3 ((-num01 / 2f + i) * separation01 + separation01/2, 0, 0)), 1) * bulletSpeed01;
 					
@@ -581,7 +581,7 @@ public class boss05 : MonoBehaviour {
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile2, shooter02.transform.position + Vector3.down * (centreDistance02) +
 						new Vector3 ((-num02 / 2f + (i+0f)) * sourceDistance02 + sourceDistance02/2f , 0, 0), 
-						transform.rotation * Quaternion.Euler (0, 0, 180)) as Rigidbody2D;
+						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter02.transform.TransformDirection (Vector3.down + new Vector3 ((-num02 / 2f + i) * separation02 + separation02/2, 0, 0)), 1) * bulletSpeed02;
 					
@@ -687,7 +687,7 @@ public class boss05 : MonoBehaviour {
 			if (hitCounter < 4) {
 				GetComponent <SpriteRenderer> ().color = new Color (0.7f, 0.7f, 0.7f);
 			}else {
-				Rigidbody drop_p = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation) as Rigidbody;
+				Rigidbody drop_p = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation);
 				drop_p.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 				GetComponent <SpriteRenderer> ().color = Color.white;
 				hitCounter = 0;
@@ -816,7 +816,7 @@ public class boss05 : MonoBehaviour {
 			if (deadCounter>49 && deadCounter < 100) {
 				if(deadCounter==50){
 					for(int i=0;i<400;i++){
-						Rigidbody explosion2 = Instantiate (finalExplosionParticle, transform.position , transform.rotation) as Rigidbody;
+						Rigidbody explosion2 = Instantiate (finalExplosionParticle, transform.position , transform.rotation);
 						explosion2.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 					}
 				}
@@ -824,7 +824,7 @@ public class boss05 : MonoBehaviour {
 				GetComponent <Renderer> ().enabled = false;
 
 				if(deadCounter%5<1){
-					Rigidbody2D missile2 = Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation) as Rigidbody2D;
+					Rigidbody2D missile2 = Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
 				}
 
 			}

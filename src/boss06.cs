@@ -544,7 +544,7 @@ public class boss06 : MonoBehaviour
 
                 for (int i = 0; i < num01; i++)
                 {
-                    var bulletInstance = (Rigidbody2D)Instantiate(projectile1, shooter01.transform.position + (Vector3.down * centreDistance01) + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
+                    var bulletInstance = Instantiate(projectile1, shooter01.transform.position + (Vector3.down * centreDistance01) + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bulletInstance.velocity =
                         Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2, 0, 0)), 1f) * bulletSpeed01;
                     bulletInstance.transform.localScale = new Vector3(1, 1, 1) * size01;
@@ -561,7 +561,7 @@ public class boss06 : MonoBehaviour
 
                 for (int i = 0; i < num02; i++)
                 {
-                    var bulletInstance = (Rigidbody2D)Instantiate(projectile2, shooter02.transform.position + (Vector3.down * centreDistance02) + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
+                    var bulletInstance = Instantiate(projectile2, shooter02.transform.position + (Vector3.down * centreDistance02) + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bulletInstance.velocity =
                         Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1f) * bulletSpeed02;
                     bulletInstance.transform.localScale = new Vector3(1, 1, 1) * size02;
@@ -683,7 +683,7 @@ public class boss06 : MonoBehaviour
             }
             else
             {
-                var dropPointsInstance = (Rigidbody)Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1, transform.rotation);
+                var dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                 this.GetComponent<SpriteRenderer>().color = Color.white;
@@ -858,7 +858,7 @@ public class boss06 : MonoBehaviour
                 {
                     for (int i = 0; i < 400; i++)
                     {
-                        var explosionFinalInstance = (Rigidbody)Instantiate(finalExplosionParticle, transform.position, transform.rotation);
+                        var explosionFinalInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
                         explosionFinalInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
                     }
                 }
@@ -874,7 +874,7 @@ public class boss06 : MonoBehaviour
 
                 if (deadCounter % 5 < 1)
                 {
-                    var bombInstance = (Rigidbody2D)Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
+                    var bombInstance = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
                 }
 
             }

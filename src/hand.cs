@@ -117,11 +117,11 @@ public class hand
 
 			for (int i = 0; i < 20; i++)
 			{
-				Rigidbody tmpParticle = (Rigidbody)Instantiate(finalExplosionParticle, transform.position, transform.rotation);
+				Rigidbody tmpParticle = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
 				tmpParticle.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
 			}
 
-			Rigidbody2D tmpDropPoints = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+			Rigidbody2D tmpDropPoints = Instantiate(explosion, transform.position, transform.rotation);
 			tmpDropPoints.transform.localScale = new Vector3(1f, 1f, 1f) * 1.0f;
 
 			// Destroying only this component stops Update, so the death sequence cannot repeat,
