@@ -594,7 +594,6 @@ public class boss04 : MonoBehaviour
             if (this.bulletCounter01 >= this.bulletRate01)
             {
                 this.bulletCounter01 = 0;
-                Vector3 tmp = new Vector3(this.player1.transform.position.x, this.player1.transform.position.y, this.player1.transform.position.z) - transform.position;
                 for (int p = 0; p < num01; p++)
                 {
                     Rigidbody2D projectile1Instance1 = Instantiate(this.projectile1,
@@ -614,7 +613,6 @@ public class boss04 : MonoBehaviour
         if (this.bulletCounter02 >= this.bulletRate02)
         {
             this.bulletCounter02 = 0;
-            Vector3 tmp = new Vector3(this.player1.transform.position.x, this.player1.transform.position.y, this.player1.transform.position.z) - transform.position;
             for (int p = 0; p < num02; p++)
             {
                 Rigidbody2D projectile1Instance2 = Instantiate(this.projectile2,
@@ -878,7 +876,7 @@ public class boss04 : MonoBehaviour
 
                 if (this.deadCounter % 5 < 1)
                 {
-                    Rigidbody2D bombInstance1 = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation);
+                    Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation);
                 }
             }
         }

@@ -555,7 +555,6 @@ public class boss05 : MonoBehaviour {
 		if (!dead) {
 			if (bulletCounter01 >= bulletRate01) {
 				bulletCounter01 = 0;
-				Vector3 dif = this.player1.transform.position - transform.position;
 				
 				for (int i = 0; i < num01; i++) {
 					
@@ -574,7 +573,6 @@ public class boss05 : MonoBehaviour {
 
 			if (bulletCounter02 >= bulletRate02) {
 				bulletCounter02 = 0;
-				Vector3 dif = this.player1.transform.position - transform.position;
 				
 				for (int i = 0; i < num02; i++) {
 					
@@ -824,7 +822,7 @@ public class boss05 : MonoBehaviour {
 				GetComponent <Renderer> ().enabled = false;
 
 				if(deadCounter%5<1){
-					Rigidbody2D missile2 = Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
+					Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
 				}
 
 			}

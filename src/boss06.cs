@@ -540,8 +540,6 @@ public class boss06 : MonoBehaviour
                 //INSTANTIATE
                 bulletCounter01 = 0;
 
-                Vector3 dir = player1.transform.position - transform.position;
-
                 for (int i = 0; i < num01; i++)
                 {
                     var bulletInstance = Instantiate(projectile1, shooter01.transform.position + (Vector3.down * centreDistance01) + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
@@ -556,8 +554,6 @@ public class boss06 : MonoBehaviour
 
                 //INSTANTIATE
                 bulletCounter02 = 0;
-
-                Vector3 dir = player1.transform.position - transform.position;
 
                 for (int i = 0; i < num02; i++)
                 {
@@ -874,7 +870,7 @@ public class boss06 : MonoBehaviour
 
                 if (deadCounter % 5 < 1)
                 {
-                    var bombInstance = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
+                    Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
                 }
 
             }

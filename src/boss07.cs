@@ -488,7 +488,6 @@ public class boss07 : MonoBehaviour {
 		if(dead==false){
 			if(bulletCounter01>=bulletRate01){
 				bulletCounter01 = 0;
-				Vector3 dir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z)-transform.position;
 
 				for (int i = 0; i< num01; i++) {
 					Rigidbody2D bullet = Instantiate(projectile1, shooter01.transform.position + Vector3.down*centreDistance01 + new Vector3((-num01/2f + i)*sourceDistance01 + sourceDistance01/2,0,0), transform.rotation * Quaternion.Euler(0,0,180));
@@ -517,7 +516,6 @@ public class boss07 : MonoBehaviour {
 		if(dead==false){
 			if(bulletCounter02>=bulletRate02){
 				bulletCounter02 = 0;
-				Vector3 dir2 = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z)-transform.position;
 
 				for (int i = 0; i< num02; i++) {
 					Rigidbody2D bullet = Instantiate(projectile2, shooter02.transform.position + Vector3.down*centreDistance02 + new Vector3((-num02/2f + i)*sourceDistance02 + sourceDistance02/2,0,0), transform.rotation * Quaternion.Euler(0,0,180));
@@ -676,7 +674,7 @@ public class boss07 : MonoBehaviour {
 				GetComponent<Renderer>().enabled = false;
 
 				if(deadCounter%5 < 1){
-					Rigidbody2D explosion = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
+					Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
 				}
 			}
 		}
