@@ -615,15 +615,15 @@ public class boss04 : MonoBehaviour
             this.bulletCounter02 = 0;
             for (int p = 0; p < num02; p++)
             {
-                Rigidbody2D projectile1Instance2 = Instantiate(this.projectile2,
+                Rigidbody2D projectile2Instance2 = Instantiate(this.projectile2,
                 shooter02.transform.position
                 + Vector3.down * centreDistance02 //the distance between the bullet and boss
                 + new Vector3((-(num02) / 2f + p) * sourceDistance02 + sourceDistance02 / 2f, 0, 0), //the separation between different sources
                 transform.rotation * Quaternion.Euler(0, 0, 180) //the angle to shoot
                 );
-                projectile1Instance2.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection
+                projectile2Instance2.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection
                     (Vector3.down + new Vector3((-(num02) / 2f + p) * separation02 + separation02 / 2f, 0, 0)), 1) * bulletSpeed02;
-                projectile1Instance2.transform.localScale = new Vector3(1f, 1f, 1f) * size02;
+                projectile2Instance2.transform.localScale = new Vector3(1f, 1f, 1f) * size02;
             }
         }
         

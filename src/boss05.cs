@@ -685,8 +685,8 @@ public class boss05 : MonoBehaviour {
 			if (hitCounter < 4) {
 				GetComponent <SpriteRenderer> ().color = new Color (0.7f, 0.7f, 0.7f);
 			}else {
-				Rigidbody drop_p = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation);
-				drop_p.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
+				Rigidbody dropPointsInstance = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation);
+				dropPointsInstance.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 				GetComponent <SpriteRenderer> ().color = Color.white;
 				hitCounter = 0;
 				hit = false;
@@ -814,8 +814,8 @@ public class boss05 : MonoBehaviour {
 			if (deadCounter>49 && deadCounter < 100) {
 				if(deadCounter==50){
 					for(int i=0;i<400;i++){
-						Rigidbody explosion2 = Instantiate (finalExplosionParticle, transform.position , transform.rotation);
-						explosion2.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
+						Rigidbody finalExplosionParticleInstance = Instantiate (finalExplosionParticle, transform.position , transform.rotation);
+						finalExplosionParticleInstance.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 					}
 				}
 				this.camera.GetComponent<camera>().bossShake=true;

@@ -573,8 +573,8 @@ public class boss07 : MonoBehaviour {
 			if(hitCounter<4){
 				GetComponent<SpriteRenderer>().color = new Color(0.7f,0.7f,0.7f);
 			}else{
-				Rigidbody boom = Instantiate(dropPoints, transform.position + Vector3.right*Random.Range(-1.0f,1.0f)+ Vector3.down*1, transform.rotation);
-				boom.transform.localScale = new Vector3(1,1,1)*0.5f;
+				Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right*Random.Range(-1.0f,1.0f)+ Vector3.down*1, transform.rotation);
+				dropPointsInstance.transform.localScale = new Vector3(1,1,1)*0.5f;
 				GetComponent<SpriteRenderer>().color = Color.white;
 				hitCounter = 0;
 				hit = false;

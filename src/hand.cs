@@ -121,8 +121,8 @@ public class hand
 				tmpParticle.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
 			}
 
-			Rigidbody2D tmpDropPoints = Instantiate(explosion, transform.position, transform.rotation);
-			tmpDropPoints.transform.localScale = new Vector3(1f, 1f, 1f) * 1.0f;
+			Rigidbody2D tmpExplosion = Instantiate(explosion, transform.position, transform.rotation);
+			tmpExplosion.transform.localScale = new Vector3(1f, 1f, 1f) * 1.0f;
 
 			// Destroying only this component stops Update, so the death sequence cannot repeat,
 			// while the hidden object stays in the scene.
