@@ -205,7 +205,7 @@ public class boss04 : MonoBehaviour
             if (coll.gameObject.tag == "rejectedBullet")
             { 
                 this.hit = true;
-                life = life + -2;
+                life -= 2;
             }
             if (coll.gameObject.tag == "bomb")
             {

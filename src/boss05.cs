@@ -196,7 +196,7 @@ public class boss05 : MonoBehaviour {
 			}
 			if (coll.gameObject.tag == "rejectedBullet") {
 				hit = true;
-				life += -2f;
+				life -= 2f;
 			}
 			if (coll.gameObject.tag == "bomb") {
 				life -= 20f;
@@ -560,7 +560,7 @@ public class boss05 : MonoBehaviour {
 					
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile1, shooter01.transform.position + Vector3.down * (centreDistance01) +
-						new Vector3 ((-num01 / 2f + (i+0f)) * sourceDistance01 + sourceDistance01/2f , 0, 0), 
+						new Vector3 ((-num01 / 2f + i) * sourceDistance01 + sourceDistance01/2f , 0, 0), 
 						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter01.transform.TransformDirection (Vector3.down + new Vector3 ((-num01 / 2f + i) * separation01 + separation01/2, 0, 0)), 1) * bulletSpeed01;
@@ -578,7 +578,7 @@ public class boss05 : MonoBehaviour {
 					
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile2, shooter02.transform.position + Vector3.down * (centreDistance02) +
-						new Vector3 ((-num02 / 2f + (i+0f)) * sourceDistance02 + sourceDistance02/2f , 0, 0), 
+						new Vector3 ((-num02 / 2f + i) * sourceDistance02 + sourceDistance02/2f , 0, 0), 
 						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter02.transform.TransformDirection (Vector3.down + new Vector3 ((-num02 / 2f + i) * separation02 + separation02/2, 0, 0)), 1) * bulletSpeed02;

@@ -195,7 +195,7 @@ public class boss07 : MonoBehaviour {
 
 			if(coll.gameObject.tag=="rejectedBullet"){
 				hit = true;
-				life+=-5;
+				life-=5;
 			}
 
 			if(coll.gameObject.tag=="bomb"){
