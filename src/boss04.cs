@@ -32,9 +32,6 @@ public class boss04 : MonoBehaviour
     public GameObject enemy;
 
     public float counter = 0;
-    private float handsCounter = 0;
-    private float Attack01Counter = 0;
-    private float handRotationSpeed = 7;
 
     public bool dead = false;
     private bool hit = false;
@@ -46,9 +43,6 @@ public class boss04 : MonoBehaviour
     public float bulletSpeed2 = 3.5f;
 
     public Text text;
-
-    private float velX = 0f;
-    private float velY = 0f;
 
     public bool scream;
 
@@ -66,14 +60,8 @@ public class boss04 : MonoBehaviour
     public AudioClip bossDamage;
     /////////////////////////////////////////////////////
 
-    private Color stageColor01;
-    private Color stageColor02;
-    private Color stageColor03;
-    private Color stageColor04;
-
     private float life = 1;
     private float lifeDuration;
-    private float offsetY = -2f;
 
     private int playerPos;
 
@@ -83,10 +71,6 @@ public class boss04 : MonoBehaviour
     public Sprite bossScream01;
 
     private float deadCounter;
-    private float colorFade;
-    private bool stepBack;
-    private float stepBackCounter;
-    private Color chooseColor;
 
     void Awake()
     {
@@ -118,8 +102,6 @@ public class boss04 : MonoBehaviour
     int color;
 
     bool laugh = false;
-    float laughTime;
-    float laughCounter = 0;
 
     float distanceToBoss;
 
@@ -141,8 +123,6 @@ public class boss04 : MonoBehaviour
     bool missile = true;
     bool intermitent01;
     float intermitentSpeed01;
-    float shootingStart01;
-    float shootingEnd01;
 
     int num01;
     float size01;
@@ -165,8 +145,6 @@ public class boss04 : MonoBehaviour
     int shoterColor02 = 1;
     bool intermitent02;
     float intermitentSpeed02;
-    float shootingStart02;
-    float shootingEnd02;
 
     int num02;
     float size02;
@@ -187,11 +165,8 @@ public class boss04 : MonoBehaviour
     float bulletCounter02 = 0;
 
 
-    bool bossAngry;
-
     public float handLVelY;
     public float handRVelY;
-    private float handRotationZ;
 
     void OnTriggerEnter2D(Collider2D coll)
     {

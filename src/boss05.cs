@@ -19,11 +19,6 @@ public class boss05 : MonoBehaviour {
 	public AudioClip bossDamage;
 	//===============================
 
-	private Color stageColor01;
-	private Color stageColor02;
-	private Color stageColor03;
-	private Color stageColor04;
-
 	public GameObject player1;
 	private GameObject movePoint;
 	private GameObject camera;
@@ -41,8 +36,6 @@ public class boss05 : MonoBehaviour {
 	//===================
 	private int color;
 	private bool laugh;
-	private float laughTime;
-	private float laughCounter;
 	private float distanceToBoss;
 	private bool guard;
 	private bool tremble;
@@ -62,8 +55,6 @@ public class boss05 : MonoBehaviour {
 	private int shoterColor01;
 	private bool intermitent01;
 	private float intermitentSpeed01;
-	private float shootingStart01;
-	private float shootingEnd01;
 	private int num01;
 	private float size01;
 	private float centreDistance01; //shooter to bullet
@@ -89,8 +80,6 @@ public class boss05 : MonoBehaviour {
 	private int shoterColor02;
 	private bool intermitent02;
 	private float intermitentSpeed02;
-	private float shootingStart02;
-	private float shootingEnd02;
 	private int num02;
 	private float size02;
 	private float centreDistance02; //shooter to bullet
@@ -108,19 +97,11 @@ public class boss05 : MonoBehaviour {
 	private float bulletCounter02;
 
 	//=================
-	private bool bossAngry;
 	public float handLVelY;
 	public float handRVelY;
-	private float handRotationSpeed=7f;
-	private float handRotationZ;
 
 
 	private float deadCounter;
-	private float colorFade;
-
-	private bool stepBack;
-	private float stepBackCounter;
-	private Color chooseColor;
 
 
 
@@ -134,8 +115,6 @@ public class boss05 : MonoBehaviour {
 	public Rigidbody2D bomba;
 
 	public float counter;
-	private float handsCounter;
-	private float Attack01Counter;
 	private float lifeDuration;
 	public bool dead;
 
@@ -146,11 +125,6 @@ public class boss05 : MonoBehaviour {
 
 	private float life = 1.0f;
 
-	//move point calculation;
-	private float velX;
-	private float velY;
-	//===end======
-
 	public bool scream;
 	public int bulletRate = 5;
 	public float bulletSpeed2 = 3.5f;
@@ -158,8 +132,6 @@ public class boss05 : MonoBehaviour {
 	public Sprite bossL01;
 	public Sprite bossR01;
 	public Sprite bossScream01;
-
-	float offsetY = -2f;
 
 	private int playerPos;
 

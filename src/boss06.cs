@@ -16,8 +16,6 @@ public class boss06 : MonoBehaviour
     public AudioClip bossPause02;
     public AudioClip bossDamage;
 
-    Color stageColor01, stageColor02, stageColor03, stageColor04;
-
     public GameObject player1, bossPoint01, handL, handR, shooter01, shooter02, healthBar, enemy, musicController;
     GameObject movePoint, camera;
 
@@ -31,7 +29,7 @@ public class boss06 : MonoBehaviour
 
     //Boss phases
     bool laugh;
-    float laughTime, laughCounter, distanceToBoss;
+    float distanceToBoss;
     bool guard, tremble;
     float trembleAmount;
     bool zigzagMoveX;
@@ -43,7 +41,6 @@ public class boss06 : MonoBehaviour
     int shoterColor01;
     bool intermitent01;
     float intermitentSpeed01;
-    float shootingStart01, shootingEnd01;
     int num01;
     float size01;
     float centreDistance01;
@@ -61,7 +58,6 @@ public class boss06 : MonoBehaviour
     int shoterColor02;
     bool intermitent02;
     float intermitentSpeed02;
-    float shootingStart02, shootingEnd02;
     int num02;
     float size02;
     float centreDistance02;
@@ -77,22 +73,13 @@ public class boss06 : MonoBehaviour
     float zigzagShootSpeed02, zigzagShootAmount02, rotationZ02;
     float bulletCounter02;
 
-    bool bossAngry;
-
-    float handRotationSpeed = 7f;
     public float handLVelY, handRVelY;
-    float handRotationZ;
 
 
     //health
     float life = 1f;
-    float offsetY = -2f;
 
     float deadCounter;
-    float colorFade;
-    bool stepBack;
-    float stepBackCounter;
-    Color chooseColor;
 
     public Rigidbody finalExplosionParticle;
 
@@ -106,8 +93,6 @@ public class boss06 : MonoBehaviour
     public Rigidbody2D bomba;
 
     public float counter;
-    float handsCounter;
-    float Attack01Counter;
     public int bulletRate = 5;
     public float bulletSpeed2 = 3.5f;
     float lifeDuration;
@@ -116,7 +101,6 @@ public class boss06 : MonoBehaviour
     bool hit;
     float hitCounter;
     int comboHitCounter;
-    float velX, velY;
     public bool scream;
 
     public Sprite bossC01, bossL01, bossR01, bossScream01;

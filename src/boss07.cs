@@ -15,12 +15,6 @@ public class boss07 : MonoBehaviour {
 
 	private Animator animator;
 
-	/////boss01/////
-	private Color stageColor01;
-	private Color stageColor02;
-	private Color stageColor03;
-	private Color stageColor04;
-
 	/////objects/////
 	public GameObject player1;
 	private GameObject movePoint;
@@ -36,8 +30,6 @@ public class boss07 : MonoBehaviour {
 	/////stats/////
 	private int color;
 	private bool laugh;
-	private float laughTime;
-	private float laughCounter;
 	private float distanceToBoss;
 	private bool guard;
 	private bool tremble;
@@ -55,8 +47,6 @@ public class boss07 : MonoBehaviour {
 	private int shoterColor01;
 	private bool intermitent01;
 	private float intermitentSpeed01;
-	private float shootingStart01;
-	private float shootingEnd01;
 	private int num01;
 	private float size01;
 	private float centreDistance01;
@@ -77,8 +67,6 @@ public class boss07 : MonoBehaviour {
 	private int shoterColor02;
 	private bool intermitent02;
 	private float intermitentSpeed02;
-	private float shootingStart02;
-	private float shootingEnd02;
 	private int num02;
 	private float size02;
 	private float centreDistance02;
@@ -100,22 +88,13 @@ public class boss07 : MonoBehaviour {
 	public float missileSpeed01 = 50f;
 	public float missileMass01 = 0.5f;
 	public float missileDrag01 = 2f;
-	private bool bossAngry;
-	private float handRotationSpeed = 7f;
 	public int bulletRate = 5;
 	public float bulletSpeed2 = 3.5f;
 	public float handLVelY;
 	public float handRVelY;
-	private float handRotationZ;
 
 	/////dead/////
 	private float deadCounter;
-	private float colorFade;
-
-	/////step back/////
-	private bool stepBack;
-	private float stepBackCounter;
-	private Color chooseColor;
 
 	/////particles/////
 	public Rigidbody finalExplosionParticle;
@@ -130,8 +109,6 @@ public class boss07 : MonoBehaviour {
 
 	/////counters/////
 	public float counter = 0;
-	private float handsCounter = 0;
-	private float Attack01Counter = 0;
 
 	/////boss dead/////
 	public bool dead = false;
@@ -143,10 +120,6 @@ public class boss07 : MonoBehaviour {
 	private bool hit;
 	private float hitCounter;
 	private int comboHitCounter;
-
-	/////velocity/////
-	private float velX;
-	private float velY;
 
 	/////boss position/////
 	private int playerPos;
@@ -160,9 +133,6 @@ public class boss07 : MonoBehaviour {
 	/////debug/////
 	private float life = 1f;
 	private float lifeDuration = 1000.0f;
-
-	/////definive movements/////
-	private float offsetY = -2f;
 
 	/////functions/////
 	void Awake () {

@@ -16,8 +16,6 @@ public class hand
     private GameObject	boss;
     private GameObject	camera;
 
-	private Color 		stageColor02;
-
 	private bool 		hit;
 	private float		hitCounter;
 
