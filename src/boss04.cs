@@ -32,9 +32,6 @@ public class boss04 : MonoBehaviour
     public GameObject enemy;
 
     public float counter = 0;
-    private float handsCounter = 0;
-    private float Attack01Counter = 0;
-    private float handRotationSpeed = 7;
 
     public bool dead = false;
     private bool hit = false;
@@ -46,9 +43,6 @@ public class boss04 : MonoBehaviour
     public float bulletSpeed2 = 3.5f;
 
     public Text text;
-
-    private float velX = 0f;
-    private float velY = 0f;
 
     public bool scream;
 
@@ -66,14 +60,8 @@ public class boss04 : MonoBehaviour
     public AudioClip bossDamage;
     /////////////////////////////////////////////////////
 
-    private Color stageColor01;
-    private Color stageColor02;
-    private Color stageColor03;
-    private Color stageColor04;
-
     private float life = 1;
     private float lifeDuration;
-    private float offsetY = -2f;
 
     private int playerPos;
 
@@ -83,10 +71,6 @@ public class boss04 : MonoBehaviour
     public Sprite bossScream01;
 
     private float deadCounter;
-    private float colorFade;
-    private bool stepBack;
-    private float stepBackCounter;
-    private Color chooseColor;
 
     void Awake()
     {
@@ -118,8 +102,6 @@ public class boss04 : MonoBehaviour
     int color;
 
     bool laugh = false;
-    float laughTime;
-    float laughCounter = 0;
 
     float distanceToBoss;
 
@@ -141,8 +123,6 @@ public class boss04 : MonoBehaviour
     bool missile = true;
     bool intermitent01;
     float intermitentSpeed01;
-    float shootingStart01;
-    float shootingEnd01;
 
     int num01;
     float size01;
@@ -165,8 +145,6 @@ public class boss04 : MonoBehaviour
     int shoterColor02 = 1;
     bool intermitent02;
     float intermitentSpeed02;
-    float shootingStart02;
-    float shootingEnd02;
 
     int num02;
     float size02;
@@ -187,11 +165,8 @@ public class boss04 : MonoBehaviour
     float bulletCounter02 = 0;
 
 
-    bool bossAngry;
-
     public float handLVelY;
     public float handRVelY;
-    private float handRotationZ;
 
     void OnTriggerEnter2D(Collider2D coll)
     {
@@ -205,7 +180,7 @@ public class boss04 : MonoBehaviour
             if (coll.gameObject.tag == "rejectedBullet")
             { 
                 this.hit = true;
-                life = life + -2;
+                life -= 2;
             }
             if (coll.gameObject.tag == "bomb")
             {
@@ -594,7 +569,6 @@ public class boss04 : MonoBehaviour
             if (this.bulletCounter01 >= this.bulletRate01)
             {
                 this.bulletCounter01 = 0;
-                Vector3 tmp = new Vector3(this.player1.transform.position.x, this.player1.transform.position.y, this.player1.transform.position.z) - transform.position;
                 for (int p = 0; p < num01; p++)
                 {
                     Rigidbody2D projectile1Instance1 = Instantiate(this.projectile1,
@@ -602,7 +576,7 @@ public class boss04 : MonoBehaviour
                     + Vector3.down * centreDistance01 //the distance between the bullet and boss
                     + new Vector3((-(num01) / 2f + p) * sourceDistance01 + sourceDistance01 / 2f, 0, 0), //the separation between different sources
                     transform.rotation * Quaternion.Euler(0, 0, 180) //the angle to shoot
-                    ) as Rigidbody2D;
+                    );
                     projectile1Instance1.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection
                         (Vector3.down + new Vector3((-(num01) / 2f + p) * separation01 + separation01 / 2f, 0, 0)), 1) * bulletSpeed01;
                     projectile1Instance1.transform.localScale = new Vector3(1f, 1f, 1f) * size01;
@@ -614,18 +588,17 @@ public class boss04 : MonoBehaviour
         if (this.bulletCounter02 >= this.bulletRate02)
         {
             this.bulletCounter02 = 0;
-            Vector3 tmp = new Vector3(this.player1.transform.position.x, this.player1.transform.position.y, this.player1.transform.position.z) - transform.position;
             for (int p = 0; p < num02; p++)
             {
-                Rigidbody2D projectile1Instance2 = Instantiate(this.projectile2,
+                Rigidbody2D projectile2Instance2 = Instantiate(this.projectile2,
                 shooter02.transform.position
                 + Vector3.down * centreDistance02 //the distance between the bullet and boss
                 + new Vector3((-(num02) / 2f + p) * sourceDistance02 + sourceDistance02 / 2f, 0, 0), //the separation between different sources
                 transform.rotation * Quaternion.Euler(0, 0, 180) //the angle to shoot
-                ) as Rigidbody2D;
-                projectile1Instance2.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection
+                );
+                projectile2Instance2.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection
                     (Vector3.down + new Vector3((-(num02) / 2f + p) * separation02 + separation02 / 2f, 0, 0)), 1) * bulletSpeed02;
-                projectile1Instance2.transform.localScale = new Vector3(1f, 1f, 1f) * size02;
+                projectile2Instance2.transform.localScale = new Vector3(1f, 1f, 1f) * size02;
             }
         }
         
@@ -729,7 +702,7 @@ public class boss04 : MonoBehaviour
             }
             else
             {
-                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1f, transform.rotation) as Rigidbody;
+                Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1f, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
                 GetComponent<SpriteRenderer>().color = Color.white;
                 hitCounter = 0;
@@ -868,7 +841,7 @@ public class boss04 : MonoBehaviour
                 {
                     for (int i = 0; i < 400; i++)
                     {
-                        Rigidbody finalExplosionParticleInstance = Instantiate(this.finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+                        Rigidbody finalExplosionParticleInstance = Instantiate(this.finalExplosionParticle, transform.position, transform.rotation);
                         finalExplosionParticleInstance.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
                     }
                 }
@@ -878,7 +851,7 @@ public class boss04 : MonoBehaviour
 
                 if (this.deadCounter % 5 < 1)
                 {
-                    Rigidbody2D bombInstance1 = Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation) as Rigidbody2D;
+                    Instantiate(bomba, this.transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), this.transform.position.z), transform.rotation);
                 }
             }
         }

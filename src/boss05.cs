@@ -19,11 +19,6 @@ public class boss05 : MonoBehaviour {
 	public AudioClip bossDamage;
 	//===============================
 
-	private Color stageColor01;
-	private Color stageColor02;
-	private Color stageColor03;
-	private Color stageColor04;
-
 	public GameObject player1;
 	private GameObject movePoint;
 	private GameObject camera;
@@ -41,8 +36,6 @@ public class boss05 : MonoBehaviour {
 	//===================
 	private int color;
 	private bool laugh;
-	private float laughTime;
-	private float laughCounter;
 	private float distanceToBoss;
 	private bool guard;
 	private bool tremble;
@@ -62,8 +55,6 @@ public class boss05 : MonoBehaviour {
 	private int shoterColor01;
 	private bool intermitent01;
 	private float intermitentSpeed01;
-	private float shootingStart01;
-	private float shootingEnd01;
 	private int num01;
 	private float size01;
 	private float centreDistance01; //shooter to bullet
@@ -89,8 +80,6 @@ public class boss05 : MonoBehaviour {
 	private int shoterColor02;
 	private bool intermitent02;
 	private float intermitentSpeed02;
-	private float shootingStart02;
-	private float shootingEnd02;
 	private int num02;
 	private float size02;
 	private float centreDistance02; //shooter to bullet
@@ -108,19 +97,11 @@ public class boss05 : MonoBehaviour {
 	private float bulletCounter02;
 
 	//=================
-	private bool bossAngry;
 	public float handLVelY;
 	public float handRVelY;
-	private float handRotationSpeed=7f;
-	private float handRotationZ;
 
 
 	private float deadCounter;
-	private float colorFade;
-
-	private bool stepBack;
-	private float stepBackCounter;
-	private Color chooseColor;
 
 
 
@@ -134,8 +115,6 @@ public class boss05 : MonoBehaviour {
 	public Rigidbody2D bomba;
 
 	public float counter;
-	private float handsCounter;
-	private float Attack01Counter;
 	private float lifeDuration;
 	public bool dead;
 
@@ -146,11 +125,6 @@ public class boss05 : MonoBehaviour {
 
 	private float life = 1.0f;
 
-	//move point calculation;
-	private float velX;
-	private float velY;
-	//===end======
-
 	public bool scream;
 	public int bulletRate = 5;
 	public float bulletSpeed2 = 3.5f;
@@ -158,8 +132,6 @@ public class boss05 : MonoBehaviour {
 	public Sprite bossL01;
 	public Sprite bossR01;
 	public Sprite bossScream01;
-
-	float offsetY = -2f;
 
 	private int playerPos;
 
@@ -196,7 +168,7 @@ public class boss05 : MonoBehaviour {
 			}
 			if (coll.gameObject.tag == "rejectedBullet") {
 				hit = true;
-				life += -2f;
+				life -= 2f;
 			}
 			if (coll.gameObject.tag == "bomb") {
 				life -= 20f;
@@ -555,14 +527,13 @@ public class boss05 : MonoBehaviour {
 		if (!dead) {
 			if (bulletCounter01 >= bulletRate01) {
 				bulletCounter01 = 0;
-				Vector3 dif = this.player1.transform.position - transform.position;
 				
 				for (int i = 0; i < num01; i++) {
 					
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile1, shooter01.transform.position + Vector3.down * (centreDistance01) +
-						new Vector3 ((-num01 / 2f + (i+0f)) * sourceDistance01 + sourceDistance01/2f , 0, 0), 
-						transform.rotation * Quaternion.Euler (0, 0, 180)) as Rigidbody2D;
+						new Vector3 ((-num01 / 2f + i) * sourceDistance01 + sourceDistance01/2f , 0, 0), 
+						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter01.transform.TransformDirection (Vector3.down + new Vector3 ((-num01 / 2f + i) * separation01 + separation01/2, 0, 0)), 1) * bulletSpeed01;
 					
@@ -574,14 +545,13 @@ public class boss05 : MonoBehaviour {
 
 			if (bulletCounter02 >= bulletRate02) {
 				bulletCounter02 = 0;
-				Vector3 dif = this.player1.transform.position - transform.position;
 				
 				for (int i = 0; i < num02; i++) {
 					
 					Rigidbody2D projectileInstance;
 					projectileInstance = Instantiate (projectile2, shooter02.transform.position + Vector3.down * (centreDistance02) +
-						new Vector3 ((-num02 / 2f + (i+0f)) * sourceDistance02 + sourceDistance02/2f , 0, 0), 
-						transform.rotation * Quaternion.Euler (0, 0, 180)) as Rigidbody2D;
+						new Vector3 ((-num02 / 2f + i) * sourceDistance02 + sourceDistance02/2f , 0, 0), 
+						transform.rotation * Quaternion.Euler (0, 0, 180));
 					
 					projectileInstance.velocity = Vector3.ClampMagnitude (shooter02.transform.TransformDirection (Vector3.down + new Vector3 ((-num02 / 2f + i) * separation02 + separation02/2, 0, 0)), 1) * bulletSpeed02;
 					
@@ -687,8 +657,8 @@ public class boss05 : MonoBehaviour {
 			if (hitCounter < 4) {
 				GetComponent <SpriteRenderer> ().color = new Color (0.7f, 0.7f, 0.7f);
 			}else {
-				Rigidbody drop_p = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation) as Rigidbody;
-				drop_p.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
+				Rigidbody dropPointsInstance = Instantiate (dropPoints, transform.position+ Vector3.right * Random.Range(-1f,1f) + Vector3.down * 1f, transform.rotation);
+				dropPointsInstance.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 				GetComponent <SpriteRenderer> ().color = Color.white;
 				hitCounter = 0;
 				hit = false;
@@ -816,15 +786,15 @@ public class boss05 : MonoBehaviour {
 			if (deadCounter>49 && deadCounter < 100) {
 				if(deadCounter==50){
 					for(int i=0;i<400;i++){
-						Rigidbody explosion2 = Instantiate (finalExplosionParticle, transform.position , transform.rotation) as Rigidbody;
-						explosion2.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
+						Rigidbody finalExplosionParticleInstance = Instantiate (finalExplosionParticle, transform.position , transform.rotation);
+						finalExplosionParticleInstance.transform.localScale = new Vector3 (1, 1, 1) * 0.5f;
 					}
 				}
 				this.camera.GetComponent<camera>().bossShake=true;
 				GetComponent <Renderer> ().enabled = false;
 
 				if(deadCounter%5<1){
-					Rigidbody2D missile2 = Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation) as Rigidbody2D;
+					Instantiate (bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
 				}
 
 			}

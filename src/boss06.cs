@@ -16,8 +16,6 @@ public class boss06 : MonoBehaviour
     public AudioClip bossPause02;
     public AudioClip bossDamage;
 
-    Color stageColor01, stageColor02, stageColor03, stageColor04;
-
     public GameObject player1, bossPoint01, handL, handR, shooter01, shooter02, healthBar, enemy, musicController;
     GameObject movePoint, camera;
 
@@ -31,7 +29,7 @@ public class boss06 : MonoBehaviour
 
     //Boss phases
     bool laugh;
-    float laughTime, laughCounter, distanceToBoss;
+    float distanceToBoss;
     bool guard, tremble;
     float trembleAmount;
     bool zigzagMoveX;
@@ -43,7 +41,6 @@ public class boss06 : MonoBehaviour
     int shoterColor01;
     bool intermitent01;
     float intermitentSpeed01;
-    float shootingStart01, shootingEnd01;
     int num01;
     float size01;
     float centreDistance01;
@@ -61,7 +58,6 @@ public class boss06 : MonoBehaviour
     int shoterColor02;
     bool intermitent02;
     float intermitentSpeed02;
-    float shootingStart02, shootingEnd02;
     int num02;
     float size02;
     float centreDistance02;
@@ -77,22 +73,13 @@ public class boss06 : MonoBehaviour
     float zigzagShootSpeed02, zigzagShootAmount02, rotationZ02;
     float bulletCounter02;
 
-    bool bossAngry;
-
-    float handRotationSpeed = 7f;
     public float handLVelY, handRVelY;
-    float handRotationZ;
 
 
     //health
     float life = 1f;
-    float offsetY = -2f;
 
     float deadCounter;
-    float colorFade;
-    bool stepBack;
-    float stepBackCounter;
-    Color chooseColor;
 
     public Rigidbody finalExplosionParticle;
 
@@ -106,8 +93,6 @@ public class boss06 : MonoBehaviour
     public Rigidbody2D bomba;
 
     public float counter;
-    float handsCounter;
-    float Attack01Counter;
     public int bulletRate = 5;
     public float bulletSpeed2 = 3.5f;
     float lifeDuration;
@@ -116,7 +101,6 @@ public class boss06 : MonoBehaviour
     bool hit;
     float hitCounter;
     int comboHitCounter;
-    float velX, velY;
     public bool scream;
 
     public Sprite bossC01, bossL01, bossR01, bossScream01;
@@ -540,11 +524,9 @@ public class boss06 : MonoBehaviour
                 //INSTANTIATE
                 bulletCounter01 = 0;
 
-                Vector3 dir = player1.transform.position - transform.position;
-
                 for (int i = 0; i < num01; i++)
                 {
-                    var bulletInstance = (Rigidbody2D)Instantiate(projectile1, shooter01.transform.position + (Vector3.down * centreDistance01) + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
+                    var bulletInstance = Instantiate(projectile1, shooter01.transform.position + (Vector3.down * centreDistance01) + new Vector3((-num01 / 2f + i) * sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bulletInstance.velocity =
                         Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01 / 2f + i) * separation01 + separation01 / 2, 0, 0)), 1f) * bulletSpeed01;
                     bulletInstance.transform.localScale = new Vector3(1, 1, 1) * size01;
@@ -557,11 +539,9 @@ public class boss06 : MonoBehaviour
                 //INSTANTIATE
                 bulletCounter02 = 0;
 
-                Vector3 dir = player1.transform.position - transform.position;
-
                 for (int i = 0; i < num02; i++)
                 {
-                    var bulletInstance = (Rigidbody2D)Instantiate(projectile2, shooter02.transform.position + (Vector3.down * centreDistance02) + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
+                    var bulletInstance = Instantiate(projectile2, shooter02.transform.position + (Vector3.down * centreDistance02) + new Vector3((-num02 / 2f + i) * sourceDistance02, 0, 0), transform.rotation * Quaternion.Euler(0, 0, 180));
                     bulletInstance.velocity =
                         Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02 / 2f + i) * separation02 + separation02 / 2, 0, 0)), 1f) * bulletSpeed02;
                     bulletInstance.transform.localScale = new Vector3(1, 1, 1) * size02;
@@ -683,7 +663,7 @@ public class boss06 : MonoBehaviour
             }
             else
             {
-                var dropPointsInstance = (Rigidbody)Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1, transform.rotation);
+                var dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right * Random.Range(-1f, 1f) + Vector3.down * 1, transform.rotation);
                 dropPointsInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
 
                 this.GetComponent<SpriteRenderer>().color = Color.white;
@@ -858,7 +838,7 @@ public class boss06 : MonoBehaviour
                 {
                     for (int i = 0; i < 400; i++)
                     {
-                        var explosionFinalInstance = (Rigidbody)Instantiate(finalExplosionParticle, transform.position, transform.rotation);
+                        var explosionFinalInstance = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
                         explosionFinalInstance.transform.localScale = new Vector3(1, 1, 1) * 0.5f;
                     }
                 }
@@ -874,7 +854,7 @@ public class boss06 : MonoBehaviour
 
                 if (deadCounter % 5 < 1)
                 {
-                    var bombInstance = (Rigidbody2D)Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
+                    Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-1.5f, 1.5f), transform.position.z), transform.rotation);
                 }
 
             }

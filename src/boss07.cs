@@ -15,12 +15,6 @@ public class boss07 : MonoBehaviour {
 
 	private Animator animator;
 
-	/////boss01/////
-	private Color stageColor01;
-	private Color stageColor02;
-	private Color stageColor03;
-	private Color stageColor04;
-
 	/////objects/////
 	public GameObject player1;
 	private GameObject movePoint;
@@ -36,8 +30,6 @@ public class boss07 : MonoBehaviour {
 	/////stats/////
 	private int color;
 	private bool laugh;
-	private float laughTime;
-	private float laughCounter;
 	private float distanceToBoss;
 	private bool guard;
 	private bool tremble;
@@ -55,8 +47,6 @@ public class boss07 : MonoBehaviour {
 	private int shoterColor01;
 	private bool intermitent01;
 	private float intermitentSpeed01;
-	private float shootingStart01;
-	private float shootingEnd01;
 	private int num01;
 	private float size01;
 	private float centreDistance01;
@@ -77,8 +67,6 @@ public class boss07 : MonoBehaviour {
 	private int shoterColor02;
 	private bool intermitent02;
 	private float intermitentSpeed02;
-	private float shootingStart02;
-	private float shootingEnd02;
 	private int num02;
 	private float size02;
 	private float centreDistance02;
@@ -100,22 +88,13 @@ public class boss07 : MonoBehaviour {
 	public float missileSpeed01 = 50f;
 	public float missileMass01 = 0.5f;
 	public float missileDrag01 = 2f;
-	private bool bossAngry;
-	private float handRotationSpeed = 7f;
 	public int bulletRate = 5;
 	public float bulletSpeed2 = 3.5f;
 	public float handLVelY;
 	public float handRVelY;
-	private float handRotationZ;
 
 	/////dead/////
 	private float deadCounter;
-	private float colorFade;
-
-	/////step back/////
-	private bool stepBack;
-	private float stepBackCounter;
-	private Color chooseColor;
 
 	/////particles/////
 	public Rigidbody finalExplosionParticle;
@@ -130,8 +109,6 @@ public class boss07 : MonoBehaviour {
 
 	/////counters/////
 	public float counter = 0;
-	private float handsCounter = 0;
-	private float Attack01Counter = 0;
 
 	/////boss dead/////
 	public bool dead = false;
@@ -143,10 +120,6 @@ public class boss07 : MonoBehaviour {
 	private bool hit;
 	private float hitCounter;
 	private int comboHitCounter;
-
-	/////velocity/////
-	private float velX;
-	private float velY;
 
 	/////boss position/////
 	private int playerPos;
@@ -160,9 +133,6 @@ public class boss07 : MonoBehaviour {
 	/////debug/////
 	private float life = 1f;
 	private float lifeDuration = 1000.0f;
-
-	/////definive movements/////
-	private float offsetY = -2f;
 
 	/////functions/////
 	void Awake () {
@@ -195,7 +165,7 @@ public class boss07 : MonoBehaviour {
 
 			if(coll.gameObject.tag=="rejectedBullet"){
 				hit = true;
-				life+=-5;
+				life-=5;
 			}
 
 			if(coll.gameObject.tag=="bomb"){
@@ -488,7 +458,6 @@ public class boss07 : MonoBehaviour {
 		if(dead==false){
 			if(bulletCounter01>=bulletRate01){
 				bulletCounter01 = 0;
-				Vector3 dir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z)-transform.position;
 
 				for (int i = 0; i< num01; i++) {
 					Rigidbody2D bullet = Instantiate(projectile1, shooter01.transform.position + Vector3.down*centreDistance01 + new Vector3((-num01/2f + i)*sourceDistance01 + sourceDistance01/2,0,0), transform.rotation * Quaternion.Euler(0,0,180));
@@ -517,7 +486,6 @@ public class boss07 : MonoBehaviour {
 		if(dead==false){
 			if(bulletCounter02>=bulletRate02){
 				bulletCounter02 = 0;
-				Vector3 dir2 = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z)-transform.position;
 
 				for (int i = 0; i< num02; i++) {
 					Rigidbody2D bullet = Instantiate(projectile2, shooter02.transform.position + Vector3.down*centreDistance02 + new Vector3((-num02/2f + i)*sourceDistance02 + sourceDistance02/2,0,0), transform.rotation * Quaternion.Euler(0,0,180));
@@ -575,8 +543,8 @@ public class boss07 : MonoBehaviour {
 			if(hitCounter<4){
 				GetComponent<SpriteRenderer>().color = new Color(0.7f,0.7f,0.7f);
 			}else{
-				Rigidbody boom = Instantiate(dropPoints, transform.position + Vector3.right*Random.Range(-1.0f,1.0f)+ Vector3.down*1, transform.rotation);
-				boom.transform.localScale = new Vector3(1,1,1)*0.5f;
+				Rigidbody dropPointsInstance = Instantiate(dropPoints, transform.position + Vector3.right*Random.Range(-1.0f,1.0f)+ Vector3.down*1, transform.rotation);
+				dropPointsInstance.transform.localScale = new Vector3(1,1,1)*0.5f;
 				GetComponent<SpriteRenderer>().color = Color.white;
 				hitCounter = 0;
 				hit = false;
@@ -676,7 +644,7 @@ public class boss07 : MonoBehaviour {
 				GetComponent<Renderer>().enabled = false;
 
 				if(deadCounter%5 < 1){
-					Rigidbody2D explosion = Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
+					Instantiate(bomba, transform.position + new Vector3(Random.Range(-1.5f,1.5f),Random.Range(-1.5f,1.5f),transform.position.z), transform.rotation);
 				}
 			}
 		}

@@ -16,8 +16,6 @@ public class hand
     private GameObject	boss;
     private GameObject	camera;
 
-	private Color 		stageColor02;
-
 	private bool 		hit;
 	private float		hitCounter;
 
@@ -117,12 +115,12 @@ public class hand
 
 			for (int i = 0; i < 20; i++)
 			{
-				Rigidbody tmpParticle = (Rigidbody)Instantiate(finalExplosionParticle, transform.position, transform.rotation);
+				Rigidbody tmpParticle = Instantiate(finalExplosionParticle, transform.position, transform.rotation);
 				tmpParticle.transform.localScale = new Vector3(1f, 1f, 1f) * 0.5f;
 			}
 
-			Rigidbody2D tmpDropPoints = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
-			tmpDropPoints.transform.localScale = new Vector3(1f, 1f, 1f) * 1.0f;
+			Rigidbody2D tmpExplosion = Instantiate(explosion, transform.position, transform.rotation);
+			tmpExplosion.transform.localScale = new Vector3(1f, 1f, 1f) * 1.0f;
 
 			// Destroying only this component stops Update, so the death sequence cannot repeat,
 			// while the hidden object stays in the scene.
