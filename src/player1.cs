@@ -441,23 +441,23 @@ public class player1 : MonoBehaviour {
 
 								bulletCounter1 = 0;
 
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0.4f, Quaternion.Euler (0f, 0f, 0f) * transform.rotation * Quaternion.Euler (shotDirection)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0.4f, Quaternion.Euler (0f, 0f, 0f) * transform.rotation * Quaternion.Euler (shotDirection));
 
 								clone.velocity = Vector3.ClampMagnitude (transform.TransformDirection (0f, 1f, 0f), 1f) * 16f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.6f;
 								lazer01.Play ();
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.right * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.right * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.right * 0f, 1f) * 16f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.2f;
 
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.left * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.left * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.left * 0f, 1f) * 16f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.2f;
 
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.right *0.85f, transform.rotation * Quaternion.Euler (0f, 0f, -8f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.right *0.85f, transform.rotation * Quaternion.Euler (0f, 0f, -8f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.right * 0.1f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1f;
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.left * 0.85f, transform.rotation * Quaternion.Euler (0f, 0f, 8f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.left * 0.85f, transform.rotation * Quaternion.Euler (0f, 0f, 8f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.left * 0.1f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1f;
 							}
@@ -468,22 +468,22 @@ public class player1 : MonoBehaviour {
 
 								bulletCounter3 = 0;
 
-								clone = Instantiate (projectile, shooter.transform.position + Vector3.up * 0.4f+new Vector3(0f,0f,0f), shooter.transform.rotation * Quaternion.Euler (0f, 0f, 0f)) as Rigidbody2D;
+								clone = Instantiate (projectile, shooter.transform.position + Vector3.up * 0.4f+new Vector3(0f,0f,0f), shooter.transform.rotation * Quaternion.Euler (0f, 0f, 0f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.6f;
 								lazer01.Play ();
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.right * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.right * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.right * 0f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.2f;
 
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.left * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0.15f + Vector3.left * 0.55f, transform.rotation * Quaternion.Euler (0f, 0f, 0f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.left * 0f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1.2f;
 
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.right *0.85f, transform.rotation * Quaternion.Euler (0f, 0f, -8f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.right *0.85f, transform.rotation * Quaternion.Euler (0f, 0f, -8f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.right * 0.1f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1f;
-								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.left * 0.85f, transform.rotation * Quaternion.Euler (0f, 0f, 8f)) as Rigidbody2D;
+								clone = Instantiate (projectile, transform.position + Vector3.up * 0f + Vector3.left * 0.85f, transform.rotation * Quaternion.Euler (0f, 0f, 8f));
 								clone.velocity = Vector3.ClampMagnitude (Vector3.up + Vector3.left * 0.1f, 1f) * 25f;
 								clone.transform.localScale = new Vector3 (1f, 1f, 1f)*1f;
 
@@ -817,7 +817,7 @@ public class player1 : MonoBehaviour {
 				if (gameoverCounter < 3f) {
 					for(int i = 0;i<20;i++)
 					{
-						Rigidbody finalExplosion = Instantiate (finalExplosionParticle, transform.position, transform.rotation) as Rigidbody;
+						Rigidbody finalExplosion = Instantiate (finalExplosionParticle, transform.position, transform.rotation);
 						finalExplosion.transform.localScale = new Vector3 (1f, 1f, 1f)*0.5f;
 					}
 				}
