@@ -691,8 +691,7 @@ public class player1 : MonoBehaviour {
 						shield = true;
 						shieldCounter = 0;
 						comboBarCounter = 0;
-						Rigidbody2D clone;
-						clone = Instantiate (bomb, transform.position, transform.rotation) as Rigidbody2D;
+						Instantiate (bomb, transform.position, transform.rotation);
 						canBomb = false;
 						canBombCounter = 0;
 					}
