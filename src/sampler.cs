@@ -67,7 +67,7 @@ public class sampler : MonoBehaviour
     int noteAmount3;
     int noteAmount4;
 
-    int snareAmount;
+    int hihatAmount;
     
     int noteMax5 = 8;
     int noteMax6 = 16;
@@ -906,9 +906,9 @@ public class sampler : MonoBehaviour
         {
             lastStep3 = UnityEngine.Random.Range(3, 16);
 
-            snareAmount = UnityEngine.Random.Range(0, 3);
+            hihatAmount = UnityEngine.Random.Range(0, 3);
             
-            if (snareAmount == 0)
+            if (hihatAmount == 0)
             {
                 for (int i = 0; i < sequence1.Length; i++)
                 {
@@ -916,7 +916,7 @@ public class sampler : MonoBehaviour
                 }
             }
             
-            if (snareAmount == 1)
+            if (hihatAmount == 1)
             {
                 for (int i = 0; i < sequence1.Length; i++)
                 {
@@ -929,7 +929,7 @@ public class sampler : MonoBehaviour
                 }
             }
             
-            if (snareAmount == 2)
+            if (hihatAmount == 2)
             {
                 for (int i = 0; i < sequence1.Length; i++)
                 {
