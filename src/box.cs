@@ -78,7 +78,7 @@ public class box : MonoBehaviour {
         }
         if (life <= 0)
         {
-            Rigidbody2D ins2 = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             GameObject.Find("movePoint/Player1").GetComponent<player1>().score += 150;
             Destroy(gameObject);
         }

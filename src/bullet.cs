@@ -14,7 +14,7 @@ public class bullet : MonoBehaviour {
     {
         if (coll.gameObject.tag == "enemy")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
 
         }
@@ -25,7 +25,7 @@ public class bullet : MonoBehaviour {
  
         if (coll.gameObject.tag == "boss")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             GameObject.Find("Player1").GetComponent<player1>().score += 100;
            
             Destroy(gameObject);
@@ -39,7 +39,7 @@ public class bullet : MonoBehaviour {
         }
         if (coll.gameObject.tag == "wall")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
         if (coll.gameObject.tag == "shield")

@@ -36,12 +36,12 @@ public class bulletEnemy02 : MonoBehaviour
     {
         if (coll.gameObject.tag == "bomb")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
         if (coll.gameObject.tag == "Player1")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
         if (coll.gameObject.tag == "obstacle")

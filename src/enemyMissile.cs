@@ -36,8 +36,7 @@ public class enemyMissile : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D coll) {
 		if (coll.gameObject.tag == "bomb") {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 
@@ -72,8 +71,7 @@ public class enemyMissile : MonoBehaviour {
 		// counter grows by Time.deltaTime*60 in FixedUpdate, so reaching 100 takes about 100/60,
 		// roughly 1.7 seconds of game time.
 		if (counter > missileDuration) {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 	}
@@ -119,8 +117,7 @@ public class enemyMissile : MonoBehaviour {
 		counter += Time.deltaTime * 60f;
 		
 		if (bomba) {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 	

@@ -11,8 +11,7 @@ public class finalExplosionEmitter : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		for (int i = 0; i < 400; i++) {
-			Rigidbody2D clone;
-			clone = Instantiate (particle, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (particle, transform.position, transform.rotation);
 		}
 	}
 	

@@ -46,7 +46,6 @@ public class fondo01 : MonoBehaviour {
 	public GameObject noBoss;
 	public GameObject heart;
 	public GameObject bomb;
-	GameObject clone01;
 	GameObject clone02;
 	GameObject clone03;
 	GameObject clone04;
@@ -85,21 +84,21 @@ public class fondo01 : MonoBehaviour {
 			
 		
 		if (start_controller.stage == 0) {
-			clone01 = (GameObject)Instantiate(boss1, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss1, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 1) {
-			clone01 = (GameObject)Instantiate(boss2, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss2, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 2) {
-			clone01 = (GameObject)Instantiate(boss3, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss3, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 3) {
-			clone01 = (GameObject)Instantiate(boss4, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss4, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 4) {
-			clone01 = (GameObject)Instantiate(boss5, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss5, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 5) {
-			clone01 = (GameObject)Instantiate(boss6, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss6, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 6) {
-			clone01 = (GameObject)Instantiate(boss7, new Vector3(0, 0), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss7, new Vector3(0, 0), transform.rotation * Quaternion.Euler(0, 0, 0));
 		} else {
-			clone01 = (GameObject)Instantiate(noBoss, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(noBoss, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}
 
 	}

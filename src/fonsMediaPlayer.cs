@@ -72,7 +72,7 @@ public     class  fonsMediaPlayer : MonoBehaviour
             for (int x = 0; x < numY; x++)
             {
 
-                GameObject instance0 = Instantiate(
+                Instantiate(
                     piece,
                     new Vector3(-numX + transform.position.x + posX * y, -numY + transform.position.y + posY * x, -10.0f),
                     transform.rotation * Quaternion.Euler(0, 0,0));

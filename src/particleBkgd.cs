@@ -9,7 +9,7 @@ public class particleBkgd : MonoBehaviour {
 		
 		for(int lp=0; lp<400; lp++){
 				
-					Rigidbody2D element = Instantiate(particle, transform.position, transform.rotation);
+					Instantiate(particle, transform.position, transform.rotation);
 					
 				}
 	
