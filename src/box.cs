@@ -55,18 +55,18 @@ public class box : MonoBehaviour {
             if (bulletCounter >= 35)
             {
                 bulletCounter = 0;
-                Rigidbody2D bulletIns2 = (Rigidbody2D)Instantiate(projectile, transform.position + targetDir + Vector3.down*0.5f, transform.rotation);
+                Rigidbody2D bulletIns2 = Instantiate(projectile, transform.position + targetDir + Vector3.down*0.5f, transform.rotation);
                 bulletIns2.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir + Vector3.down*45), 1f) * 2.5f;
-                Rigidbody2D bulletIns3 = (Rigidbody2D)Instantiate(projectile, transform.position + targetDir + Vector3.right*0.5f, transform.rotation);
+                Rigidbody2D bulletIns3 = Instantiate(projectile, transform.position + targetDir + Vector3.right*0.5f, transform.rotation);
                 bulletIns3.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir + Vector3.right * 45), 1f) * 2.5f;
 
             }
             if (bulletCounter2 >= 35)
             {
                 bulletCounter2 = 0;
-                Rigidbody2D bulletIns = (Rigidbody2D)Instantiate(projectile, transform.position + targetDir + Vector3.left*0.5f, transform.rotation);
+                Rigidbody2D bulletIns = Instantiate(projectile, transform.position + targetDir + Vector3.left*0.5f, transform.rotation);
                 bulletIns.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir + Vector3.left * 45), 1f) * 2.5f;
-                Rigidbody2D bulletIns4 = (Rigidbody2D)Instantiate(projectile, transform.position + targetDir + Vector3.up*0.5f, transform.rotation);
+                Rigidbody2D bulletIns4 = Instantiate(projectile, transform.position + targetDir + Vector3.up*0.5f, transform.rotation);
                 bulletIns4.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir + Vector3.up * 45), 1f) * 2.5f;
 
             }

@@ -130,7 +130,7 @@ public class enemy01 : MonoBehaviour {
 		{
 			
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}			
 			life += -50;
@@ -142,7 +142,7 @@ public class enemy01 : MonoBehaviour {
 	void Update () {
 		if (camera.GetComponent<camera>().bossMode){	//letunink a kepernyobol ha bossmod kapcsolt
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}
 			Destroy(gameObject);
@@ -239,12 +239,12 @@ public class enemy01 : MonoBehaviour {
 				targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num01; i++) {
 				if (missile) {
-					clone = (Rigidbody2D) Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
+					clone = Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
 					clone.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01/2 + i)*separation01, 0, 0)), 1) * bulletSpeed01;		    
 	       clone.transform.localScale = new Vector3(1,1,1) * size01;
 				}
 				else {
-					clone = (Rigidbody2D) Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0) , transform.rotation * Quaternion.Euler(0,0,0)); //instantiates a missile
+					clone = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0) , transform.rotation * Quaternion.Euler(0,0,0)); //instantiates a missile
 					clone.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01/2 + i)*separation01, 0, 0)), 1) * bulletSpeed01;
 	       clone.transform.localScale = new Vector3(1,1,1) * size01;
 				}
@@ -259,7 +259,7 @@ public class enemy01 : MonoBehaviour {
 				bulletCounter02 = 0f;
 				Vector3 targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num02; i++) {
-					clone01 = (Rigidbody2D) Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02/2 + i)*sourceDistance02, 0, 0),transform.rotation * Quaternion.Euler(0,0,180));
+					clone01 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02/2 + i)*sourceDistance02, 0, 0),transform.rotation * Quaternion.Euler(0,0,180));
 					clone01.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02/2 + i)*separation02, 0, 0)), 1) * bulletSpeed02;
 					clone01.transform.localScale = new Vector3(1,1,1) * size02;
 					
@@ -306,18 +306,18 @@ public class enemy01 : MonoBehaviour {
 		player1.GetComponent<player1>().score += 1000;
 			
 			if (containPowerUp){
-				clone = (Rigidbody2D) Instantiate(dropPowerUp, transform.position, transform.rotation);
+				clone = Instantiate(dropPowerUp, transform.position, transform.rotation);
 			}
 			
 			if (containBomb){
-				clone = (Rigidbody2D) Instantiate(dropBomb, transform.position, transform.rotation);
+				clone = Instantiate(dropBomb, transform.position, transform.rotation);
 			}
 		
 			
-			clone = (Rigidbody2D) Instantiate(explosion , transform.position, transform.rotation); //robbanas animacio
+			clone = Instantiate(explosion , transform.position, transform.rotation); //robbanas animacio
 			clone.transform.localScale = new Vector3(1, 1, 1) * Random.Range(0f, 5f);
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}
 			Destroy(gameObject);

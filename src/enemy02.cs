@@ -84,7 +84,7 @@ public class enemy02 : MonoBehaviour {
 			disToPlayer = Mathf.Abs(player1.transform.position.x - transform.position.x);
 			{
 						var targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
-						clone = (Rigidbody2D) Instantiate(projectile, transform.position +targetDir*0.05f	, transform.rotation);
+						clone = Instantiate(projectile, transform.position +targetDir*0.05f	, transform.rotation);
 						clone.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir), 1) * bulletSpeed;
 	    }
 				}
@@ -105,7 +105,7 @@ public class enemy02 : MonoBehaviour {
 		if (life <= 0) {
 			
 			
-		clone = (Rigidbody2D) Instantiate(explosion, transform.position, transform.rotation);
+		clone = Instantiate(explosion, transform.position, transform.rotation);
 		
 		GameObject.Find("movePoint/Player1").GetComponent<player1>().score += 100;
 		Destroy(gameObject);

@@ -85,16 +85,16 @@ public class enemy03 : MonoBehaviour {
 				//velocity based projectiles..
 				if(bulletCounter >= bulletRate){
 					bulletCounter = 0f;
-					Rigidbody2D clone = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir + Vector3.down*0.5f, transform.rotation);
+					Rigidbody2D clone = Instantiate(projectile, shooter.transform.position +targetDir + Vector3.down*0.5f, transform.rotation);
 			clone.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.down*45	), 1) * bulletSpeed;
-					Rigidbody2D clone02 = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir + Vector3.right*0.5f, transform.rotation);
+					Rigidbody2D clone02 = Instantiate(projectile, shooter.transform.position +targetDir + Vector3.right*0.5f, transform.rotation);
 			clone02.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.right*45	), 1) * bulletSpeed;
 				}
 				if(bulletCounter2 >= bulletRate){
 					bulletCounter2 = 0f;
-					 Rigidbody2D clone = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.left*0.5f, transform.rotation);
+					 Rigidbody2D clone = Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.left*0.5f, transform.rotation);
 			clone.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.left*45	), 1) * bulletSpeed;
-					Rigidbody2D clone02 = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.up*0.5f, transform.rotation);
+					Rigidbody2D clone02 = Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.up*0.5f, transform.rotation);
 			clone02.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.up*45	), 1) * bulletSpeed;
 				}
 		}
@@ -102,9 +102,9 @@ public class enemy03 : MonoBehaviour {
 			
 		
 		if (life <= 0) {
-		Rigidbody2D cl = (Rigidbody2D) Instantiate(fireburn, transform.position, transform.rotation);
+		Rigidbody2D cl = Instantiate(fireburn, transform.position, transform.rotation);
 		cl.transform.localScale = new Vector3(1, 1, 1) * 2.0f;
-		Rigidbody2D clo = (Rigidbody2D) Instantiate(explosion, transform.position, transform.rotation);
+		Rigidbody2D clo = Instantiate(explosion, transform.position, transform.rotation);
 		clo.transform.localScale = new Vector3(1, 1, 1) * 3;
 		GameObject.Find("movePoint/Player1").GetComponent<player1>().score += 150;
 		Destroy(gameObject);

@@ -133,7 +133,7 @@ public class fondo01 : MonoBehaviour {
 						
 						for(;lowest < movePoint.transform.position.y+6; lowest++){
 
-						var clone02= (GameObject) Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
+						var clone02= Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
 						clone02.GetComponent<Rigidbody>().velocity =  Vector3.down*1;
 
 						
@@ -151,50 +151,50 @@ public class fondo01 : MonoBehaviour {
 
 			if(counter % 18 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy1, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy1, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy4, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy4, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy7, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy7, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy10, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy10, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy13, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy13, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy16, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy16, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 
 			
 			if(counter % 167 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy2, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy2, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy5, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy5, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy8, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy8, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy11, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy11, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy14, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy14, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy17, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy17, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 			
 			if(counter % 263 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy3, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy3, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy6, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy6, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy9, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy9, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy12, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy12, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy15, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy15, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy18, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy18, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 			}

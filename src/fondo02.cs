@@ -53,7 +53,7 @@ public class fondo02 : MonoBehaviour {
 				
 				for(;lowest < movePoint.transform.position.y+6; lowest++){
 					
-					var clone= (GameObject) Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
+					var clone= Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
 					clone.GetComponent<SpriteRenderer>().color = new Color((clone.GetComponent<SpriteRenderer>().color.r + randomColor), (clone.GetComponent<SpriteRenderer>().color.g + randomColor), (clone.GetComponent<SpriteRenderer>().color.b + randomColor), clone.GetComponent<SpriteRenderer>().color.a);
 					
 					

@@ -48,7 +48,7 @@ public class fondo06 : MonoBehaviour {
 				
 				for(;lowest < movePoint.transform.position.y+6; lowest++){
 					
-					var clone= (GameObject) Instantiate(piece, new Vector3(-7+transform.position.x+posX*x,1+transform.position.y+posY*lowest,0),transform.rotation*Quaternion.Euler(0,0,0));
+					var clone= Instantiate(piece, new Vector3(-7+transform.position.x+posX*x,1+transform.position.y+posY*lowest,0),transform.rotation*Quaternion.Euler(0,0,0));
 					clone.GetComponent<SpriteRenderer>().color = new Color((clone.GetComponent<SpriteRenderer>().color.r + randomColor), (clone.GetComponent<SpriteRenderer>().color.g + randomColor), (clone.GetComponent<SpriteRenderer>().color.b + randomColor), clone.GetComponent<SpriteRenderer>().color.a);
 
 					
