@@ -102,10 +102,10 @@ public class enemy03 : MonoBehaviour {
 			
 		
 		if (life <= 0) {
-		Rigidbody2D cl = Instantiate(fireburn, transform.position, transform.rotation);
-		cl.transform.localScale = new Vector3(1, 1, 1) * 2.0f;
-		Rigidbody2D clo = Instantiate(explosion, transform.position, transform.rotation);
-		clo.transform.localScale = new Vector3(1, 1, 1) * 3;
+		Rigidbody2D fireburnClone = Instantiate(fireburn, transform.position, transform.rotation);
+		fireburnClone.transform.localScale = new Vector3(1, 1, 1) * 2.0f;
+		Rigidbody2D explosionClone = Instantiate(explosion, transform.position, transform.rotation);
+		explosionClone.transform.localScale = new Vector3(1, 1, 1) * 3;
 		GameObject.Find("movePoint/Player1").GetComponent<player1>().score += 150;
 		Destroy(gameObject);
 		
