@@ -101,7 +101,6 @@ public class enemy01 : MonoBehaviour {
 	public Rigidbody2D fireburn;
 	
 	public AudioClip hitSound;
-	private Vector3 targetDir;
 	private AudioSource audio;
 
 	// Use this for initialization
@@ -236,7 +235,6 @@ public class enemy01 : MonoBehaviour {
 		if(bulletCounter01 >= bulletRate01){
 				//AIM01
 				bulletCounter01 = 0f;
-				targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num01; i++) {
 				if (missile) {
 					clone = Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
@@ -257,7 +255,6 @@ public class enemy01 : MonoBehaviour {
 		if(bulletCounter02 >= bulletRate02){
 				//AIM02
 				bulletCounter02 = 0f;
-				Vector3 targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num02; i++) {
 					clone01 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02/2 + i)*sourceDistance02, 0, 0),transform.rotation * Quaternion.Euler(0,0,180));
 					clone01.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02/2 + i)*separation02, 0, 0)), 1) * bulletSpeed02;

@@ -80,8 +80,6 @@ public class enemy02 : MonoBehaviour {
 				if(counter>20 && bulletCounter >= 45){
 					bulletCounter = 0f;
 				
-			float disToPlayer;
-			disToPlayer = Mathf.Abs(player1.transform.position.x - transform.position.x);
 			{
 						var targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 						clone = Instantiate(projectile, transform.position +targetDir*0.05f	, transform.rotation);

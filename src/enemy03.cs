@@ -60,8 +60,6 @@ public class enemy03 : MonoBehaviour {
 			hit=false;
 		}
 		}
-		float rotCounter = 0;
-		rotCounter+=Time.deltaTime*60;
 		float distance = transform.position.y - movePoint.transform.position.y;
 		if(distance < 3 && distance > -3){
 			
@@ -81,7 +79,6 @@ public class enemy03 : MonoBehaviour {
 			if(counter%150 < 4){shooter.transform.localEulerAngles = new Vector3(0, 0, 0);}
 			if(counter%150 < 100){
 			Vector3 targetDir = transform.position - transform.position;
-			float angle=Vector3.Angle(targetDir,transform.forward);
 				//velocity based projectiles..
 				if(bulletCounter >= bulletRate){
 					bulletCounter = 0f;
