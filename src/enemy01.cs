@@ -339,12 +339,12 @@ public class enemy01 : MonoBehaviour {
 		rotationZ02 = 0;
 	}
 		//agyu forgatasa
-		Vector2 shooterposition = (Vector2) (player1.transform.position - transform.position);
+		Vector2 targetDir = player1.transform.position - transform.position;
 		float signOrientation_wrtPlayer;
 		signOrientation_wrtPlayer = player1.transform.position.y < transform.position.y ? -1 : 1;
-		shooter01.transform.localEulerAngles = new Vector3(shooter01.transform.rotation.x, shooter01.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, shooterposition)*signOrientation_wrtPlayer + rotationZ01 + zigzagApply01);
+		shooter01.transform.localEulerAngles = new Vector3(shooter01.transform.rotation.x, shooter01.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, targetDir)*signOrientation_wrtPlayer + rotationZ01 + zigzagApply01);
 		if(straightShot == false){
-		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, shooterposition)*signOrientation_wrtPlayer + rotationZ02 + zigzagApply02);
+		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, targetDir)*signOrientation_wrtPlayer + rotationZ02 + zigzagApply02);
 		}
 		else{
 		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, rotationZ02 + zigzagApply02);
