@@ -81,7 +81,7 @@ public class enemy02 : MonoBehaviour {
 					bulletCounter = 0f;
 				
 			{
-						var targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
+						var targetDir = player1.transform.position - transform.position;
 						clone = Instantiate(projectile, transform.position +targetDir*0.05f	, transform.rotation);
 						clone.velocity = Vector3.ClampMagnitude(transform.TransformDirection(targetDir), 1) * bulletSpeed;
 	    }
