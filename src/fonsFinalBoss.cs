@@ -66,14 +66,14 @@ public     class  fonsFinalBoss : MonoBehaviour
         // The outer index sets the x offset and the inner one the y offset, both in steps of 2
         // starting numX and numY units below this object's position. With 20 steps each, the grid
         // spans from -20 to +18 around it, at z -10.
-        for (int y = 0; y < numX; y++)
+        for (int x = 0; x < numX; x++)
         {
-            for (int x = 0; x < numY; x++)
+            for (int y = 0; y < numY; y++)
             {
 
                 Instantiate(
                     piece,
-                    new Vector3(-numX + transform.position.x + posX * y, -numY + transform.position.y + posY * x, -10.0f),
+                    new Vector3(-numX + transform.position.x + posX * x, -numY + transform.position.y + posY * y, -10.0f),
                     transform.rotation * Quaternion.Euler(0, 0,0));
             }
         }

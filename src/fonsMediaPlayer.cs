@@ -67,14 +67,14 @@ public     class  fonsMediaPlayer : MonoBehaviour
 
         // The grid starts numX and numY units below this object and is spaced 2 units apart, so 20
         // steps cover -20 to +18 on each axis.
-        for (int y = 0; y < numX; y++)
+        for (int x = 0; x < numX; x++)
         {
-            for (int x = 0; x < numY; x++)
+            for (int y = 0; y < numY; y++)
             {
 
                 Instantiate(
                     piece,
-                    new Vector3(-numX + transform.position.x + posX * y, -numY + transform.position.y + posY * x, -10.0f),
+                    new Vector3(-numX + transform.position.x + posX * x, -numY + transform.position.y + posY * y, -10.0f),
                     transform.rotation * Quaternion.Euler(0, 0,0));
             }
         }
