@@ -64,7 +64,7 @@ public class enemy03 : MonoBehaviour {
 		if(distance < 3 && distance > -3){
 			
 			counter += Time.deltaTime*60;
-			if(counter < 1000f + 0f){
+			if(counter < 1000f){
 			transform.position = new Vector3(transform.position.x,Mathf.Lerp(transform.position.y,movePoint.transform.position.y + 2f,0.05f),transform.position.z);
 					if(transform.position.x < player1.transform.position.x){}
 			}

@@ -11,7 +11,7 @@ public class explosion : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		player1 = GameObject.Find ("Player1");;
+		player1 = GameObject.Find ("Player1");
 		player1.GetComponent<player1> ().enemyExplosionTrig = true;
 	}
 	
