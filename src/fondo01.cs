@@ -133,8 +133,8 @@ public class fondo01 : MonoBehaviour {
 						
 						for(;lowest < movePoint.transform.position.y+6; lowest++){
 
-						var clone02= Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
-						clone02.GetComponent<Rigidbody>().velocity =  Vector3.down*1;
+						var clone= Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
+						clone.GetComponent<Rigidbody>().velocity =  Vector3.down*1;
 
 						
 						}

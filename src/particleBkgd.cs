@@ -7,7 +7,7 @@ public class particleBkgd : MonoBehaviour {
 	
 	void Start () {
 		
-		for(int lp=0; lp<400; lp++){
+		for(int i=0; i<400; i++){
 				
 					Instantiate(particle, transform.position, transform.rotation);
 					
