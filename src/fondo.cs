@@ -1,8 +1,4 @@
 using UnityEngine;
-
-using UnityEngine;
-using UnityEngine.UI;
-
 using UnityEngine.UI;
 
 public class fondo : MonoBehaviour {

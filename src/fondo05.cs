@@ -1,10 +1,4 @@
 using UnityEngine;
-
-using UnityEngine;
-
-using UnityEngine;
-using UnityEngine.UI;
-
 using UnityEngine.UI;
 
 public class fondo05 : MonoBehaviour {
