@@ -2,22 +2,13 @@ using UnityEngine;
 
 public class bulletEnemy01 : MonoBehaviour {
 
-    private float lifeDuration;
     private GameObject camera;
     private GameObject boss01;
     private GameObject player1;
-    private Vector2 actualPos;
-    private Vector2 previousPos;
-    private float Xoffset = 5;
-    private float Yoffset = 4;
     public bool shieldReject;
-    private int counterReject;
     public bool deadBoss;
     public Rigidbody2D explosion;
     private float camSpeed;
-    private int counter;
-    private bool bomba;
-    private int bombaCounter;
     private int sortOrder;
 
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class enemy01 : MonoBehaviour {
-	private float Yspeed = 0.08f;
-	private float Xspeed = 0.08f;
 	public float kamikazeSpeed = 0.05f;
 	
 	private Animator animator;
@@ -16,12 +14,9 @@ public class enemy01 : MonoBehaviour {
 	public GameObject shooter02;
 	
 	public float size01 = 10f;
-	private Color stageColor01;
 	public bool shake;
 	private float bulletCounter01;
 	private float bulletCounter02;
-	private float aimAtPlayer01;
-	private float aimAtPlayer02;
 	public float bulletSpeed01 = 3f;
 	public int bulletRate01 = 5;
 	public int num01 = 5;
@@ -84,7 +79,6 @@ public class enemy01 : MonoBehaviour {
 	private float hitCounter;
 	private float rotationZ01;
 	private float rotationZ02;
-	private bool orientation;
 	private float time;
 	public Rigidbody finalExplosionParticle;
 	public Rigidbody2D missile;
@@ -97,7 +91,6 @@ public class enemy01 : MonoBehaviour {
 	public Rigidbody2D point;
 	private Rigidbody2D clone;
 	private Rigidbody2D clone01;
-	private Rigidbody2D clone02;
 	public Rigidbody2D fireburn;
 	
 	public AudioClip hitSound;

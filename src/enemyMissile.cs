@@ -12,27 +12,17 @@ public class enemyMissile : MonoBehaviour {
 	
 	private GameObject player1;
 	private GameObject camera;
-	private Vector2 actualPos;
-	private Vector2 previousPos;
-	private Vector2 diference;
-	private Vector3 nearestEnemy;
 	public bool shieldReject;
 	private int counterReject;
 	public bool deadBoss;
-	private int bombaCounter;
 	private bool bomba;
 	private float counter;
 	
 	private float camSpeed;
 	
-	private float distancePlayer1;
-	
 	private int sortOrder;
 	
 	public Rigidbody2D explosion;
-	
-	private float sign;
-
 	
 	void OnTriggerEnter2D(Collider2D coll) {
 		if (coll.gameObject.tag == "bomb") {

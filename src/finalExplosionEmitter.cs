@@ -6,7 +6,6 @@ using UnityEngine;
 
 public class finalExplosionEmitter : MonoBehaviour {
 	public Rigidbody2D particle;
-	private int counter;
 	
 	// Use this for initialization
 	void Start () {

@@ -10,16 +10,8 @@ public class finalExplosionParticlePlayer : MonoBehaviour {
 	private AudioSource audio;
 	public AudioClip pointSound;
 	
-	private Color stageColor01;
-	
-	
 	private int counter;
-	private int deadCounter;
 	
-	private bool dead;
-	
-	private float distancePlayer1;
-
 
 	// Use this for initialization
 	void Start () {

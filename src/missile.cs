@@ -7,23 +7,15 @@ public class missile : MonoBehaviour {
 	GameObject player1;
 	GameObject camera;
 	GameObject movePoint;
-	Vector2 actualPos;
-	Vector2 previousPos;
-	Vector2 diference;
-
-	Vector3 nearestEnemy;
 
 	float distance2;
 	float distance = Mathf.Infinity;
 	float counter;
-	float camSpeed;
-	float distancePlayer1;
 	public Rigidbody2D explosion;
 
 
 	GameObject[] gos;
 	GameObject closest;
-	float sign;
 
 	void OnTriggerEnter2D(Collider2D coll) {
 

@@ -3,7 +3,6 @@ using UnityEngine;
 public class particleBkgd : MonoBehaviour {
 	
 	public Rigidbody2D particle;
-	int counter;
 	
 	void Start () {
 		
