@@ -8,7 +8,7 @@ public class missile : MonoBehaviour {
 	GameObject camera;
 	GameObject movePoint;
 
-	float distance2;
+	float closestHeight;
 	float distance = Mathf.Infinity;
 	float counter;
 	public Rigidbody2D explosion;
@@ -62,10 +62,10 @@ public class missile : MonoBehaviour {
 		}
 
 		if (closest != null) {
-			distance2 = closest.transform.position.y - movePoint.transform.position.y;
+			closestHeight = closest.transform.position.y - movePoint.transform.position.y;
 		}
 
-		if (distance2 < 2.5f) {
+		if (closestHeight < 2.5f) {
 			Vector2 v = gameObject.GetComponent<Rigidbody2D> ().velocity;
 			if (v != Vector2.zero) {
 				float angle = Mathf.Atan2 (v.y, v.x) * Mathf.Rad2Deg;
