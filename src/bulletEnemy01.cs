@@ -2,22 +2,13 @@ using UnityEngine;
 
 public class bulletEnemy01 : MonoBehaviour {
 
-    private float lifeDuration;
     private GameObject camera;
     private GameObject boss01;
     private GameObject player1;
-    private Vector2 actualPos;
-    private Vector2 previousPos;
-    private float Xoffset = 5;
-    private float Yoffset = 4;
     public bool shieldReject;
-    private int counterReject;
     public bool deadBoss;
     public Rigidbody2D explosion;
     private float camSpeed;
-    private int counter;
-    private bool bomba;
-    private int bombaCounter;
     private int sortOrder;
 
 
@@ -35,12 +26,12 @@ public class bulletEnemy01 : MonoBehaviour {
     {  
         if (coll.gameObject.tag == "bomb")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
         if (coll.gameObject.tag == "Player1")
         {
-            Rigidbody2D ins = (Rigidbody2D)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
             Destroy(gameObject);
         }
         if (coll.gameObject.tag == "obstacle")

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class enemy01 : MonoBehaviour {
-	private float Yspeed = 0.08f;
-	private float Xspeed = 0.08f;
 	public float kamikazeSpeed = 0.05f;
 	
 	private Animator animator;
@@ -16,12 +14,9 @@ public class enemy01 : MonoBehaviour {
 	public GameObject shooter02;
 	
 	public float size01 = 10f;
-	private Color stageColor01;
 	public bool shake;
 	private float bulletCounter01;
 	private float bulletCounter02;
-	private float aimAtPlayer01;
-	private float aimAtPlayer02;
 	public float bulletSpeed01 = 3f;
 	public int bulletRate01 = 5;
 	public int num01 = 5;
@@ -84,7 +79,6 @@ public class enemy01 : MonoBehaviour {
 	private float hitCounter;
 	private float rotationZ01;
 	private float rotationZ02;
-	private bool orientation;
 	private float time;
 	public Rigidbody finalExplosionParticle;
 	public Rigidbody2D missile;
@@ -97,11 +91,9 @@ public class enemy01 : MonoBehaviour {
 	public Rigidbody2D point;
 	private Rigidbody2D clone;
 	private Rigidbody2D clone01;
-	private Rigidbody2D clone02;
 	public Rigidbody2D fireburn;
 	
 	public AudioClip hitSound;
-	private Vector3 targetDir;
 	private AudioSource audio;
 
 	// Use this for initialization
@@ -130,7 +122,7 @@ public class enemy01 : MonoBehaviour {
 		{
 			
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}			
 			life += -50;
@@ -142,7 +134,7 @@ public class enemy01 : MonoBehaviour {
 	void Update () {
 		if (camera.GetComponent<camera>().bossMode){	//letunink a kepernyobol ha bossmod kapcsolt
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}
 			Destroy(gameObject);
@@ -236,15 +228,14 @@ public class enemy01 : MonoBehaviour {
 		if(bulletCounter01 >= bulletRate01){
 				//AIM01
 				bulletCounter01 = 0f;
-				targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num01; i++) {
 				if (missile) {
-					clone = (Rigidbody2D) Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
+					clone = Instantiate(missile, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0), transform.rotation * Quaternion.Euler(0,0,0) );  //missle exist, so we fire missles
 					clone.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01/2 + i)*separation01, 0, 0)), 1) * bulletSpeed01;		    
 	       clone.transform.localScale = new Vector3(1,1,1) * size01;
 				}
 				else {
-					clone = (Rigidbody2D) Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0) , transform.rotation * Quaternion.Euler(0,0,0)); //instantiates a missile
+					clone = Instantiate(projectile1, shooter01.transform.position + Vector3.down * centreDistance01 + new Vector3((-num01/2 + i)*sourceDistance01, 0, 0) , transform.rotation * Quaternion.Euler(0,0,0)); //instantiates a missile
 					clone.velocity = Vector3.ClampMagnitude(shooter01.transform.TransformDirection(Vector3.down + new Vector3((-num01/2 + i)*separation01, 0, 0)), 1) * bulletSpeed01;
 	       clone.transform.localScale = new Vector3(1,1,1) * size01;
 				}
@@ -257,9 +248,8 @@ public class enemy01 : MonoBehaviour {
 		if(bulletCounter02 >= bulletRate02){
 				//AIM02
 				bulletCounter02 = 0f;
-				Vector3 targetDir = new Vector3(player1.transform.position.x, player1.transform.position.y, player1.transform.position.z) - transform.position;
 				for (int i=0; i<num02; i++) {
-					clone01 = (Rigidbody2D) Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02/2 + i)*sourceDistance02, 0, 0),transform.rotation * Quaternion.Euler(0,0,180));
+					clone01 = Instantiate(projectile2, shooter02.transform.position + Vector3.down * centreDistance02 + new Vector3((-num02/2 + i)*sourceDistance02, 0, 0),transform.rotation * Quaternion.Euler(0,0,180));
 					clone01.velocity = Vector3.ClampMagnitude(shooter02.transform.TransformDirection(Vector3.down + new Vector3((-num02/2 + i)*separation02, 0, 0)), 1) * bulletSpeed02;
 					clone01.transform.localScale = new Vector3(1,1,1) * size02;
 					
@@ -306,18 +296,18 @@ public class enemy01 : MonoBehaviour {
 		player1.GetComponent<player1>().score += 1000;
 			
 			if (containPowerUp){
-				clone = (Rigidbody2D) Instantiate(dropPowerUp, transform.position, transform.rotation);
+				clone = Instantiate(dropPowerUp, transform.position, transform.rotation);
 			}
 			
 			if (containBomb){
-				clone = (Rigidbody2D) Instantiate(dropBomb, transform.position, transform.rotation);
+				clone = Instantiate(dropBomb, transform.position, transform.rotation);
 			}
 		
 			
-			clone = (Rigidbody2D) Instantiate(explosion , transform.position, transform.rotation); //robbanas animacio
+			clone = Instantiate(explosion , transform.position, transform.rotation); //robbanas animacio
 			clone.transform.localScale = new Vector3(1, 1, 1) * Random.Range(0f, 5f);
 			for (int i=0; i<5; i++) {//cserepek decripitacioja
-				Rigidbody finalParticle = (Rigidbody) Instantiate(finalExplosionParticle , transform.position, transform.rotation);
+				Rigidbody finalParticle = Instantiate(finalExplosionParticle , transform.position, transform.rotation);
 				finalParticle.transform.localScale = new Vector3(1, 1, 1) * (0.5f);
 			}
 			Destroy(gameObject);
@@ -342,12 +332,12 @@ public class enemy01 : MonoBehaviour {
 		rotationZ02 = 0;
 	}
 		//agyu forgatasa
-		Vector2 shooterposition = (Vector2) (player1.transform.position - transform.position);
+		Vector2 targetDir = player1.transform.position - transform.position;
 		float signOrientation_wrtPlayer;
 		signOrientation_wrtPlayer = player1.transform.position.y < transform.position.y ? -1 : 1;
-		shooter01.transform.localEulerAngles = new Vector3(shooter01.transform.rotation.x, shooter01.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, shooterposition)*signOrientation_wrtPlayer + rotationZ01 + zigzagApply01);
+		shooter01.transform.localEulerAngles = new Vector3(shooter01.transform.rotation.x, shooter01.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, targetDir)*signOrientation_wrtPlayer + rotationZ01 + zigzagApply01);
 		if(straightShot == false){
-		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, shooterposition)*signOrientation_wrtPlayer + rotationZ02 + zigzagApply02);
+		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, 90 + Vector2.Angle(Vector2.right, targetDir)*signOrientation_wrtPlayer + rotationZ02 + zigzagApply02);
 		}
 		else{
 		shooter02.transform.localEulerAngles = new Vector3(shooter02.transform.rotation.x, shooter02.transform.rotation.y, rotationZ02 + zigzagApply02);

@@ -60,13 +60,11 @@ public class enemy03 : MonoBehaviour {
 			hit=false;
 		}
 		}
-		float rotCounter = 0;
-		rotCounter+=Time.deltaTime*60;
 		float distance = transform.position.y - movePoint.transform.position.y;
 		if(distance < 3 && distance > -3){
 			
 			counter += Time.deltaTime*60;
-			if(counter < 1000f + 0f){
+			if(counter < 1000f){
 			transform.position = new Vector3(transform.position.x,Mathf.Lerp(transform.position.y,movePoint.transform.position.y + 2f,0.05f),transform.position.z);
 					if(transform.position.x < player1.transform.position.x){}
 			}
@@ -81,20 +79,19 @@ public class enemy03 : MonoBehaviour {
 			if(counter%150 < 4){shooter.transform.localEulerAngles = new Vector3(0, 0, 0);}
 			if(counter%150 < 100){
 			Vector3 targetDir = transform.position - transform.position;
-			float angle=Vector3.Angle(targetDir,transform.forward);
 				//velocity based projectiles..
 				if(bulletCounter >= bulletRate){
 					bulletCounter = 0f;
-					Rigidbody2D clone = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir + Vector3.down*0.5f, transform.rotation);
+					Rigidbody2D clone = Instantiate(projectile, shooter.transform.position +targetDir + Vector3.down*0.5f, transform.rotation);
 			clone.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.down*45	), 1) * bulletSpeed;
-					Rigidbody2D clone02 = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir + Vector3.right*0.5f, transform.rotation);
+					Rigidbody2D clone02 = Instantiate(projectile, shooter.transform.position +targetDir + Vector3.right*0.5f, transform.rotation);
 			clone02.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.right*45	), 1) * bulletSpeed;
 				}
 				if(bulletCounter2 >= bulletRate){
 					bulletCounter2 = 0f;
-					 Rigidbody2D clone = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.left*0.5f, transform.rotation);
+					 Rigidbody2D clone = Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.left*0.5f, transform.rotation);
 			clone.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.left*45	), 1) * bulletSpeed;
-					Rigidbody2D clone02 = (Rigidbody2D) Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.up*0.5f, transform.rotation);
+					Rigidbody2D clone02 = Instantiate(projectile, shooter.transform.position +targetDir+ Vector3.up*0.5f, transform.rotation);
 			clone02.velocity = Vector3.ClampMagnitude(shooter.transform.TransformDirection(targetDir + Vector3.up*45	), 1) * bulletSpeed;
 				}
 		}
@@ -102,10 +99,10 @@ public class enemy03 : MonoBehaviour {
 			
 		
 		if (life <= 0) {
-		Rigidbody2D cl = (Rigidbody2D) Instantiate(fireburn, transform.position, transform.rotation);
-		cl.transform.localScale = new Vector3(1, 1, 1) * 2.0f;
-		Rigidbody2D clo = (Rigidbody2D) Instantiate(explosion, transform.position, transform.rotation);
-		clo.transform.localScale = new Vector3(1, 1, 1) * 3;
+		Rigidbody2D fireburnClone = Instantiate(fireburn, transform.position, transform.rotation);
+		fireburnClone.transform.localScale = new Vector3(1, 1, 1) * 2.0f;
+		Rigidbody2D explosionClone = Instantiate(explosion, transform.position, transform.rotation);
+		explosionClone.transform.localScale = new Vector3(1, 1, 1) * 3;
 		GameObject.Find("movePoint/Player1").GetComponent<player1>().score += 150;
 		Destroy(gameObject);
 		

@@ -12,32 +12,21 @@ public class enemyMissile : MonoBehaviour {
 	
 	private GameObject player1;
 	private GameObject camera;
-	private Vector2 actualPos;
-	private Vector2 previousPos;
-	private Vector2 diference;
-	private Vector3 nearestEnemy;
 	public bool shieldReject;
 	private int counterReject;
 	public bool deadBoss;
-	private int bombaCounter;
 	private bool bomba;
 	private float counter;
 	
 	private float camSpeed;
 	
-	private float distancePlayer1;
-	
 	private int sortOrder;
 	
 	public Rigidbody2D explosion;
 	
-	private float sign;
-
-	
 	void OnTriggerEnter2D(Collider2D coll) {
 		if (coll.gameObject.tag == "bomb") {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 
@@ -72,8 +61,7 @@ public class enemyMissile : MonoBehaviour {
 		// counter grows by Time.deltaTime*60 in FixedUpdate, so reaching 100 takes about 100/60,
 		// roughly 1.7 seconds of game time.
 		if (counter > missileDuration) {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 	}
@@ -119,8 +107,7 @@ public class enemyMissile : MonoBehaviour {
 		counter += Time.deltaTime * 60f;
 		
 		if (bomba) {
-			Rigidbody2D clone;
-			clone = Instantiate (explosion, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (explosion, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 	

@@ -6,13 +6,11 @@ using UnityEngine;
 
 public class finalExplosionEmitter : MonoBehaviour {
 	public Rigidbody2D particle;
-	private int counter;
 	
 	// Use this for initialization
 	void Start () {
 		for (int i = 0; i < 400; i++) {
-			Rigidbody2D clone;
-			clone = Instantiate (particle, transform.position, transform.rotation) as Rigidbody2D;
+			Instantiate (particle, transform.position, transform.rotation);
 		}
 	}
 	

@@ -1,8 +1,4 @@
 using UnityEngine;
-
-using UnityEngine;
-using UnityEngine.UI;
-
 using UnityEngine.UI;
 
 public class fondo01 : MonoBehaviour {
@@ -46,7 +42,6 @@ public class fondo01 : MonoBehaviour {
 	public GameObject noBoss;
 	public GameObject heart;
 	public GameObject bomb;
-	GameObject clone01;
 	GameObject clone02;
 	GameObject clone03;
 	GameObject clone04;
@@ -85,21 +80,21 @@ public class fondo01 : MonoBehaviour {
 			
 		
 		if (start_controller.stage == 0) {
-			clone01 = (GameObject)Instantiate(boss1, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss1, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 1) {
-			clone01 = (GameObject)Instantiate(boss2, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss2, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 2) {
-			clone01 = (GameObject)Instantiate(boss3, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss3, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 3) {
-			clone01 = (GameObject)Instantiate(boss4, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss4, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 4) {
-			clone01 = (GameObject)Instantiate(boss5, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss5, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 5) {
-			clone01 = (GameObject)Instantiate(boss6, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss6, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}else if(start_controller.stage == 6) {
-			clone01 = (GameObject)Instantiate(boss7, new Vector3(0, 0), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(boss7, new Vector3(0, 0), transform.rotation * Quaternion.Euler(0, 0, 0));
 		} else {
-			clone01 = (GameObject)Instantiate(noBoss, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
+			Instantiate(noBoss, new Vector3(0, positionBoss), transform.rotation * Quaternion.Euler(0, 0, 0));
 		}
 
 	}
@@ -134,8 +129,8 @@ public class fondo01 : MonoBehaviour {
 						
 						for(;lowest < movePoint.transform.position.y+6; lowest++){
 
-						var clone02= (GameObject) Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
-						clone02.GetComponent<Rigidbody>().velocity =  Vector3.down*1;
+						var clone= Instantiate(piece, new Vector3(-2.5f+transform.position.x+posX*x+randomX,3+transform.position.y+posY*lowest,randomZ),transform.rotation*Quaternion.Euler(0,0,0));
+						clone.GetComponent<Rigidbody>().velocity =  Vector3.down*1;
 
 						
 						}
@@ -152,50 +147,50 @@ public class fondo01 : MonoBehaviour {
 
 			if(counter % 18 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy1, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy1, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy4, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy4, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy7, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy7, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy10, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy10, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy13, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy13, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy16, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy16, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+4),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 
 			
 			if(counter % 167 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy2, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy2, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy5, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy5, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy8, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy8, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy11, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy11, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy14, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy14, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy17, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy17, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 			
 			if(counter % 263 < 1){
 				if(randomEnemy1==0){
-					clone02= (GameObject) Instantiate(enemy3, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy3, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==1){
-					clone02= (GameObject) Instantiate(enemy6, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy6, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==2){
-					clone02= (GameObject) Instantiate(enemy9, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy9, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==3){
-					clone02= (GameObject) Instantiate(enemy12, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy12, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==4){
-					clone02= (GameObject) Instantiate(enemy15, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy15, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				else if(randomEnemy1==5){
-					clone02= (GameObject) Instantiate(enemy18, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
+					clone02= Instantiate(enemy18, new Vector3(Random.Range(-200f,200f)/100f,movePoint.transform.position.y+3),transform.rotation*Quaternion.Euler(0,0,0));}
 				clone02.GetComponent<SpriteRenderer>().color = new Color((clone02.GetComponent<SpriteRenderer>().color.r + randomColor), (clone02.GetComponent<SpriteRenderer>().color.g + randomColor), (clone02.GetComponent<SpriteRenderer>().color.b + randomColor), clone02.GetComponent<SpriteRenderer>().color.a);
 			}
 			}

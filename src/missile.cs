@@ -7,23 +7,15 @@ public class missile : MonoBehaviour {
 	GameObject player1;
 	GameObject camera;
 	GameObject movePoint;
-	Vector2 actualPos;
-	Vector2 previousPos;
-	Vector2 diference;
 
-	Vector3 nearestEnemy;
-
-	float distance2;
+	float closestHeight;
 	float distance = Mathf.Infinity;
 	float counter;
-	float camSpeed;
-	float distancePlayer1;
 	public Rigidbody2D explosion;
 
 
 	GameObject[] gos;
 	GameObject closest;
-	float sign;
 
 	void OnTriggerEnter2D(Collider2D coll) {
 
@@ -70,10 +62,10 @@ public class missile : MonoBehaviour {
 		}
 
 		if (closest != null) {
-			distance2 = closest.transform.position.y - movePoint.transform.position.y;
+			closestHeight = closest.transform.position.y - movePoint.transform.position.y;
 		}
 
-		if (distance2 < 2.5f) {
+		if (closestHeight < 2.5f) {
 			Vector2 v = gameObject.GetComponent<Rigidbody2D> ().velocity;
 			if (v != Vector2.zero) {
 				float angle = Mathf.Atan2 (v.y, v.x) * Mathf.Rad2Deg;

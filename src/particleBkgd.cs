@@ -3,13 +3,12 @@ using UnityEngine;
 public class particleBkgd : MonoBehaviour {
 	
 	public Rigidbody2D particle;
-	int counter;
 	
 	void Start () {
 		
-		for(int lp=0; lp<400; lp++){
+		for(int i=0; i<400; i++){
 				
-					Rigidbody2D element = Instantiate(particle, transform.position, transform.rotation);
+					Instantiate(particle, transform.position, transform.rotation);
 					
 				}
 	
