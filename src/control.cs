@@ -74,7 +74,7 @@ public class control : MonoBehaviour {
             if (bulletCounter >= 4)
             {
                 bulletCounter = 0;
-                Rigidbody2D bulletIns = (Rigidbody2D)Instantiate(projectile, transform.position + Vector3.up*0.05f, transform.rotation);
+                Rigidbody2D bulletIns = Instantiate(projectile, transform.position + Vector3.up*0.05f, transform.rotation);
                 bulletIns.velocity = transform.TransformDirection(Vector2.up * 4f);
             }
 

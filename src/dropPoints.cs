@@ -38,7 +38,7 @@ public class dropPoints : MonoBehaviour {
 		// Frames 1 to 19 each spawn one point, so every item leaves 19 copies, laid down over
 		// however long 19 frames take.
 		if (counter < 20) {
-			Rigidbody2D pointC = Instantiate(point, transform.position, transform.rotation);
+			Instantiate(point, transform.position, transform.rotation);
 		}
 	} //update
 } //class
