@@ -148,7 +148,6 @@ public class piece01 : MonoBehaviour
 
 		var dist = Vector2.Distance (transform.position, player1.transform.position);
 		var distBoss = Vector3.Distance (transform.position, boss.transform.position);
-		var distBoss2 = Vector3.Distance (transform.position, boss.transform.position);
 		var distMovePoint = Vector3.Distance (transform.position, movePoint.transform.position);
 
 		if (dist < 5 && player1.GetComponent<player1>().shake) {
@@ -166,7 +165,7 @@ public class piece01 : MonoBehaviour
 
 		if (player1.GetComponent<player1>().deadBoss) {
 			finalCounter += 1;
-			if(distBoss2 < 6f && finalCounter < 5){
+			if(distBoss < 6f && finalCounter < 5){
 				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
 					-centerBoss.x,
 					-centerBoss.y,

@@ -123,7 +123,6 @@ public class piece02 : MonoBehaviour
 
 		var dist = Vector2.Distance (transform.position, player1.transform.position);
 		var distBoss = Vector3.Distance (transform.position, boss.transform.position);
-		var distBoss2 = Vector3.Distance (transform.position, boss.transform.position);
 		var distMovePoint = Vector3.Distance (transform.position, movePoint.transform.position);
 
 		if (dist < 3 && player1.GetComponent<player1>().shake) {
@@ -141,7 +140,7 @@ public class piece02 : MonoBehaviour
 
 		if (player1.GetComponent<player1>().deadBoss) {
 			finalCounter += 1;
-			if(distBoss2 < 2f && finalCounter < 5){
+			if(distBoss < 2f && finalCounter < 5){
 				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
 					-centerBoss.x,
 					-centerBoss.y,
@@ -157,7 +156,7 @@ public class piece02 : MonoBehaviour
 		}
 		force = 0f;
 
-		if (distBoss2 < 20 && !deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
+		if (distBoss < 20 && !deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
 			counter += 1;
 
 			if(counter == 100){
@@ -197,7 +196,7 @@ public class piece02 : MonoBehaviour
 			if(counter > 300){
 				counter =0;
 			}
-			if(counter > 200 && counter < 300 && distBoss2 < 2.7f){
+			if(counter > 200 && counter < 300 && distBoss < 2.7f){
 				this.GetComponent<Rigidbody> ().velocity = new Vector3 (0,0,0);
 				this.GetComponent<Rigidbody> ().angularVelocity = new Vector3 (0,0,0);
 			}

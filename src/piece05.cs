@@ -99,7 +99,6 @@ public class piece05 : MonoBehaviour {
 		centerPlayer1 = this.player1.transform.position - transform.position;
 		float dist = Vector2.Distance(transform.position, this.player1.transform.position);
 		float distBoss = Vector3.Distance(transform.position, boss.transform.position);
-		float distBoss2 = Vector3.Distance(transform.position, boss.transform.position);
 		float dist2 = Vector3.Distance(transform.position, this.movePoint.transform.position);
 
 
@@ -122,7 +121,7 @@ public class piece05 : MonoBehaviour {
 
 		if (this.player1.GetComponent<player1> ().deadBoss) {
 			finalCounter++;
-			if(distBoss2 < 2 && finalCounter < 5){
+			if(distBoss < 2 && finalCounter < 5){
 				Vector3 explodeForce = new Vector3(-centerBoss.x,-centerBoss.y,-2f);
 				GetComponent<Rigidbody>().AddForce (explodeForce * 10);
 
@@ -135,7 +134,7 @@ public class piece05 : MonoBehaviour {
 			Destroy (gameObject);
 		}
 		force = 0;
-		if (distBoss2 < 20 && !this.deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
+		if (distBoss < 20 && !this.deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
 			counter++;
 			if(counter == 100){
 				GetComponent<Rigidbody>().AddForce ( new Vector3 (Random.Range (-this.force, this.force),Random.Range (-this.force, this.force),Random.Range (-this.force * 2, this.force * 2)));
@@ -153,7 +152,7 @@ public class piece05 : MonoBehaviour {
 				counter = 0;
 			}
 			if(counter > 200 && counter < 300){
-				if(distBoss2 < 2.7f){
+				if(distBoss < 2.7f){
 					GetComponent<Rigidbody>().velocity=new Vector3(0,0,0);
 					GetComponent<Rigidbody>().angularVelocity=new Vector3(0,0,0);
 				}
