@@ -99,7 +99,7 @@ public class piece05 : MonoBehaviour {
 		centerPlayer1 = this.player1.transform.position - transform.position;
 		float dist = Vector2.Distance(transform.position, this.player1.transform.position);
 		float distBoss = Vector3.Distance(transform.position, boss.transform.position);
-		float dist2 = Vector3.Distance(transform.position, this.movePoint.transform.position);
+		float distMovePoint = Vector3.Distance(transform.position, this.movePoint.transform.position);
 
 
 		if (dist < 3 && this.player1.GetComponent<player1> ().shake){
@@ -125,12 +125,12 @@ public class piece05 : MonoBehaviour {
 				Vector3 explodeForce = new Vector3(-centerBoss.x,-centerBoss.y,-2f);
 				GetComponent<Rigidbody>().AddForce (explodeForce * 10);
 
-				Vector3 gravity = new Vector3(0, 0, Random.Range(-2.5f, 2.5f));
-				GetComponent<Rigidbody>().angularVelocity = gravity;
+				Vector3 spin = new Vector3(0, 0, Random.Range(-2.5f, 2.5f));
+				GetComponent<Rigidbody>().angularVelocity = spin;
 			
 			}
 		}
-		if (dist2 > 20) {
+		if (distMovePoint > 20) {
 			Destroy (gameObject);
 		}
 		force = 0;
