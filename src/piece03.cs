@@ -173,18 +173,10 @@ public class piece03 : MonoBehaviour
 				));
 			}
 			if(counter == 200){
-				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
-					centerBoss.x,
-					centerBoss.y,
-					centerBoss.z
-				)*force);
+				this.GetComponent<Rigidbody> ().AddForce (centerBoss*force);
 			}
 			if(counter == 300){
-				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
-					-centerBoss.x,
-					-centerBoss.y,
-					-centerBoss.z
-				)*force);
+				this.GetComponent<Rigidbody> ().AddForce (-centerBoss*force);
 
 				this.GetComponent<Rigidbody> ().AddTorque (new Vector3 (
 					0,
