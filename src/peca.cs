@@ -70,11 +70,6 @@ public class peca : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		
-		
-		if(GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
-		    float camSpeed = GameObject.Find("Main Camera").GetComponent<camera>().camSpeed;
-		}
 	}
 	
 	void Update () {

@@ -93,12 +93,6 @@ public class piece03 : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		var camSpeedRate = 1f;
-
-		if (GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
-			camSpeedRate = GameObject.Find ("Main Camera").GetComponent<camera> ().camSpeed;
-		}
-		
 		autoModeCounter ++;
 		if(autoMode){
 			if (autoModeCounter % 250 == 245) {

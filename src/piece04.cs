@@ -86,12 +86,6 @@ public class piece04 : MonoBehaviour
 	
 	void FixedUpdate ()
 	{
-		var camSpeedRate = 1f;
-		
-		if (GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
-			camSpeedRate = GameObject.Find ("Main Camera").GetComponent<camera> ().camSpeed;
-		}
-
 	}
 	
 	void Update ()

@@ -82,13 +82,6 @@ public class piece05 : MonoBehaviour {
 		
 	}
 	void FixedUpdate () {
-
-
-
-		if (GameObject.Find ("Main Camera").GetComponent <camera> ().bossMode) {
-			float CameraSpeed = GameObject.Find ("Main Camera").GetComponent <camera> ().camSpeed;
-
-		}
 		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, RangeRot, lerpSpeed)); 
 
 	}

@@ -72,14 +72,6 @@ public class piece06 : MonoBehaviour {
 		
 	}
 	void FixedUpdate () {
-		
-		
-		
-		if (GameObject.Find ("Main Camera").GetComponent <camera> ().bossMode) {
-			float CameraSpeed = GameObject.Find ("Main Camera").GetComponent <camera> ().camSpeed;
-
-		}
-		
 	}
 	void Update () {
 		
