@@ -5,7 +5,7 @@
 using UnityEngine;
 
 public class points : MonoBehaviour {
-	float velXL;
+	float velX;
 	float velXR;
 	int counter;
     float distancePlayer1;
@@ -16,7 +16,7 @@ public class points : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Picked per pickup, so each is pushed left or right with different strength.
-		velXL = Random.Range (-30f,30f);
+		velX = Random.Range (-30f,30f);
 		velXR = Random.Range (0f,10f);
         atractionSpeed = 3.0f;
 		player1 = GameObject.Find("Player1");
@@ -35,7 +35,7 @@ public class points : MonoBehaviour {
 		counter++;
 		// True only while counter is 1 to 3, so the push lasts three physics steps.
 		if (counter < 4) {
-			GetComponent<Rigidbody2D>().AddForce(new Vector2(velXL,0.0f));
+			GetComponent<Rigidbody2D>().AddForce(new Vector2(velX,0.0f));
 		}
         distancePlayer1 = Vector2.Distance(player1.transform.position , transform.position);
         if (distancePlayer1 < 2.5f)
