@@ -6,7 +6,6 @@ public class peca : MonoBehaviour {
 	GameObject movePoint;
 	GameObject boss;
 	
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 	
@@ -74,7 +73,6 @@ public class peca : MonoBehaviour {
 	
 	void Update () {
 		
-		centerBossPoint = boss.transform.position-transform.position;
 		centerBoss = boss.transform.position-transform.position;
 		centerPlayer1 = player1.transform.position-transform.position;
 		

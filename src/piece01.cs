@@ -11,7 +11,6 @@ public class piece01 : MonoBehaviour
 
 	float randomColor;
 
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 
@@ -136,7 +135,6 @@ public class piece01 : MonoBehaviour
 
 	void Update ()
 	{
-		centerBossPoint = boss.transform.position - transform.position;
 		centerBoss = boss.transform.position - transform.position;
 		centerPlayer1 = player1.transform.position - transform.position;
 

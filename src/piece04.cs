@@ -6,7 +6,6 @@ public class piece04 : MonoBehaviour
 	GameObject movePoint;
 	GameObject boss;
 	
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 	
@@ -90,7 +89,6 @@ public class piece04 : MonoBehaviour
 	
 	void Update ()
 	{
-		centerBossPoint = boss.transform.position - transform.position;
 		centerBoss = boss.transform.position - transform.position;
 		centerPlayer1 = player1.transform.position - transform.position;
 		

@@ -5,7 +5,6 @@ public class piece06 : MonoBehaviour {
 	private GameObject movePoint;
 	private GameObject boss;
 
-	private Vector3 centerBossPoint;
 	private Vector3 centerBoss;
 	private Vector3 centerPlayer1;
 	private Color stageColor01;
@@ -75,7 +74,6 @@ public class piece06 : MonoBehaviour {
 	}
 	void Update () {
 		
-		centerBossPoint = boss.transform.position - transform.position ;
 		centerBoss = boss.transform.position - transform.position;
 		centerPlayer1 = this.player1.transform.position - transform.position;
 		float dist = Vector2.Distance(transform.position, this.player1.transform.position);
