@@ -78,7 +78,6 @@ public class peca : MonoBehaviour {
 		
 		float distanceToPlayer = Vector2.Distance(transform.position, player1.transform.position);
 		float distanceToBoss = Vector3.Distance(transform.position, boss.transform.position);
-		float distanceToBossPoint = Vector3.Distance (transform.position, boss.transform.position);
 		float distanceMovePoint = Vector3.Distance(transform.position, movePoint.transform.position);
 		
 		if((distanceToPlayer<3) && (player1.GetComponent<player1>().shake)){
@@ -111,7 +110,7 @@ public class peca : MonoBehaviour {
 			
 			force = 0;
 			
-			if(distanceToBossPoint<20 && !deadBoss && GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
+			if(distanceToBoss<20 && !deadBoss && GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
 				counter = counter+1;
 				if(counter == 100){
 					GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(-force,force),Random.Range(-force,force),Random.Range(-force*2,force*2)));
