@@ -6,7 +6,6 @@ public class peca : MonoBehaviour {
 	GameObject movePoint;
 	GameObject boss;
 	
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 	
@@ -70,22 +69,15 @@ public class peca : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		
-		
-		if(GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
-		    float camSpeed = GameObject.Find("Main Camera").GetComponent<camera>().camSpeed;
-		}
 	}
 	
 	void Update () {
 		
-		centerBossPoint = boss.transform.position-transform.position;
 		centerBoss = boss.transform.position-transform.position;
 		centerPlayer1 = player1.transform.position-transform.position;
 		
 		float distanceToPlayer = Vector2.Distance(transform.position, player1.transform.position);
 		float distanceToBoss = Vector3.Distance(transform.position, boss.transform.position);
-		float distanceToBossPoint = Vector3.Distance (transform.position, boss.transform.position);
 		float distanceMovePoint = Vector3.Distance(transform.position, movePoint.transform.position);
 		
 		if((distanceToPlayer<3) && (player1.GetComponent<player1>().shake)){
@@ -118,7 +110,7 @@ public class peca : MonoBehaviour {
 			
 			force = 0;
 			
-			if(distanceToBossPoint<20 && !deadBoss && GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
+			if(distanceToBoss<20 && !deadBoss && GameObject.Find("Main Camera").GetComponent<camera>().bossMode){
 				counter = counter+1;
 				if(counter == 100){
 					GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(-force,force),Random.Range(-force,force),Random.Range(-force*2,force*2)));

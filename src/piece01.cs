@@ -11,7 +11,6 @@ public class piece01 : MonoBehaviour
 
 	float randomColor;
 
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 
@@ -118,12 +117,6 @@ public class piece01 : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		var camSpeedRate = 1f;
-
-		if (GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
-			camSpeedRate = GameObject.Find ("Main Camera").GetComponent<camera> ().camSpeed;
-		}
-		
 		autoModeCounter ++;
 		if(autoMode){
 			if (autoModeCounter % 250 == 245) {
@@ -142,13 +135,11 @@ public class piece01 : MonoBehaviour
 
 	void Update ()
 	{
-		centerBossPoint = boss.transform.position - transform.position;
 		centerBoss = boss.transform.position - transform.position;
 		centerPlayer1 = player1.transform.position - transform.position;
 
 		var dist = Vector2.Distance (transform.position, player1.transform.position);
 		var distBoss = Vector3.Distance (transform.position, boss.transform.position);
-		var distBoss2 = Vector3.Distance (transform.position, boss.transform.position);
 		var distMovePoint = Vector3.Distance (transform.position, movePoint.transform.position);
 
 		if (dist < 5 && player1.GetComponent<player1>().shake) {
@@ -166,7 +157,7 @@ public class piece01 : MonoBehaviour
 
 		if (player1.GetComponent<player1>().deadBoss) {
 			finalCounter += 1;
-			if(distBoss2 < 6f && finalCounter < 5){
+			if(distBoss < 6f && finalCounter < 5){
 				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
 					-centerBoss.x,
 					-centerBoss.y,

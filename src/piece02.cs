@@ -6,7 +6,6 @@ public class piece02 : MonoBehaviour
 	GameObject movePoint;
 	GameObject boss;
 
-	Vector3 centerBossPoint;
 	Vector3 centerBoss;
 	Vector3 centerPlayer1;
 
@@ -93,12 +92,6 @@ public class piece02 : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		var camSpeedRate = 1f;
-
-		if (GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
-			camSpeedRate = GameObject.Find ("Main Camera").GetComponent<camera> ().camSpeed;
-		}
-		
 		autoModeCounter ++;
 		if(autoMode){
 			if (autoModeCounter % 250 == 245) {
@@ -117,13 +110,11 @@ public class piece02 : MonoBehaviour
 
 	void Update ()
 	{
-		centerBossPoint = boss.transform.position - transform.position;
 		centerBoss = boss.transform.position - transform.position;
 		centerPlayer1 = player1.transform.position - transform.position;
 
 		var dist = Vector2.Distance (transform.position, player1.transform.position);
 		var distBoss = Vector3.Distance (transform.position, boss.transform.position);
-		var distBoss2 = Vector3.Distance (transform.position, boss.transform.position);
 		var distMovePoint = Vector3.Distance (transform.position, movePoint.transform.position);
 
 		if (dist < 3 && player1.GetComponent<player1>().shake) {
@@ -141,7 +132,7 @@ public class piece02 : MonoBehaviour
 
 		if (player1.GetComponent<player1>().deadBoss) {
 			finalCounter += 1;
-			if(distBoss2 < 2f && finalCounter < 5){
+			if(distBoss < 2f && finalCounter < 5){
 				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
 					-centerBoss.x,
 					-centerBoss.y,
@@ -157,7 +148,7 @@ public class piece02 : MonoBehaviour
 		}
 		force = 0f;
 
-		if (distBoss2 < 20 && !deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
+		if (distBoss < 20 && !deadBoss && GameObject.Find ("Main Camera").GetComponent<camera> ().bossMode) {
 			counter += 1;
 
 			if(counter == 100){
@@ -174,18 +165,10 @@ public class piece02 : MonoBehaviour
 				));
 			}
 			if(counter == 200){
-				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
-					centerBoss.x,
-					centerBoss.y,
-					centerBoss.z
-				)*force);
+				this.GetComponent<Rigidbody> ().AddForce (centerBoss*force);
 			}
 			if(counter == 300){
-				this.GetComponent<Rigidbody> ().AddForce (new Vector3 (
-					-centerBoss.x,
-					-centerBoss.y,
-					-centerBoss.z
-				)*force);
+				this.GetComponent<Rigidbody> ().AddForce (-centerBoss*force);
 
 				this.GetComponent<Rigidbody> ().AddTorque (new Vector3 (
 					0,
@@ -197,7 +180,7 @@ public class piece02 : MonoBehaviour
 			if(counter > 300){
 				counter =0;
 			}
-			if(counter > 200 && counter < 300 && distBoss2 < 2.7f){
+			if(counter > 200 && counter < 300 && distBoss < 2.7f){
 				this.GetComponent<Rigidbody> ().velocity = new Vector3 (0,0,0);
 				this.GetComponent<Rigidbody> ().angularVelocity = new Vector3 (0,0,0);
 			}
