@@ -149,19 +149,19 @@ public class ending1 : MonoBehaviour {
 // For an integer, counter % 15 < 1 means a multiple of 15, so frames 15, 30 … 990 spawn 66 bombs
 // at random offsets up to ±0.5, each flipped by a scale of −1 on every axis.
 if (counter >0 && counter < 1000 && counter % 15 < 1) {
-			Rigidbody2D bombC = Instantiate(bomb, transform.position + new Vector3(Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f),0), transform.rotation) as Rigidbody2D;
+			Rigidbody2D bombC = Instantiate(bomb, transform.position + new Vector3(Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f),0), transform.rotation);
 			bombC.transform.localScale = new Vector3(1,1,1)*-1;
 		}
 
 		// Frames 540, 600, 660, 720 and 780 spawn five bombs, each starting at zero scale.
 		if (counter > 500 && counter < 800 && counter % 60 < 1) {
-			Rigidbody2D bombaC = Instantiate(bomba, transform.position, transform.rotation) as Rigidbody2D;
+			Rigidbody2D bombaC = Instantiate(bomba, transform.position, transform.rotation);
 			bombaC.transform.localScale = new Vector3(1,1,1)*0;
 		}
 		
 			// Frames 630 to 780 in steps of 30 spawn six final bombs, also at zero scale.
 			if (counter > 600 && counter < 800 && counter % 30 < 1) {
-			Rigidbody2D bombaCF = Instantiate(bombaFinal, transform.position, transform.rotation) as Rigidbody2D;
+			Rigidbody2D bombaCF = Instantiate(bombaFinal, transform.position, transform.rotation);
 			bombaCF.transform.localScale = new Vector3(1,1,1)*0;
 		}
 		
@@ -174,7 +174,7 @@ if (counter >0 && counter < 1000 && counter % 15 < 1) {
 		
 		// The ship appears at frame 1400, at zero scale.
 		if (counter == 1400) {
-		Rigidbody2D shipC = Instantiate(ship, transform.position, transform.rotation) as Rigidbody2D;
+		Rigidbody2D shipC = Instantiate(ship, transform.position, transform.rotation);
 			shipC.transform.localScale = new Vector3(1,1,1)*0;
 		}
 		

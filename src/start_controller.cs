@@ -114,7 +114,7 @@ public class start_controller : MonoBehaviour {
 			panelAlpha = PlayerPrefs.GetFloat("panelAlpha");		
 			moveRatio = PlayerPrefs.GetFloat("moveRatio");		
 			tateMode = PlayerPrefs.GetInt("tateMode");
-			Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		 musicPlayList = new int[totalTracks];
 		for (int i = 0; i < totalTracks; i++)
