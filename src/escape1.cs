@@ -47,7 +47,6 @@ public class escape1 : MonoBehaviour {
 
 	public int counter;
 	
-	private bool clickStop;
 	private bool text = true;
 	
 	public GameObject canvasRot;
@@ -57,8 +56,6 @@ public class escape1 : MonoBehaviour {
 	
 	public Image panelL;
 	public Image panelR;
-	
-	private float shakeRange = 0.05f;
 	
 	// Use this for initialization
 	void Start () {

@@ -21,8 +21,6 @@ public class intro_controller : MonoBehaviour {
 	public Button backButton;
 	public Button quitButton;
 
-	float counter;
-
 	bool skip;
 	bool music;
 	bool back;

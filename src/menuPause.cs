@@ -9,8 +9,6 @@ public class menuPause : MonoBehaviour {
 
 	public Button pauseButton;
 
-	int counter;
-
 	public Button resumeButton;
 	public Button quitButton;
 	public Slider fxSlider;

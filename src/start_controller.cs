@@ -65,14 +65,12 @@ public class start_controller : MonoBehaviour {
 
 	private int startCounter;
 	private bool startCounterSwitch;
-	private int introCounter;
 	public Image panelL;
 	public Image panelR;
 
 	public static  int[] musicPlayList;	
 	public static  int[] musicPlayListUnlock;	
 
-	private int unlockPlayerIndex;
 	public Image fadeInOut;
 
 	private bool firstPlay;
