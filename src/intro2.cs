@@ -33,7 +33,7 @@ public     class  intro2 : MonoBehaviour
 	/// The ship scale starts at 1 and shrinks by 0.001 per tick, so it is about 0.5 when the scene
 	/// loads at tick 500.
 	/// </summary>
-	float size2 = 1f;
+	float shipSize = 1f;
 
     // Use this for initialization
     void Start ()
@@ -111,18 +111,18 @@ public     class  intro2 : MonoBehaviour
 
 		counter++;
 
-		// The condition also guards size2, which stops shrinking once it is no longer positive.
+		// The condition also guards shipSize, which stops shrinking once it is no longer positive.
 		if (counter > 0 && counter < 1000)
 		{
-			if (size2 > 0)
+			if (shipSize > 0)
 			{
-				size2 -= 0.001f;
+				shipSize -= 0.001f;
 			}
 
-			ship.GetComponent<Transform>().localScale = new Vector3(size2, size2, 1);
-			// The rise per tick is size2/80, so the ship climbs 0.0125 units at first and slows as
+			ship.GetComponent<Transform>().localScale = new Vector3(shipSize, shipSize, 1);
+			// The rise per tick is shipSize/80, so the ship climbs 0.0125 units at first and slows as
 			// it shrinks.
-			ship.transform.position = new Vector3(ship.transform.position.x, ship.transform.position.y + size2/80f, ship.transform.position.z);
+			ship.transform.position = new Vector3(ship.transform.position.x, ship.transform.position.y + shipSize/80f, ship.transform.position.z);
 		}
 
         if (counter == 320)
