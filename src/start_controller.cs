@@ -65,14 +65,12 @@ public class start_controller : MonoBehaviour {
 
 	private int startCounter;
 	private bool startCounterSwitch;
-	private int introCounter;
 	public Image panelL;
 	public Image panelR;
 
 	public static  int[] musicPlayList;	
 	public static  int[] musicPlayListUnlock;	
 
-	private int unlockPlayerIndex;
 	public Image fadeInOut;
 
 	private bool firstPlay;
@@ -114,7 +112,7 @@ public class start_controller : MonoBehaviour {
 			panelAlpha = PlayerPrefs.GetFloat("panelAlpha");		
 			moveRatio = PlayerPrefs.GetFloat("moveRatio");		
 			tateMode = PlayerPrefs.GetInt("tateMode");
-			Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		 musicPlayList = new int[totalTracks];
 		for (int i = 0; i < totalTracks; i++)
