@@ -4,16 +4,12 @@ using UnityEngine.UI;
 public class boss01: MonoBehaviour
 {
     public float counter;
-    private float handsCounter;
 
-    private float Attack01Counter;
 
     private float lifeDuration;
     public bool dead;
     private bool hit;
     private float hitCounter;
-    private float velX;
-    private float velY;
 
     public bool scream;
 
@@ -26,7 +22,6 @@ public class boss01: MonoBehaviour
     public float missileMass01 = 0.5f;
     public float missileDrag01 = 2;
 
-    private float handRotationSpeed = 7;
 
     public int bulletRate = 5;
     public float bulletSpeed2 = 3.5f;
@@ -42,10 +37,6 @@ public class boss01: MonoBehaviour
     public AudioClip bossPause01;
     public AudioClip bossPause02;
     public AudioClip bossDamage;
-    private Color                   stageColor01 = new Color(0.976f, 0.847f, 1);
-    private Color                   stageColor02 = new Color(0.968f, 1.101f, 0.960f);
-    private Color                   stageColor03 = new Color(1, 1, 1);
-    private Color                   stageColor04 = new Color(1, 0.789f, 0.692f);
 
 
     public GameObject player1;
@@ -53,7 +44,6 @@ public class boss01: MonoBehaviour
     private GameObject camera;
     public GameObject bossPoint01;
     private float life = 1;
-    private float offsetY = -2;
     public GameObject handL;
     public GameObject handR;
     public GameObject shooter01;
@@ -67,8 +57,6 @@ public class boss01: MonoBehaviour
 
 
     private bool laugh;
-    private float laughTime;
-    private float laughCounter;
 
 
 
@@ -94,8 +82,6 @@ public class boss01: MonoBehaviour
     private int shoterColor01;
     private bool intermitent01;
     private float intermitentSpeed01;
-    private float shootingStart01;
-    private float shootingEnd01;
     private int num01;
     private float size01;
     private float centreDistance01;
@@ -118,8 +104,6 @@ public class boss01: MonoBehaviour
     private int shoterColor02;
     private bool intermitent02;
     private float intermitentSpeed02;
-    private float shootingStart02;
-    private float shootingEnd02;
     private int num02;
     private float size02;
     private float centreDistance02;
@@ -141,7 +125,6 @@ public class boss01: MonoBehaviour
 
 
 
-    private bool bossAngry;
 
 
 
@@ -149,17 +132,12 @@ public class boss01: MonoBehaviour
     public float handLVelY;
     public float handRVelY;
 
-    private float handRotationZ;
 
     private float deadCounter;
-    private float colorFade;
 
 
 
-    private bool stepBack;
-    private float stepBackCounter;
 
-    private Color chooseColor;
 
     public Rigidbody finalExplosionParticle;
 

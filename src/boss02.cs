@@ -14,10 +14,6 @@ public class boss02 : MonoBehaviour {
     public AudioClip bossPause02;
     public AudioClip bossDamage;
   
-    Color stageColor01;
-    Color stageColor02;
-    Color stageColor03;
-    Color stageColor04;
 
     public GameObject player1;
     GameObject movePoint;
@@ -51,16 +47,12 @@ public class boss02 : MonoBehaviour {
     public Text text;
 
     public float counter = 0;
-    float handsCounter = 0;
-    float Attack01Counter = 0;
     int color;
 
     float lifeDuration;
     public bool dead = false;
 
     bool laugh = false;
-    float laughTime = 0;
-    float laughCounter;
 
     public bool scream;
 
@@ -94,8 +86,6 @@ public class boss02 : MonoBehaviour {
     bool intermitent01;
     float intermitentSpeed01;
 
-    float shootingStart01;
-    float shootingEnd01 ;
 
     int num01;
 
@@ -129,8 +119,6 @@ public class boss02 : MonoBehaviour {
     bool intermitent02;
     float intermitentSpeed02;
 
-    float shootingStart02;
-    float shootingEnd02;
 
     int num02;
 
@@ -163,29 +151,19 @@ public class boss02 : MonoBehaviour {
 
 
 
-    bool bossAngry;
 
-	float handRotationSpeed = 7;
 
 	public float handLVelY = 0;
 	public float handRVelY = 0;
-	float handRotationZ;
 
-    float velX;
-    float velY;
 
     float life = 1;
 
     float deadCounter = 0;
 
-	float offsetY = (float)-2.0;
 
-    float colorFade = 0;
 
-    bool stepBack;
-    float stepBackCounter;
 
-    Color chooseColor;
 
     public Rigidbody finalExplosionParticle;
 

@@ -12,17 +12,12 @@ public class boss03 : MonoBehaviour {
     public AudioClip bossPause01;
     public AudioClip bossPause02;
     public AudioClip bossDamage;
-    Color stageColor01;
-	Color stageColor02;
-	Color stageColor03;
-	Color stageColor04;
 
     public int missileDuration01 = 150;
     public float missileSpeed01 = 50f;
     public float missileMass01 = .5f;
     public float missileDrag01 = 2f;
 
-    float handRotationSpeed = 7f;
     public int bulletRate = 5;
     public float bulletSpeed2 = 3.5f;
 
@@ -41,11 +36,8 @@ public class boss03 : MonoBehaviour {
     public Text text;
     int color;
     bool laugh;
-    float laughTime;
-    float laughCounter;
     float distanceToBoss;
     float life = 1.0f;
-    float offsetY = -2.0f;
     bool guard;
     bool tremble;
     float trembleAmount;
@@ -62,8 +54,6 @@ public class boss03 : MonoBehaviour {
     int shoterColor01;
     bool intermitent01;
     float intermitentSpeed01;
-    float shootingStart01;
-    float shootingEnd01;         
     int num01;
     float size01;
     float centreDistance01;
@@ -86,8 +76,6 @@ public class boss03 : MonoBehaviour {
     int shoterColor02;
     bool intermitent02;
     float intermitentSpeed02;
-    float shootingStart02;
-    float shootingEnd02;
     int num02;
     float size02;
     float centreDistance02;
@@ -106,13 +94,11 @@ public class boss03 : MonoBehaviour {
     float bulletCounter02;
 
 
-    bool bossAngry;
 
 
 
     public float handLVelY;
     public float handRVelY;
-    float handRotationZ;
 
     public Rigidbody2D missile;
 
@@ -124,26 +110,18 @@ public class boss03 : MonoBehaviour {
     public Rigidbody finalExplosionParticle;
   
     public float counter;
-    float handsCounter;
     float deadCounter;
  
-    float Attack01Counter;
     float lifeDuration;
     public bool dead;
     bool hit;
     float hitCounter;
     int comboHitCounter;
-    float velX;
-    float velY;
 
     public bool scream;
 
-    Color chooseColor;
 
-    float colorFade;
     int playerPos;
-    bool stepBack;
-    float stepBackCounter;
 
 	public Sprite bossC01;
 	public Sprite bossL01;
