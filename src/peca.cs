@@ -68,9 +68,6 @@ public class peca : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate () {
-	}
-	
 	void Update () {
 		
 		centerBoss = boss.transform.position-transform.position;

@@ -83,10 +83,6 @@ public class piece04 : MonoBehaviour
 		
 	}
 	
-	void FixedUpdate ()
-	{
-	}
-	
 	void Update ()
 	{
 		centerBoss = boss.transform.position - transform.position;

@@ -70,8 +70,6 @@ public class piece06 : MonoBehaviour {
 		}
 		
 	}
-	void FixedUpdate () {
-	}
 	void Update () {
 		
 		centerBoss = boss.transform.position - transform.position;
